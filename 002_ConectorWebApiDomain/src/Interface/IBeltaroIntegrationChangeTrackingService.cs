@@ -1,0 +1,11 @@
+using ConectorWebApi.Entity.Model;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace ConectorWebApi.Domain.Interface
+{
+    public interface IBeltaroIntegrationChangeTrackingService
+    {
+        Task<List<BeltaroChangeTrackingContext>> GetBeltaroIntegrationChangeTracking(GetBeltaroIntegrationChangeTrackingRequest request);
+    }
+}

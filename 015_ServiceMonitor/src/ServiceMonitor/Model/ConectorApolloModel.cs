@@ -1,0 +1,14 @@
+namespace ServiceMonitor.Model
+{
+    /// <summary>
+    /// Nome is sent as nomeServico and is part of the cached-token match. UserToken and
+    /// PassWordToken go to GetToken as username and password.
+    /// </summary>
+    public class ConectorApolloModel
+    {
+        public string Nome { get; set; }
+        public string UserToken { get; set; }
+        public string PassWordToken { get; set; }
+        public string Path { get; set; }
+    }
+}
