@@ -1,11 +1,7 @@
-using GestorDeServico;
-using GestorDeServico.Codec;
-using BeltaroTech.BeltaroPlus.Triad.Logistica.Integradores;
 using Microsoft.Extensions.Configuration;
 using Monitor_connector.Entities;
 using Newtonsoft.Json;
 using ServiceMonitor.API;
-using ServiceMonitor.CrossCutting;
 using ServiceMonitor.Entities;
 using ServiceMonitor.Enum;
 using ServiceMonitor.Helpers;

@@ -154,7 +154,7 @@ namespace ServiceMonitor.API
         }
 
         /// <summary>
-        /// Posts {"username","password"} from ConectorApollo to base + "GetToken" and deserializes
+        /// Posts {"user","password"} from ConectorApollo to base + "GetToken" and deserializes
         /// the reply as TokenModel.
         /// </summary>
         public static async Task<TokenModel> GetToken(ClientModel client)
@@ -166,7 +166,7 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "GetToken");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("username", client.ConectorApollo.UserToken);
+                dict.Add("user", client.ConectorApollo.UserToken);
                 dict.Add("password", client.ConectorApollo.PassWordToken);
 
                 var e2 = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
@@ -197,7 +197,7 @@ namespace ServiceMonitor.API
                 dict.Add("canonical", canonicalType);
                 dict.Add("empresa", client.Empresa);
                 dict.Add("revenda", client.Revenda);
-                dict.Add("nomeConectorMonitor", client.ConectorApollo.Nome);
+                dict.Add("conectorApolloName", client.ConectorApollo.Nome);
                 dict.Add("limit", limit);
 
 
@@ -214,7 +214,7 @@ namespace ServiceMonitor.API
         }
 
         /// <summary>
-        /// Sends only empresa, revenda and nomeConectorMonitor, and reads back the CheckList.
+        /// Sends only empresa, revenda and conectorApolloName, and reads back the CheckList.
         /// </summary>
         public static async Task<Monitor_connector.Entities.CheckList> GetServiceMonitor(ClientModel client)
         {
@@ -225,7 +225,7 @@ namespace ServiceMonitor.API
 
                 dict.Add("empresa", client.Empresa);
                 dict.Add("revenda", client.Revenda);
-                dict.Add("nomeConectorMonitor", client.ConectorApollo.Nome);
+                dict.Add("conectorApolloName", client.ConectorApollo.Nome);
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
 
@@ -249,8 +249,8 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "SetInstallService");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
-                dict.Add("path", client.ConectorApollo.Path);
+                dict.Add("conectorApolloName", client.ConectorApollo.Nome);
+                dict.Add("folderService", client.ConectorApollo.Path);
 
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
@@ -274,8 +274,8 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "SetRemoveService");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
-                dict.Add("path", client.ConectorApollo.Path);
+                dict.Add("conectorApolloName", client.ConectorApollo.Nome);
+                dict.Add("folderService", client.ConectorApollo.Path);
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
                 var response = PostURI(u, c, client);
@@ -295,7 +295,7 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "SetStartService");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
+                dict.Add("serviceName", client.ConectorApollo.Nome);
 
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
@@ -317,7 +317,7 @@ namespace ServiceMonitor.API
                 // other service calls.
                 var dict = new Dictionary<string, object>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
+                dict.Add("serviceName", client.ConectorApollo.Nome);
 
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
@@ -337,7 +337,7 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "GetServiceInstalled");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
+                dict.Add("conectorApolloName", client.ConectorApollo.Nome);
 
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
@@ -357,7 +357,7 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "GetServiceRunning");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
+                dict.Add("serviceName", client.ConectorApollo.Nome);
 
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");
@@ -462,7 +462,7 @@ namespace ServiceMonitor.API
                 Uri u = new Uri(client.PathConectorWebApi + "GetVerifService");
                 var dict = new Dictionary<string, string>();
 
-                dict.Add("nomeServico", client.ConectorApollo.Nome);
+                dict.Add("conectorApolloName", client.ConectorApollo.Nome);
 
 
                 HttpContent c = new StringContent(JsonConvert.SerializeObject(dict), Encoding.UTF8, "application/json");

@@ -1,8 +1,8 @@
 namespace ServiceMonitor.Model
 {
     /// <summary>
-    /// Nome is sent as nomeServico and is part of the cached-token match. UserToken and
-    /// PassWordToken go to GetToken as username and password.
+    /// Nome is sent as conectorApolloName or serviceName and is part of the cached-token match.
+    /// UserToken and PassWordToken go to GetToken as user and password.
     /// </summary>
     public class ConectorApolloModel
     {

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace ServiceMonitor.Model
 {
     /// <summary>
@@ -11,10 +13,13 @@ namespace ServiceMonitor.Model
         /// </summary>
         public int Empresa { get; set; }
         public int Revenda { get; set; }
+        [JsonProperty("conector")]
         public string ConectorApolloName { get; set; }
         public bool authenticated { get; set; }
+        [JsonProperty("create")]
         public string created { get; set; }
         public string expiration { get; set; }
+        [JsonProperty("token")]
         public string accessToken { get; set; }
         public string message { get; set; }
     }
