@@ -102,6 +102,9 @@ namespace ConectorWebApi
                  Title = "ConectorWebApi",
                  Description = "Conector Web para Externar informações"
              }));
+            // Both the web API's and the connector's CanonicalModel appear in the models, so schema
+            // ids are full type names.
+            services.ConfigureSwaggerGen(c => c.CustomSchemaIds(t => t.FullName));
 
 
             RegisterServices(services);
@@ -146,6 +149,8 @@ namespace ConectorWebApi
 
             services.AddScoped<IBeltaroIntegrationService, BeltaroIntegrationService>();
             services.AddScoped<IBeltaroIntegrationRepository, BeltaroIntegrationRepository>();
+            services.AddScoped<IBeltaroIntegrationChangeTrackingService, BeltaroIntegrationChangeTrackingService>();
+            services.AddScoped<IBeltaroIntegrationChangeTrackingRepository, BeltaroIntegrationChangeTrackingRepository>();
 
             services.AddTransient<IServiceMonitorService, ServiceMonitorService>();
             services.AddTransient<IConectorConfigJsonService, ConectorConfigJsonService>();
@@ -154,16 +159,19 @@ namespace ConectorWebApi
 
             services.AddTransient<VerifServiceMonitor>();
             services.AddTransient<VerifServiceMonitorMongoDB>();
+            services.AddTransient<VerifServiceMonitorServiceConector>();
             // Resolves a scheduler job by JobType; each call builds a new transient job instance.
             // Any other key throws.
             services.AddTransient<Func<JobType, FluentScheduler.IJob>>(serviceProvider => key =>
             {
                 switch (key)
                 {
-                    case JobType.ServiceMonitor:
+                    case JobType.VerifServiceMonitor:
                         return serviceProvider.GetService<VerifServiceMonitor>();
-                    case JobType.MongoDB:
+                    case JobType.VerifServiceMonitorMongoDB:
                         return serviceProvider.GetService<VerifServiceMonitorMongoDB>();
+                    case JobType.VerifServiceMonitorServiceConector:
+                        return serviceProvider.GetService<VerifServiceMonitorServiceConector>();
                     default:
                         throw new Exception("Not valid key");
                 }

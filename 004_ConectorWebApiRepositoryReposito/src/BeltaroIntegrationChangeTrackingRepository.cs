@@ -1,6 +1,7 @@
 using MongoDB.Bson;
 using MongoDB.Driver;
 using ConectorWebApi.Entity.Model;
+using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using ConectorWebApi.Entity.Enum;
 using ConectorWebApi.Repository.Interface;
 using ConectorWebApi.Repository.Repository.Base;

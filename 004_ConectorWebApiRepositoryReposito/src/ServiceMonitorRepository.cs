@@ -23,7 +23,7 @@ namespace ConectorWebApi.Repository.Repository
             CheckListMonitor ServiceMonitor = null;
             if (request.AppClientSetting != null)
             {
-                var iConfig = new ConfigurationBuilder().SetBasePath(request.AppClientSetting.ConectorApolloPath).AddJsonFile($"service-monitor_{request.Empresa}_{request.Revenda}.json", optional: false, reloadOnChange: true).Build();
+                var iConfig = new ConfigurationBuilder().SetBasePath(Path.GetFullPath(request.AppClientSetting.ConectorApolloPath)).AddJsonFile($"service-monitor_{request.Empresa}_{request.Revenda}.json", optional: false, reloadOnChange: true).Build();
                 ServiceMonitor = iConfig.Get<CheckListMonitor>();
             }
             return ServiceMonitor;
@@ -67,7 +67,7 @@ namespace ConectorWebApi.Repository.Repository
                     sb.AppendFormat("start=auto");
                     #endregion
 
-                    RunCMD($@"{request.FolderService}\nssm.exe", $@"install " + QuoteArgument(ServiceName) + " " + QuoteArgument(ServiceProgram));
+                    RunCMD(Path.Combine(request.FolderService, "nssm.exe"), $@"install " + QuoteArgument(ServiceName) + " " + QuoteArgument(ServiceProgram));
                     RunCMD("sc", $@"failure " + QuoteArgument(ServiceName) + " reset= 60 actions= restart/50");
                     Thread.Sleep(1000);
 
@@ -184,7 +184,7 @@ namespace ConectorWebApi.Repository.Repository
                 var ServiceProgram = Directory.GetFiles($@"{request.FolderService}", "*.exe").Where(s => !Path.GetFileName(s).Equals("nssm.exe", StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
                 if (File.Exists(ServiceProgram))
                 {
-                    RunCMD($@"{folder}\nssm.exe", $@" remove " + QuoteArgument(ServiceName) + " confirm");
+                    RunCMD(Path.Combine(folder, "nssm.exe"), $@" remove " + QuoteArgument(ServiceName) + " confirm");
                     Thread.Sleep(1000);
 
                 }
@@ -219,7 +219,7 @@ namespace ConectorWebApi.Repository.Repository
         {
             try
             {
-                RunCMD($@"{Environment.SystemDirectory}\sc.exe", string.Format($@"start " + QuoteArgument(ServiceName)));
+                RunCMD(Path.Combine(Environment.SystemDirectory, "sc.exe"), string.Format($@"start " + QuoteArgument(ServiceName)));
             }
             catch (Exception ex)
             {
@@ -246,7 +246,7 @@ namespace ConectorWebApi.Repository.Repository
         {
             try
             {
-                RunCMD($@"{Environment.SystemDirectory}\sc.exe", string.Format($@"stop " + QuoteArgument(ServiceName)));
+                RunCMD(Path.Combine(Environment.SystemDirectory, "sc.exe"), string.Format($@"stop " + QuoteArgument(ServiceName)));
             }
             catch (Exception ex)
             {

@@ -568,10 +568,11 @@ namespace ConfigConectorWebApi
 
             // Only the form's children and their children are scanned, that is, the text boxes
             // placed directly on panel2. Boxes on panel3 and panel4 sit one level deeper. The
-            // first error found is shown and the save stops.
+            // first error found is shown and the save stops. A copy of each list is walked, since
+            // GetError may add the provider's icon control to it.
             foreach (Control item in this.Controls)
             {
-                foreach (Control ctr in item.Controls)
+                foreach (Control ctr in item.Controls.Cast<Control>().ToList())
                 {
                     if (errorProviderConfigWebApi.GetError(ctr) != "" && ctr.GetType() == typeof(TextBox))
                     {
@@ -815,7 +816,7 @@ namespace ConfigConectorWebApi
                 {
                     // Reached when the action is not Edit, that is, an insert whose key already
                     // exists.
-                    MessageBoxUtil.MessageBoxCreate("Por favor informar outra Empresa: " + txtEmpresa.Text + " e Revenda: " + txtRevenda.Text + " para este Parceiro: " + _engineLocal.IntegrationType + " para poder salvar!!!!", EnumMessageBox.Information, null);
+                    MessageBoxUtil.MessageBoxCreate("Por favor informar outra Empresa: " + txtEmpresa.Text + " e Revenda: " + txtRevenda.Text + " para este Parceiro: " + comboBoxIntegrationType.SelectedItem + " para poder salvar!!!!", EnumMessageBox.Information, null);
 
                 }
 

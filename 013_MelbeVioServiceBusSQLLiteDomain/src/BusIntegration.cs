@@ -168,6 +168,19 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
             return true;
         }
 
+        /// <summary>
+        /// Reads the oldest pending outbound messages of the model (Created or DeliveryRetry, with
+        /// fewer attempts than attemps), at most size of them unless size is 0, and claims them
+        /// through MarkToDelivery.
+        /// </summary>
+        public async Task<int> MarkToDelivery(CanonicalModel model, int attemps, MelbeVio.ServiceBus.Data.Model.Configuration.Engine engine, int size)
+        {
+            var itens = GetOnlyDataPendingToProcess(model, MessageStatus.Created | MessageStatus.DeliveryRetry, MessageType.message | MessageType.feedback, MessageDirection.Outbound, attemps, size > 0 ? size : null, null, engine).ToList();
+            if (itens.Count > 0)
+                await MarkToDelivery(itens);
+            return itens.Count;
+        }
+
         public void ChangeStatus(IEnumerable<KeyValuePair<BeltaroIntegration, ApplicationException>> error)
         {
             List<ResponseItem> items = new List<ResponseItem>();
@@ -386,7 +399,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
         public BeltaroIntegration CreateBusFeedbackIntegrationItem(BeltaroIntegration beltaroIntegrationBase, MessageDirection direction, string content, MelbeVio.ServiceBus.Data.Model.Configuration.Engine engine)
         {
             // The feedback item is linked to its source through ParentId and keeps the source's
-            // CorrelationId and MessageId. It starts as Waiting with ChangeVersion "0".
+            // CorrelationId and MessageId. It starts as Created with ChangeVersion "0".
             var newBeltaroIntegration = new BeltaroIntegration()
             {
                 ParentId = beltaroIntegrationBase.Id,
@@ -395,14 +408,14 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                 Revenda = engine.Revenda,
                 CorrelationId = beltaroIntegrationBase.CorrelationId,
                 ChangeVersion = "0",
-                Entity = CanonicalModel.APOLLO_FEEDBACK.ToString(),
+                Entity = CanonicalModel.feedback.ToString(),
                 MessageId = beltaroIntegrationBase.MessageId,
                 Content = content,
                 Direction = direction,
-                Status = MessageStatus.Waiting,
-                Type = (int)MessageType.FeedBack,
+                Status = MessageStatus.Created,
+                Type = (int)MessageType.feedback,
                 DateUtc = DateTime.Now,
-                Model = CanonicalModel.APOLLO_FEEDBACK
+                Model = CanonicalModel.feedback
             };
 
             return newBeltaroIntegration;
@@ -426,8 +439,8 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                 Entity = entity,
                 Content = refItem.Content,
                 Direction = MessageDirection.Outbound,
-                Status = MessageStatus.Waiting,
-                Type = (int)MessageType.Normal,
+                Status = MessageStatus.Created,
+                Type = (int)MessageType.message,
                 DateUtc = DateTime.Now,
                 Model = refItem.Model,
                 GroupKey = refItem.GroupKey,
@@ -453,7 +466,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                 Entity = entity,
                 Content = content,
                 Direction = default(MessageDirection),
-                Status = MessageStatus.Waiting,
+                Status = MessageStatus.Created,
                 Type = 0,
                 Attempt = 1,
                 DateUtc = DateTime.Now,
@@ -481,8 +494,8 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                 Entity = entity,
                 Content = content,
                 Direction = MessageDirection.Inbound,
-                Status = MessageStatus.Waiting,
-                Type = (int)MessageType.Normal,
+                Status = MessageStatus.Created,
+                Type = (int)MessageType.message,
                 Attempt = 1,
                 DateUtc = DateTime.Now,
                 Model = model,
@@ -525,18 +538,18 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                             return new List<BeltaroIntegration>();
                         }
 
-                        if(Model.ToUpper() == CanonicalModel.APOLLO_FEEDBACK.ToString().ToUpper())
+                        if(Model.ToUpper() == CanonicalModel.feedback.ToString().ToUpper())
                         {
                             // Only incoming feedback items with an empty or null CorrelationId
                             // take part in the ReceiptId match. Feedback items that carry a
                             // correlation are never reported here.
-                            var itensIds = itens.Where(s => (s.CorrelationId == null || s.CorrelationId == "") && s.Direction == direction && s.Type == (int)MessageType.Normal && ids.Contains(s.MessageId))
+                            var itensIds = itens.Where(s => (s.CorrelationId == null || s.CorrelationId == "") && s.Direction == direction && s.Type == (int)MessageType.message && ids.Contains(s.MessageId))
                                                 .Select(s => new { ReceiptId = s.ReceiptId, MessageId = s.MessageId }).ToList();
 
                             var collection = contextMongoDB.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine).Find(x =>
                                                                                                                         x.Entity.ToUpper() == Model.ToUpper() &&
                                                                                                                         ids.Contains(x.MessageId) &&
-                                                                                                                        x.Type == (int)MessageType.Normal &&
+                                                                                                                        x.Type == (int)MessageType.message &&
                                                                                                                         (int)x.Direction == (int)direction &&
                                                                                                                         x.Empresa == engine.Empresa &&
                                                                                                                         x.Revenda == engine.Revenda).ToList();
@@ -575,10 +588,10 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                         // Outbound and other non-inbound items are keyed by CorrelationId, and
                         // only those with the same direction as the first item and Type Normal are
                         // kept.
-                        ids = itens.Where(s => s != null && s.CorrelationId != null && s.Direction == direction && s.Type == (int)MessageType.Normal && s != null)
+                        ids = itens.Where(s => s != null && s.CorrelationId != null && s.Direction == direction && s.Type == (int)MessageType.message && s != null)
                             .Select(s => s.CorrelationId);
 
-                        var listItensIds = itens.Where(s => s != null && s.CorrelationId != null && s.Direction == direction && s.Type == (int)MessageType.Normal)
+                        var listItensIds = itens.Where(s => s != null && s.CorrelationId != null && s.Direction == direction && s.Type == (int)MessageType.message)
                                                 .Select(s => new { ContentCorrelation = s.CorrelationId, Content = s.Content }).ToList();
 
                         if (ids.Count()==0 || listItensIds.Count() == 0)
@@ -590,7 +603,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                             var collection = contextMongoDB.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine).Find(x =>
                                                                                                                         x.Entity.ToUpper() == Model.ToUpper() &&
                                                                                                                         ids.Contains(x.CorrelationId) &&
-                                                                                                                        x.Type == (int)MessageType.Normal &&
+                                                                                                                        x.Type == (int)MessageType.message &&
                                                                                                                         (int)x.Direction == (int)direction &&
                                                                                                                         x.Empresa == engine.Empresa &&
                                                                                                                         x.Revenda == engine.Revenda).ToList();
@@ -821,7 +834,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                 {
                     using (this.IntegrationLog)
                     {
-                        this.IntegrationLog.CreateIntegrationLogItem(MessageDirection.Outbound, CanonicalModel.APOLLO_ID, "", MessageType.Normal, ex, engine);
+                        this.IntegrationLog.CreateIntegrationLogItem(MessageDirection.Outbound, CanonicalModel.APOLLO_ID, "", MessageType.message, ex, engine);
                     }
                 }
             }

@@ -90,7 +90,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                     {
                         using (IntegrationLog)
                         {
-                            IntegrationLog.CreateIntegrationLogItem(MessageDirection.Producer, CanonicalModel.All_Models, "", MessageType.Message, ex, engine);
+                            IntegrationLog.CreateIntegrationLogItem(MessageDirection.Producer, CanonicalModel.All_Models, "", MessageType.message, ex, engine);
                         }
                     }
                     return BeltaroIntegrationQueueItem;
@@ -135,7 +135,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                     {
                         using (IntegrationLog)
                         {
-                            IntegrationLog.CreateIntegrationLogItem(MessageDirection.Producer, CanonicalModel.All_Models, "", MessageType.Message, ex, engine);
+                            IntegrationLog.CreateIntegrationLogItem(MessageDirection.Producer, CanonicalModel.All_Models, "", MessageType.message, ex, engine);
                         }
                     }
                     return BeltaroIntegrationQueueItem;

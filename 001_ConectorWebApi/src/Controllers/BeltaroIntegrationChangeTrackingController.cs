@@ -1,5 +1,6 @@
 using ConectorWebApi.Domain.Interface;
 using ConectorWebApi.Entity.Model;
+using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using ConectorWebApi.Model.Interface;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

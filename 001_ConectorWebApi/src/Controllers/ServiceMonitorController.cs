@@ -182,10 +182,6 @@ namespace ConectorWebApi.Controllers
         [HttpPost("Api/v1/SetAddVerifMonitorService")]
         public async Task<Boolean> SetAddVerifMonitorService()
         {
-            // The factory is keyed by job type. The cast assumes it returns a VerifServiceMonitor
-            // for this type and throws InvalidCastException otherwise.
-            VerifServiceMonitor jobScheduleVerifServiceMonitor = (VerifServiceMonitor)job(EnumType.JobType.VerifServiceMonitor);
-
             Program.AppSettings.Schedulers.Where(x => x.Active == true)
             .ToList()
             .ForEach(scheduler =>
@@ -195,9 +191,10 @@ namespace ConectorWebApi.Controllers
                 // null Name would throw here.
                 if (!JobManager.AllSchedules.Any(s => s.Name.Contains($"VerifServiceMonitor - {scheduler.Empresa}_{scheduler.Revenda} - {scheduler.ConectorApolloName}")))
                 {
-                    // The same job instance is reused for every active scheduler. Its Scheduler
-                    // property is overwritten on each pass, so all jobs added in this loop share
-                    // the one object and see the last scheduler assigned.
+                    // The factory is keyed by job type. The cast assumes it returns a VerifServiceMonitor
+                    // for this type and throws InvalidCastException otherwise. Each scheduler gets
+                    // its own job.
+                    VerifServiceMonitor jobScheduleVerifServiceMonitor = (VerifServiceMonitor)job(EnumType.JobType.VerifServiceMonitor);
                     jobScheduleVerifServiceMonitor.Scheduler = scheduler;
                     SchedulersServices.StartJob = true;
 

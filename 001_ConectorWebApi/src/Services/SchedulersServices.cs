@@ -55,7 +55,7 @@ namespace ConectorWebApi.Services
                     }
                     // The file is written before jobs are rebuilt so the rebuild sees the new
                     // settings.
-                    WriteFileUtil.WriteFileSettings(Program.AppSettings, @"\clientSettings.json");
+                    WriteFileUtil.WriteFileSettings(Program.AppSettings, "clientSettings.json");
                     // All jobs are cleared before MainPricipal registers them again, so no
                     // schedule is kept twice.
                     JobManager.RemoveAllJobs();
@@ -94,12 +94,11 @@ namespace ConectorWebApi.Services
                     {
                         if (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.Equals(lstSchedulers[i].ConectorApolloName)).Count() > 0)
                         {
-                            // Remove uses the list's equality on the passed object, not the name
-                            // matched in the check above.
-                            Program.AppSettings.Schedulers.Remove(lstSchedulers[i]);
+                            // Removes by the name matched in the check above.
+                            Program.AppSettings.Schedulers.RemoveAll(x => x.ConectorApolloName.Equals(lstSchedulers[i].ConectorApolloName));
                         }
                     }
-                    WriteFileUtil.WriteFileSettings(Program.AppSettings, @"\clientSettings.json");
+                    WriteFileUtil.WriteFileSettings(Program.AppSettings, "clientSettings.json");
                     JobManager.RemoveAllJobs();
                     string[] args = new string[0] { };
                     Program.MainPricipal(args);

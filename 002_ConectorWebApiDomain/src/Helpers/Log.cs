@@ -26,7 +26,7 @@ namespace ConectorWebApi.Domain.Helpers
                                   "_" +
                                   DateTime.UtcNow.Year;
 
-                string fileName = Path.Combine(caminhoExe, string.Format("Logs\\{0}_{1}.txt", logConfig.NameFileLogMonitor, _DateLog));
+                string fileName = Path.Combine(caminhoExe, string.Format("Logs/{0}_{1}.txt", logConfig.NameFileLogMonitor, _DateLog));
                 if (!File.Exists(fileName))
                 {
                     File.Create(fileName).Close();
@@ -119,19 +119,19 @@ namespace ConectorWebApi.Domain.Helpers
 
             switch (type)
             {
-                case LogType.BEGIN:
+                case LogType.None:
                     strtype = "\r\nLog Entrada : ";
                     break;
 
-                case LogType.LOG:
+                case LogType.Info:
                     strtype = "\r\nLog Informação Entrada : ";
                     break;
 
-                case LogType.ERROR:
+                case LogType.Error:
                     strtype = "\r\nLog Erro Entrada : ";
                     break;
 
-                case LogType.WARNING:
+                case LogType.Warning:
                     strtype = "\r\nLog Alerta Entrada : ";
                     break;
 

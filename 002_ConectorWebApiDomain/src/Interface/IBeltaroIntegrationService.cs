@@ -1,4 +1,5 @@
 using ConectorWebApi.Entity.Model;
+using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

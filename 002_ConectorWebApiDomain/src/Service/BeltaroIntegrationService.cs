@@ -1,5 +1,6 @@
 using ConectorWebApi.Domain.Interface;
 using ConectorWebApi.Entity.Model;
+using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using ConectorWebApi.Model.Interface;
 using ConectorWebApi.Repository.Context;
 using ConectorWebApi.Repository.Interface;

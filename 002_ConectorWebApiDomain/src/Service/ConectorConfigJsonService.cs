@@ -17,7 +17,7 @@ namespace ConectorWebApi.Domain.Service
 
         public async Task<Engines> GetConfigJsonConector(GetConfigJsonConectorRequest request)
         {
-            var result = WriteFileUtil.ReadFileConfigJsonConector($"{request.AppClientSetting.ConectorApolloPath}\\settings.json");
+            var result = WriteFileUtil.ReadFileConfigJsonConector($"{request.AppClientSetting.ConectorApolloPath}/settings.json");
             return result;
         }
 

@@ -208,7 +208,7 @@ namespace ConectorWebApi.Domain.Service
             }
             catch (Exception e)
             {
-                Log.CreateLogger(scheduler, "Erro VerifServiceMonitorMongoDB", LogType.ERROR, logConfig, e);
+                Log.CreateLogger(scheduler, "Erro VerifServiceMonitorMongoDB", LogType.Error, logConfig, e);
             }
 
             return response;
@@ -216,7 +216,7 @@ namespace ConectorWebApi.Domain.Service
 
         public async Task<Engines> GetConfigJsonConector(GetConfigJsonConectorRequest request)
         {
-            var result = WriteFileUtil.ReadFileConfigJsonConector($"{request.AppClientSetting.ConectorApolloPath}\\settings.json");
+            var result = WriteFileUtil.ReadFileConfigJsonConector($"{request.AppClientSetting.ConectorApolloPath}/settings.json");
            
             return result;
         }
@@ -227,31 +227,31 @@ namespace ConectorWebApi.Domain.Service
             {
             };
 
-            string backupsRoot = $"{request.AppClientSetting.ConectorApolloPath}" + "\\Updates\\Backups";
-            string realesesRoot = $"{request.AppClientSetting.ConectorApolloPath}" + "\\Updates\\Realeses";
-            if (!IsDirectChild(backupsRoot, $"{backupsRoot}\\Backup_{request.Empresa}_{request.Revenda}") ||
-                !IsDirectChild(realesesRoot, $"{realesesRoot}\\Realese_{request.Empresa}_{request.Revenda}"))
+            string backupsRoot = $"{request.AppClientSetting.ConectorApolloPath}" + "/Updates/Backups";
+            string realesesRoot = $"{request.AppClientSetting.ConectorApolloPath}" + "/Updates/Realeses";
+            if (!IsDirectChild(backupsRoot, $"{backupsRoot}/Backup_{request.Empresa}_{request.Revenda}") ||
+                !IsDirectChild(realesesRoot, $"{realesesRoot}/Realese_{request.Empresa}_{request.Revenda}"))
             {
                 throw new ArgumentException("Empresa/Revenda inválidos para composição de caminho.");
             }
 
             WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath,"Updates");
-            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates\\Backups");
-            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates\\Realeses");
-            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates\\Download");
+            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates/Backups");
+            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates/Realeses");
+            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates/Download");
             
-            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates\\Backups\\Backup_{request.Empresa}_{request.Revenda}");
-            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates\\Realeses\\Realese_{request.Empresa}_{request.Revenda}");
+            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates/Backups/Backup_{request.Empresa}_{request.Revenda}");
+            WriteFileUtil.CreateDirectoryByName(request.AppClientSetting.ConectorApolloPath, $"Updates/Realeses/Realese_{request.Empresa}_{request.Revenda}");
 
             string _path = $"{request.AppClientSetting.ConectorApolloPath}";
-            string pathUpdateRelease = $"{request.AppClientSetting.ConectorApolloPath}" + "\\Updates\\Download\\";
+            string pathUpdateRelease = $"{request.AppClientSetting.ConectorApolloPath}" + "/Updates/Download/";
             string FileNameUpdateRelease = "ConectorApolloIxvaZa.zip";
             string RealeseNameUpdateRelease = String.Format("ConectorApolloIxvaZa_{0}_{1}_{2}.zip", request.Empresa, request.Revenda, DateTime.UtcNow.ToString("dd/MM/yyyy hh:mm:ss").Replace("/", "_").Replace(" ", "-").Replace(":", "_"));
             string ExtractPathZip = $"{request.AppClientSetting.ConectorApolloPath}";
-            string ZipPathBackup = $"{request.AppClientSetting.ConectorApolloPath}" + $"\\Updates\\Backups\\Backup_{request.Empresa}_{request.Revenda}" + String.Format(@"\Backup_{0}_{1}_{2}.zip", request.Empresa, request.Revenda, DateTime.UtcNow.ToString("dd/MM/yyyy hh:mm:ss").Replace("/", "_").Replace(" ", "-").Replace(":", "_"));
-            string RealesePath = $"{request.AppClientSetting.ConectorApolloPath}" + $"\\Updates\\Realeses\\Realese_{request.Empresa}_{request.Revenda}";
+            string ZipPathBackup = $"{request.AppClientSetting.ConectorApolloPath}" + $"/Updates/Backups/Backup_{request.Empresa}_{request.Revenda}" + String.Format(@"/Backup_{0}_{1}_{2}.zip", request.Empresa, request.Revenda, DateTime.UtcNow.ToString("dd/MM/yyyy hh:mm:ss").Replace("/", "_").Replace(" ", "-").Replace(":", "_"));
+            string RealesePath = $"{request.AppClientSetting.ConectorApolloPath}" + $"/Updates/Realeses/Realese_{request.Empresa}_{request.Revenda}";
 
-            if (!IsDirectChild($"{backupsRoot}\\Backup_{request.Empresa}_{request.Revenda}", ZipPathBackup) ||
+            if (!IsDirectChild($"{backupsRoot}/Backup_{request.Empresa}_{request.Revenda}", ZipPathBackup) ||
                 !IsDirectChild(RealesePath, Path.Combine(RealesePath, RealeseNameUpdateRelease)))
             {
                 throw new ArgumentException("Empresa/Revenda inválidos para composição de caminho.");

@@ -1,7 +1,9 @@
 using ConfigConectorWebApi.Model.Conector;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 
 
@@ -92,6 +94,39 @@ namespace ConfigConectorWebApi.Utils
             finally
             {
             }
+        }
+    
+
+        /// <summary>
+        /// A file of another program: the folder set under settingKey in the program's config,
+        /// the working directory when none is set.
+        /// </summary>
+        public static string GetPathFileSetting(string settingKey, string fileName)
+        {
+            return Path.Combine(ConfigurationManager.AppSettings[settingKey] ?? ".", fileName);
+        }
+
+        /// <summary>
+        /// A missing file gives a new model. A file that does not parse throws, so that a save
+        /// never replaces it with an empty one.
+        /// </summary>
+        public static T ReadFileJson<T>(string path) where T : new()
+        {
+            if (!File.Exists(path))
+                return new T();
+            return JsonConvert.DeserializeObject<T>(File.ReadAllText(path)) ?? new T();
+        }
+
+        /// <summary>
+        /// Writes the model over the file's JSON: keys the model lacks stay, lists are replaced
+        /// whole.
+        /// </summary>
+        public static void WriteFileJson(object model, string path)
+        {
+            JObject json = File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : new JObject();
+            json.Merge(JObject.FromObject(model), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+            File.WriteAllText(path, json.ToString(Formatting.Indented));
         }
     }
 }

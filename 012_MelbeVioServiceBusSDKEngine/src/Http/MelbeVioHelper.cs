@@ -161,7 +161,7 @@ namespace MelbeVio.ServiceBus.SDK.Engine.Http
                 ,
                     password = Password
                 };
-                HttpContent http_Content = new StringContent(System.Text.Json.JsonSerializer.Serialize(TokenRequest, null));
+                HttpContent http_Content = new StringContent(System.Text.Json.JsonSerializer.Serialize(TokenRequest, (JsonSerializerOptions)null));
                 http_Content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                 var response = await http.PostAsync(Url, http_Content);
                 var contents = await response.Content.ReadAsStringAsync();

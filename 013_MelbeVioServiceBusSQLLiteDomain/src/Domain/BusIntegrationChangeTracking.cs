@@ -73,7 +73,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Domain
                     using (IntegrationLog)
                     {
                         //Cria o registro de erro
-                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.Inbound, model, "", MessageType.Query, ex, engine);
+                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.Inbound, model, "", MessageType.changeTracking, ex, engine);
                     }
                 }
                 // Reached only after an error, and may return null or a record that was not saved.
@@ -99,7 +99,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Domain
                     using (IntegrationLog)
                     {
                         //Cria o registro de erro
-                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.Inbound, CanonicalModel.beltaroIntegration, "", MessageType.Query, ex, engine);
+                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.Inbound, CanonicalModel.beltaroIntegration, "", MessageType.changeTracking, ex, engine);
                     }
                 }
             }

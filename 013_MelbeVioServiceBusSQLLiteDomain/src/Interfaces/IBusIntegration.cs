@@ -13,7 +13,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Interfaces
     /// <summary>
     /// Acesso ao banco de dados Mongo
     /// </summary>
-    public interface IBusIntegration : IGenericContract
+    public interface IBusIntegration : IGenericContract, IDisposable
     {
         /// <summary>
         /// Interface for the Mongo integration queue: reads pending items, counts them and changes
@@ -40,6 +40,11 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Interfaces
         void ChangeStatus(IEnumerable<KeyValuePair<BeltaroIntegration, ApplicationException>> error);
         List<BeltaroIntegration> InsertIntegrationItens(List<BeltaroIntegration> beltaroIntegration, Guid? guid, Engine engine);
         Task<bool> MarkToDelivery(List<BeltaroIntegration> itens);
+        /// <summary>
+        /// Claims up to size pending outbound messages of the model (all of them when size is 0)
+        /// and returns how many it claimed, so a caller can repeat until it returns 0.
+        /// </summary>
+        Task<int> MarkToDelivery(CanonicalModel model, int attemps, Engine engine, int size);
         BeltaroIntegration CreateBeltaroIntegrationChangeTrackingItemObject(string recordId, string changeVersion, string content, CanonicalModel model, string entity, Guid? group, Engine engine);
         BeltaroIntegration CreateBeltaroIntegrationOutboundItemObject(BeltaroIntegration refItem, string url, string entity, Engine engine);
         BeltaroIntegration CreateBeltaroIntegrationInboundItemObject(string recordId, string changeVersion, string content, CanonicalModel model, string entity, string messageId, Guid? groupKey);

@@ -66,6 +66,12 @@ namespace MelbeVio.ServiceBus.Data.Model.Configuration
         public string CriptoKey { get; set; }
         public bool EnabledFullLoading { get; set; }
 
+        /// <summary>
+        /// Set at run time from the scheduler's TotalRecordsToDelivery; not kept in the settings file.
+        /// </summary>
+        [JsonIgnore]
+        public int RegisterNumberDelivery { get; set; }
+
         public bool? ActiveDeleteFileLogging { get; set; }
 
         public int DayNotDeleteFileLogging { get; set; }

@@ -83,6 +83,20 @@ namespace MelbeVio.ServiceBus.Data.Model.Enumerator
 
         orderTreatment,
 
-        orderException
+        orderException,
+
+        SimpleMessage,
+
+        All_Models,
+
+        APOLLO_ID,
+
+        beltaroIntegration,
+
+        Canonical_Web,
+
+        TYPE_MOVIMENTO,
+
+        Accounting
     }
 }

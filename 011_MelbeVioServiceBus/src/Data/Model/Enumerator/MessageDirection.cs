@@ -8,6 +8,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Enumerator
         ChangeTracking,
         Inbound,
         Outbound,
-        Request
+        Request,
+        Producer
     }
 }

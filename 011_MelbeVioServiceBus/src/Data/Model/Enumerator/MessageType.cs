@@ -10,6 +10,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Enumerator
     {
         changeTracking = 0,
         message = 1,
-        feedback = 2
+        feedback = 2,
+        Api = 4
     }
 }

@@ -393,7 +393,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Factories
         /// engine's integration target. Callers use the runtime array type, not its contents, so
         /// the array is always empty.
         /// </summary>
-        public static ICanonicalModel[] Get(CanonicalModel model, Engine engine)
+        public static ICanonicalModel[] Get(CanonicalModel model, Configuration.Engine engine)
         {
             ICanonicalModel[] modelResult;
 
@@ -602,7 +602,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Factories
         /// Returns a new instance of the same class Get picks as its array element type. The two
         /// switches must stay in step or callers get mismatched types for one model.
         /// </summary>
-        public static ICanonicalModel GetType(CanonicalModel model, Engine engine)
+        public static ICanonicalModel GetType(CanonicalModel model, Configuration.Engine engine)
         {
             switch (model)
             {

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using MelbeVio.ServiceBus.Data.Model;
 using Newtonsoft.Json;
-using MelbeVio.ServiceBus.Data.Model.Util;
 using System.ComponentModel.DataAnnotations;
 using System;
 using System.Text;

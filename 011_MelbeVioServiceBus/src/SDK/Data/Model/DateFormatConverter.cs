@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace MelbeVio.ServiceBus.SDK.Data.Model
+namespace MelbeVio.ServiceBus
 {
     public class DateFormatConverter : Newtonsoft.Json.Converters.IsoDateTimeConverter
     {

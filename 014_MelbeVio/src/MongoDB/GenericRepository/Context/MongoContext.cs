@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MelbeVio.ServiceBus.SDK.Data.Model.Exceptions;
 using ServiceStack.Text;
 using MongoDB.Bson;
 using MelbeVio.ServiceBus.SQLLite.Repository.Entities;

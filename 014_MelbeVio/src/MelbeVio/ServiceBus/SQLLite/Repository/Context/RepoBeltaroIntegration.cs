@@ -35,21 +35,21 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
         /// </summary>
         public async Task<IEnumerable<BeltaroIntegration>> GetOnlyDataPendingToProcess(CanonicalModel model, MessageStatus status, MessageType type, int direction, int attemps, int? pageSize = null, int? page = null, Engine engine = null)
         {
-            int limit = pageSize.HasValue ? pageSize.Value : int.MinValue;
+            int limit = pageSize.HasValue ? pageSize.Value : 0;
             int actualPage = page.HasValue ? page.Value : 0;
 
             List<MessageStatus> listStatus = new List<MessageStatus>();
             // The flags are split into single values because the stored Status holds one value,
             // not a combination. Created|Retry, for example, gives a two-item list.
             var statusCreated = (status & MessageStatus.Created) == MessageStatus.Created;
-            var statusRetry = (status & MessageStatus.Retry) == MessageStatus.Retry;
+            var statusRetry = (status & MessageStatus.DeliveryRetry) == MessageStatus.DeliveryRetry;
             var statusDelivering = (status & MessageStatus.Delivering) == MessageStatus.Delivering;
 
             if (statusCreated)
                 listStatus.Add(MessageStatus.Created);
 
             if (statusRetry)
-                listStatus.Add(MessageStatus.Retry);
+                listStatus.Add(MessageStatus.DeliveryRetry);
 
             if (statusDelivering)
                 listStatus.Add(MessageStatus.Delivering);
@@ -57,14 +57,14 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
             // Type is compared as an int, so the list holds the enum's int values.
             List<int> listType = new List<int>();
 
-            var typeMessage = (type & MessageType.Message) == MessageType.Message;
-            var typeFeedback = (type & MessageType.Feedback) == MessageType.Feedback;
+            var typeMessage = (type & MessageType.message) == MessageType.message;
+            var typeFeedback = (type & MessageType.feedback) == MessageType.feedback;
 
             if (typeMessage)
-                listType.Add((int)MessageType.Message);
+                listType.Add((int)MessageType.message);
 
             if (typeFeedback)
-                listType.Add((int)MessageType.Feedback);
+                listType.Add((int)MessageType.feedback);
 
 
             // The driver sends skip and limit as find options, so the server skips before it
@@ -90,28 +90,28 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
             {
                 List<MessageStatus> listStatus = new List<MessageStatus>();
                 var statusCreated = (status & MessageStatus.Created) == MessageStatus.Created;
-                var statusRetry = (status & MessageStatus.Retry) == MessageStatus.Retry;
+                var statusRetry = (status & MessageStatus.DeliveryRetry) == MessageStatus.DeliveryRetry;
                 var statusDelivering = (status & MessageStatus.Delivering) == MessageStatus.Delivering;
 
                 if (statusCreated)
                     listStatus.Add(MessageStatus.Created);
 
                 if (statusRetry)
-                    listStatus.Add(MessageStatus.Retry);
+                    listStatus.Add(MessageStatus.DeliveryRetry);
 
                 if (statusDelivering)
                     listStatus.Add(MessageStatus.Delivering);
 
                 List<int> listType = new List<int>();
 
-                var typeMessage = (type & MessageType.Message) == MessageType.Message;
-                var typeFeedback = (type & MessageType.Feedback) == MessageType.Feedback;
+                var typeMessage = (type & MessageType.message) == MessageType.message;
+                var typeFeedback = (type & MessageType.feedback) == MessageType.feedback;
 
                 if (typeMessage)
-                    listType.Add((int)MessageType.Message);
+                    listType.Add((int)MessageType.message);
 
                 if (typeFeedback)
-                    listType.Add((int)MessageType.Feedback);
+                    listType.Add((int)MessageType.feedback);
 
                 var data = _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine)
                     .Find(x => x.Model == model && listStatus.Contains(x.Status) && listType.Contains(x.Type) && (int)x.Direction == direction && x.Attempt < attemps && x.Empresa == engine.Empresa && x.Revenda == engine.Revenda)
@@ -136,28 +136,28 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
             {
                 List<MessageStatus> listStatus = new List<MessageStatus>();
                 var statusCreated = (status & MessageStatus.Created) == MessageStatus.Created;
-                var statusRetry = (status & MessageStatus.Retry) == MessageStatus.Retry;
+                var statusRetry = (status & MessageStatus.DeliveryRetry) == MessageStatus.DeliveryRetry;
                 var statusDelivering = (status & MessageStatus.Delivering) == MessageStatus.Delivering;
 
                 if (statusCreated)
                     listStatus.Add(MessageStatus.Created);
 
                 if (statusRetry)
-                    listStatus.Add(MessageStatus.Retry);
+                    listStatus.Add(MessageStatus.DeliveryRetry);
 
                 if (statusDelivering)
                     listStatus.Add(MessageStatus.Delivering);
 
                 List<int> listType = new List<int>();
 
-                var typeMessage = (type & MessageType.Message) == MessageType.Message;
-                var typeFeedback = (type & MessageType.Feedback) == MessageType.Feedback;
+                var typeMessage = (type & MessageType.message) == MessageType.message;
+                var typeFeedback = (type & MessageType.feedback) == MessageType.feedback;
 
                 if (typeMessage)
-                    listType.Add((int)MessageType.Message);
+                    listType.Add((int)MessageType.message);
 
                 if (typeFeedback)
-                    listType.Add((int)MessageType.Feedback);
+                    listType.Add((int)MessageType.feedback);
 
                 var data = _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine)
                     .Find(x => listStatus.Contains(x.Status) && listType.Contains(x.Type) && (int)x.Direction == direction && x.Attempt < attemps)
@@ -182,28 +182,28 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
             {
                 List<MessageStatus> listStatus = new List<MessageStatus>();
                 var statusCreated = (status & MessageStatus.Created) == MessageStatus.Created;
-                var statusRetry = (status & MessageStatus.Retry) == MessageStatus.Retry;
+                var statusRetry = (status & MessageStatus.DeliveryRetry) == MessageStatus.DeliveryRetry;
                 var statusDelivering = (status & MessageStatus.Delivering) == MessageStatus.Delivering;
 
                 if (statusCreated)
                     listStatus.Add(MessageStatus.Created);
 
                 if (statusRetry)
-                    listStatus.Add(MessageStatus.Retry);
+                    listStatus.Add(MessageStatus.DeliveryRetry);
 
                 if (statusDelivering)
                     listStatus.Add(MessageStatus.Delivering);
 
                 List<int> listType = new List<int>();
 
-                var typeMessage = (type & MessageType.Message) == MessageType.Message;
-                var typeFeedback = (type & MessageType.Feedback) == MessageType.Feedback;
+                var typeMessage = (type & MessageType.message) == MessageType.message;
+                var typeFeedback = (type & MessageType.feedback) == MessageType.feedback;
 
                 if (typeMessage)
-                    listType.Add((int)MessageType.Message);
+                    listType.Add((int)MessageType.message);
 
                 if (typeFeedback)
-                    listType.Add((int)MessageType.Feedback);
+                    listType.Add((int)MessageType.feedback);
 
                 var data = _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine)
                     .Find(x => listStatus.Contains(x.Status) && listType.Contains(x.Type) && (int)x.Direction == direction && x.Attempt < attemps && (int)x.Model == (int)typeModel)
@@ -232,7 +232,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
                 var builder = new FilterDefinitionBuilder<BeltaroIntegration>();
                 // Only Created or Retry documents move to Delivering. A message already claimed or
                 // finished is left as it is, and an empty item list matches nothing.
-                var filter = builder.AnyIn("_id", ids) & (builder.Eq("Status", (int)MessageStatus.Created) | builder.Eq("Status", (int)MessageStatus.Retry));
+                var filter = builder.AnyIn("_id", ids) & (builder.Eq("Status", (int)MessageStatus.Created) | builder.Eq("Status", (int)MessageStatus.DeliveryRetry));
                 await _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine).UpdateManyAsync(filter, update);
             }
             catch (MongoDB.Driver.MongoException ex)
@@ -260,7 +260,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
                     var ItemBeltaro = itens.Where(x => x != null && x.MessageId.Equals(_itensLocal[i].MessageId)).FirstOrDefault();
                     var update = new UpdateDefinitionBuilder<BeltaroIntegration>()
                                                             .Set(t => t.ReceiptId, ItemBeltaro.ReceiptId)
-                                                            .Set(t => t.Status, MessageStatus.Retry)
+                                                            .Set(t => t.Status, MessageStatus.DeliveryRetry)
                                                             .Set(t => t.StatusSendMelbeVio, false)
                                                             .Set(t => t.StatusSendApollo, false)
                                                             .Set(t => t.Attempt, 0);
@@ -300,7 +300,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
         {
             try
             {
-                var update = new UpdateDefinitionBuilder<BeltaroIntegration>().Set(t => (int)t.Status, (int)MessageStatus.Retry);
+                var update = new UpdateDefinitionBuilder<BeltaroIntegration>().Set(t => (int)t.Status, (int)MessageStatus.DeliveryRetry);
                 var builder = new FilterDefinitionBuilder<BeltaroIntegration>();
                 var filter = builder.Eq("Status", (int)MessageStatus.Delivering);
                 _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine).UpdateMany(filter, update);
@@ -317,7 +317,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
         public async Task<IEnumerable<BeltaroIntegration>> GetByCorrelationID(string[] correlationID, Engine engine)
         {
             return (await _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine).FindAsync(x => correlationID.Contains(x.CorrelationId)
-                                                                                                                       && (int)x.Direction == (int)MessageDirection.Receive )).ToEnumerable();
+                                                                                                                       && (int)x.Direction == (int)MessageDirection.Inbound )).ToEnumerable();
         }
         public async Task<IEnumerable<BeltaroIntegration>> GetByMessageID(string[] messageIds, CanonicalModel model, MessageDirection direction, Engine engine)
         {

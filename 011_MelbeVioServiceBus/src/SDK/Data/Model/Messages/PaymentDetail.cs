@@ -1,4 +1,4 @@
-namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
+namespace MelbeVio.ServiceBus.SDK.Data.Model.Messages
 {
     using Newtonsoft.Json;
     using System.ComponentModel.DataAnnotations;

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
+namespace MelbeVio.ServiceBus.SDK.Data.Model.Messages
 {
     /// <summary>
     /// Product identifiers; the default GTIN is held separately from the gtins list.

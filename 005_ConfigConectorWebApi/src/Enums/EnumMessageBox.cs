@@ -1,0 +1,9 @@
+namespace ConfigConectorWebApi.Enums
+{
+    public enum EnumMessageBox
+    {
+        Information,
+        Warning,
+        Question
+    }
+}

@@ -1,0 +1,8 @@
+namespace ConfigConectorWebApi.Enums
+{
+    public enum EnumTypeAction
+    {
+        Insert,
+        Edit
+    }
+}

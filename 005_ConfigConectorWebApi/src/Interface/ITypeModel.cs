@@ -1,0 +1,9 @@
+namespace ConfigConectorWebApi.Interface
+{
+    /// <summary>
+    /// Marks the models written to the connector's settings files.
+    /// </summary>
+    public interface ITypeModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelbeVio.AWS.ServiceBus.Data.Model.Messages
+{
+    /// <summary>
+    /// Attributes of an order message.
+    /// </summary>
+    public class OrderAttributeMessage
+    {
+    }
+}
