@@ -29,7 +29,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         public OrderInvoiceAlephRQ[] Invoices { get; set; }
 
         [JsonProperty("shipment", NullValueHandling = NullValueHandling.Ignore)]
-        public ShipmentFulfillmentAleph Shipment { get; set; }
+        public ShipmentFulfillment Shipment { get; set; }
         
         [JsonProperty("attributes", NullValueHandling = NullValueHandling.Ignore)]
         public VariationOptionsAleph[] attributes { get; set; }

@@ -67,7 +67,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
 		public string BrandId { get; set; }
 		
 		[JsonProperty("payments", NullValueHandling = NullValueHandling.Ignore)]
-		public List<PaymentAleph> Payments { get; set; }
+		public List<OrderPaymentAleph> Payments { get; set; }
 		
 		[Required]
 		[JsonProperty("companyId", Required = Required.AllowNull)]
@@ -78,7 +78,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
 		
 		[Required]
 		[JsonProperty("billingAddress", Required = Required.AllowNull)]
-		public BillingAddressAleph BillingAddress { get; set; }
+		public OrderCustomerAddress BillingAddress { get; set; }
 		
 		[JsonProperty("customer", NullValueHandling = NullValueHandling.Ignore)]
 		public OrderCustomerAleph Customer { get; set; }
@@ -183,7 +183,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
 		/// whose name matches it; with no matching translation or value the brand is left
 		/// unchanged.
 		/// </summary>
-		private static void BindTypesOfCreditCards(EnumTranslations EnumTranslations, PaymentAleph item)
+		private static void BindTypesOfCreditCards(EnumTranslations EnumTranslations, OrderPaymentAleph item)
 		{
 			if (item.Details != null && item.Details.CreditCard != null && item.Details.CreditCard.Issuer != null &&
 				item.Details.CreditCard.Issuer.Standard != null)

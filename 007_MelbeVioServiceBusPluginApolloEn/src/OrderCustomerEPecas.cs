@@ -35,7 +35,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         /// </summary>
         [Required]
         [JsonProperty("documentNumber", Required = Required.Always)]
-        public DocumentNumberEPecas DocumentNumber { get; set; }
+        public DocumentNumber DocumentNumber { get; set; }
 
         [JsonProperty("mobilePhone", NullValueHandling = NullValueHandling.Ignore)]
         public string MobilePhone { get; set; }

@@ -47,7 +47,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         public bool HasTreatment { get; set; }
 
         [JsonProperty("invoice", NullValueHandling = NullValueHandling.Ignore)]
-        public Invoice Invoice { get; set; }
+        public InvoiceMessage Invoice { get; set; }
 
         [JsonProperty("items", NullValueHandling = NullValueHandling.Ignore)]
         public List<Item> Items { get; set; }
@@ -56,7 +56,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         public string OrderId { get; set; }
 
         [JsonProperty("refund", NullValueHandling = NullValueHandling.Ignore)]
-        public Refund Refund { get; set; }
+        public FulfillmentExceptionRefundMessage Refund { get; set; }
 
         /// <summary>
         /// On a non-nullable bool, NullValueHandling.Ignore never omits the key; false is still

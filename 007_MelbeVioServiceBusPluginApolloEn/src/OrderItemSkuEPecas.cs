@@ -1,4 +1,3 @@
-using MelbeVio.ServiceBus.SDK.Core;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel.DataAnnotations;

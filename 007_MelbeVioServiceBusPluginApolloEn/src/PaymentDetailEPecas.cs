@@ -1,4 +1,3 @@
-using MelbeVio.ServiceBus.SDK.Core;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -11,7 +10,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
     public class PaymentDetailEPecas
     {
         [JsonProperty("creditCard", NullValueHandling = NullValueHandling.Ignore)]
-        public CreditCardEPecas CreditCard { get; set; }
+        public CreditCard CreditCard { get; set; }
 
         /// <summary>
         /// Untyped, so any JSON shape goes through without validation.
@@ -20,28 +19,28 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         public object Custom { get; set; }
 
         [JsonProperty("customCard", NullValueHandling = NullValueHandling.Ignore)]
-        public CustomCardEPecas CustomCard { get; set; }
+        public CustomCard CustomCard { get; set; }
 
         [JsonProperty("customerCredit", NullValueHandling = NullValueHandling.Ignore)]
-        public CustomerCreditEPecas CustomerCredit { get; set; }
+        public CustomerCredit CustomerCredit { get; set; }
 
         [JsonProperty("debitCard", NullValueHandling = NullValueHandling.Ignore)]
-        public DebitCardEPecas DebitCard { get; set; }
+        public DebitCard DebitCard { get; set; }
 
         [JsonProperty("deposit", NullValueHandling = NullValueHandling.Ignore)]
-        public DepositEPecas Deposit { get; set; }
+        public Deposit Deposit { get; set; }
 
         [JsonProperty("financing", NullValueHandling = NullValueHandling.Ignore)]
-        public FinancingEPecas Financing { get; set; }
+        public Financing Financing { get; set; }
 
         [JsonProperty("giftCard", NullValueHandling = NullValueHandling.Ignore)]
-        public GiftCardEPecas GiftCard { get; set; }
+        public GiftCard GiftCard { get; set; }
 
         [JsonProperty("slip", NullValueHandling = NullValueHandling.Ignore)]
-        public SlipEPecas Slip { get; set; }
+        public Slip Slip { get; set; }
 
         [JsonProperty("transfer", NullValueHandling = NullValueHandling.Ignore)]
-        public TransferEPecas Transfer { get; set; }
+        public Transfer Transfer { get; set; }
 
         /// <summary>
         /// Left out of the JSON when not known.

@@ -22,17 +22,17 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         /// </summary>
         private string title = "teste";
         [JsonProperty("additionalCategories", NullValueHandling = NullValueHandling.Ignore)]
-        public List<CategoryEPecas> AdditionalCategories { get; set; }
+        public List<CategoryEPecasMessage> AdditionalCategories { get; set; }
 
     [JsonProperty("attributes", NullValueHandling = NullValueHandling.Ignore)]
     public List<AttributesEPecas> Attributes { get; set; }
 
 
     [JsonProperty("brand", NullValueHandling = NullValueHandling.Ignore)]
-    public BrandEPecas Brand { get; set; }
+    public SimpleObjectEPecasMessage Brand { get; set; }
 
     [JsonProperty("category", NullValueHandling = NullValueHandling.Ignore)]
-    public CategoryEPecas Category { get; set; }
+    public CategoryEPecasMessage Category { get; set; }
 
     [JsonProperty("createdAt", NullValueHandling = NullValueHandling.Ignore)]
     [JsonConverter(typeof(DateFormatConverter), "yyyy-MM-ddTHH:mm:ss.fffZ")]
@@ -41,13 +41,13 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
     [JsonProperty("description", NullValueHandling = NullValueHandling.Ignore)]
     public string Description { get; set; }
     [JsonProperty("flags", NullValueHandling = NullValueHandling.Ignore)]
-    public List<BrandEPecas> Flags { get; set; }
+    public List<SimpleObjectEPecasMessage> Flags { get; set; }
 
     [JsonProperty("images", NullValueHandling = NullValueHandling.Ignore)]
-    public List<ImageEPecas> Images { get; set; }
+    public List<ImageEPecasMessage> Images { get; set; }
 
     [JsonProperty("manufacturer", NullValueHandling = NullValueHandling.Ignore)]
-    public BrandEPecas Manufacturer { get; set; }
+    public SimpleObjectEPecasMessage Manufacturer { get; set; }
 
     [JsonProperty("productId", NullValueHandling = NullValueHandling.Ignore)]
     public string ProductId { get; set; }
@@ -63,7 +63,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
     public List<ProductSkuEPecas> Skus { get; set; }
 
     [JsonProperty("tags", NullValueHandling = NullValueHandling.Ignore)]
-    public List<BrandEPecas> Tags { get; set; }
+    public List<SimpleObjectEPecasMessage> Tags { get; set; }
 
     [JsonProperty("title", NullValueHandling = NullValueHandling.Ignore)]
     public string Title
@@ -86,7 +86,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
     public List<ProductVariationsEPecas> Variations { get; set; }
 
     [JsonProperty("videos", NullValueHandling = NullValueHandling.Ignore)]
-    public List<ImageEPecas> Videos { get; set; }
+    public List<ImageEPecasMessage> Videos { get; set; }
 
     [JsonProperty("warranty", NullValueHandling = NullValueHandling.Ignore)]
     public string Warranty { get; set; }

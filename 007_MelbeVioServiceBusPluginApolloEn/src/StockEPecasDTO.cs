@@ -33,7 +33,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
     {
         [Required]
         [JsonProperty("balance", Required = Required.DisallowNull)]
-        public BalanceEPecas Balance { get; set; }
+        public Balance Balance { get; set; }
 
         [Required]
         [JsonProperty("paymentId", Required = Required.DisallowNull)]
@@ -47,7 +47,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         public string Currency { get; set; }
 
         [JsonProperty("fraud", NullValueHandling = NullValueHandling.Include)]
-        public FraudEPecas Fraud { get; set; }
+        public Fraud Fraud { get; set; }
 
         [JsonProperty("details", NullValueHandling = NullValueHandling.Include)]
         public PaymentDetailEPecas Details { get; set; }
@@ -175,7 +175,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
     public class PromotionsEPecas
     {
         [JsonProperty("itemPromotions", NullValueHandling = NullValueHandling.Include)]
-        public List<ItemPromotionsEPecas> itemPromotions { get; set; }
+        public List<ItemPromotions> itemPromotions { get; set; }
         [JsonProperty("orderPromotions", NullValueHandling = NullValueHandling.Include)]
         public List<OrderPromotionsEPecas> orderPromotions { get; set; }
     }
@@ -411,7 +411,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
         public UnitEPecas Width { get; set; }
 
         [JsonProperty("items", NullValueHandling = NullValueHandling.Include)]
-        public List<VolumesItemsEPecas> Items { get; set; }
+        public List<VolumesItemsAleph> Items { get; set; }
 
         [JsonProperty("totalQuantity", NullValueHandling = NullValueHandling.Include)]
         public int totalQuantity { get; set; }

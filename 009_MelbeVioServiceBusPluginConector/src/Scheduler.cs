@@ -1,3 +1,5 @@
+using FluentScheduler;
+using MelbeVio.ServiceBus.Data.Model.Configuration;
 using MelbeVio.ServiceBus.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.SDK.Data.Model.Enumerator;
 using System;
@@ -20,6 +22,63 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware
                 // Created on first read, so the getter never returns null and the null checks
                 // below are always true.
                 return this.messagesRunnig ?? (this.messagesRunnig = new List<Message>());
+            }
+        }
+
+        private readonly Func<MessageDirection, IJob> JobFactory;
+        private readonly List<Engine> Engines;
+        private readonly List<string> JobNames = new List<string>();
+
+        public SchedulerController(Func<MessageDirection, IJob> jobFactory, List<Engine> engines)
+        {
+            this.JobFactory = jobFactory;
+            this.Engines = engines;
+        }
+
+        /// <summary>
+        /// Schedules the jobs of every active scheduler of every engine under the names the health
+        /// check looks up: change tracking (IntervalToRun.Out) and outbound delivery when the
+        /// scheduler sends (Services.Outbound), request (IntervalToRun.In) and inbound delivery when
+        /// it receives (Services.Inbound); both deliveries run every IntervalToRun.Delivery seconds.
+        /// </summary>
+        public void Init()
+        {
+            lock (JobNames)
+                foreach (var engine in Engines)
+                    foreach (var scheduler in engine.Plugin.Schedulers.Where(s => s != null && s.Active))
+                    {
+                        if (scheduler.Services.Outbound)
+                        {
+                            AddJob("changetracking", MessageDirection.ChangeTracking, engine, scheduler, scheduler.IntervalToRun.Out);
+                            AddJob("outboundmessage", MessageDirection.Outbound, engine, scheduler, scheduler.IntervalToRun.Delivery);
+                        }
+                        if (scheduler.Services.Inbound)
+                        {
+                            AddJob("requestmessage", MessageDirection.Request, engine, scheduler, scheduler.IntervalToRun.In);
+                            AddJob("inboundmessage", MessageDirection.Inbound, engine, scheduler, scheduler.IntervalToRun.Delivery);
+                        }
+                    }
+        }
+
+        private void AddJob(string job, MessageDirection direction, Engine engine, Schedulers scheduler, int interval)
+        {
+            var name = $"{job}_{engine.Empresa}_{engine.Revenda} - {scheduler.CanonicalModel}";
+            dynamic instance = JobFactory(direction);
+            instance.engine = engine;
+            instance.Scheduler = scheduler;
+            JobManager.AddJob((IJob)instance, s => s.WithName(name).ToRunEvery(interval).Seconds());
+            JobNames.Add(name);
+        }
+
+        /// <summary>
+        /// Removes the jobs that Init scheduled.
+        /// </summary>
+        public void Stop()
+        {
+            lock (JobNames)
+            {
+                JobNames.ForEach(JobManager.RemoveJob);
+                JobNames.Clear();
             }
         }
 

@@ -1,5 +1,4 @@
 #region using
-using MelbeVio.ServiceBus.Data.Model.Base.Messages;
 using MelbeVio.ServiceBus.Data.Model.Configuration;
 using MelbeVio.ServiceBus.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.Data.Model.Factories;
@@ -348,7 +347,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                 var _correlation = GetJsonKeyValue(entityMessage, Scheduler.KeyJson);
                 switch (model)
                 {
-                    case CanonicalModel.Feedback:
+                    case CanonicalModel.feedback:
                         IEnumerable<BeltaroIntegration> itensDown;
                         switch (engine.IntegrationType.ToLower())
                         {
@@ -363,7 +362,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                                 // branch below has no such fallback.
                                 if (!_EmpresaRevenda.Contains(":"))
                                 {
-                                    itensDown = GetByMessageID(new string[] { correlation }, CanonicalModelFactory.GetNameByCanonical(((FeedbackMessage)entityMessage).topicIdDescription), MessageDirection.Down, engine);
+                                    itensDown = GetByMessageID(new string[] { correlation }, CanonicalModelFactory.GetNameByCanonical(((FeedbackMessage)entityMessage).topicIdDescription), MessageDirection.Outbound, engine);
                                     if (itensDown?.Count() > 0)
                                         _EmpresaRevenda = itensDown.FirstOrDefault().Empresa + ":" + itensDown.FirstOrDefault().Revenda;
                                 }
@@ -373,7 +372,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                                 _EmpresaRevenda = ((FeedbackEPecasMessage)entityMessage).EntityId.Split('-')[0];
                                 if (!_EmpresaRevenda.Contains(":"))
                                 {
-                                    itensDown = GetByMessageID(new string[] { correlation }, CanonicalModelFactory.GetNameByCanonical(((FeedbackEPecasMessage)entityMessage).topicIdDescription), MessageDirection.Down, engine);
+                                    itensDown = GetByMessageID(new string[] { correlation }, CanonicalModelFactory.GetNameByCanonical(((FeedbackEPecasMessage)entityMessage).topicIdDescription), MessageDirection.Outbound, engine);
                                     if (itensDown?.Count() > 0)
                                         _EmpresaRevenda = itensDown.FirstOrDefault().Empresa + ":" + itensDown.FirstOrDefault().Revenda;
                                 }
@@ -387,7 +386,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                                 _EmpresaRevenda = ((FeedbackMessage)entityMessage).EntityId.Split('-')[0];
                                 if (!_EmpresaRevenda.Contains(":"))
                                 {
-                                    itensDown = GetByMessageID(new string[] { correlation }, CanonicalModelFactory.GetNameByCanonical(((FeedbackMessage)entityMessage).topicIdDescription), MessageDirection.Down, engine);
+                                    itensDown = GetByMessageID(new string[] { correlation }, CanonicalModelFactory.GetNameByCanonical(((FeedbackMessage)entityMessage).topicIdDescription), MessageDirection.Outbound, engine);
                                     if (itensDown?.Count() > 0)
                                         _EmpresaRevenda = itensDown.FirstOrDefault().Empresa + ":" + itensDown.FirstOrDefault().Revenda;
                                 }
@@ -397,7 +396,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                         break;
                 }
 
-                if (model == CanonicalModel.Orders)
+                if (model == CanonicalModel.order)
                 {
                     switch (engine.IntegrationType.ToLower())
                     {
@@ -424,7 +423,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                     }
                 }
 
-                if (model == CanonicalModel.FulfillmentStatus)
+                if (model == CanonicalModel.fulfillmentStatus)
                 {
                 switch (engine.IntegrationType.ToLower())
                 {
@@ -463,9 +462,9 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                 {
                     Id = Guid.NewGuid()
                     ,
-                    Empresa = (!string.IsNullOrEmpty(_EmpresaRevenda) && _EmpresaRevenda.ToLower() != "null" && _EmpresaRevenda.Contains(':')) ? GetStringByNumeric(_EmpresaRevenda.Split(':')[0]) : (Engines != null && Engines.Count == 1) ? Engines[0].Empresa : (model == CanonicalModel.CancelOrder) ? engine.Empresa : 0
+                    Empresa = (!string.IsNullOrEmpty(_EmpresaRevenda) && _EmpresaRevenda.ToLower() != "null" && _EmpresaRevenda.Contains(':')) ? GetStringByNumeric(_EmpresaRevenda.Split(':')[0]) : (Engines != null && Engines.Count == 1) ? Engines[0].Empresa : (model == CanonicalModel.orderCancellation) ? engine.Empresa : 0
                     ,
-                    Revenda = (!string.IsNullOrEmpty(_EmpresaRevenda) && _EmpresaRevenda.ToLower() != "null" && _EmpresaRevenda.Contains(':')) ? GetStringByNumeric(_EmpresaRevenda.Split(':')[1]) : (Engines != null && Engines.Count == 1) ? Engines[0].Revenda : (model == CanonicalModel.CancelOrder) ? engine.Revenda : 0
+                    Revenda = (!string.IsNullOrEmpty(_EmpresaRevenda) && _EmpresaRevenda.ToLower() != "null" && _EmpresaRevenda.Contains(':')) ? GetStringByNumeric(_EmpresaRevenda.Split(':')[1]) : (Engines != null && Engines.Count == 1) ? Engines[0].Revenda : (model == CanonicalModel.orderCancellation) ? engine.Revenda : 0
                     ,
                     CorrelationId = _correlation
                     ,
@@ -477,11 +476,11 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                     ,
                     Content = content
                     ,
-                    Direction = MessageDirection.Up
+                    Direction = MessageDirection.Inbound
                     ,
-                    Status = MessageStatus.Received
+                    Status = MessageStatus.Created
                     ,
-                    Type = (int)MessageType.Default
+                    Type = (int)MessageType.message
                     ,
                     Attempt = 1
                     ,

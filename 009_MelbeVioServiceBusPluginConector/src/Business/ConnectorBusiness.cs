@@ -3,12 +3,9 @@ using MelbeVio.ServiceBus.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base;
 using MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Interfaces;
 using MelbeVio.ServiceBus.Plugin.Generics.Interfaces;
-using MelbeVio.ServiceBus.SDK.Data.Model.Exceptions;
 using MelbeVio.ServiceBus.SDK.Data.Model.Others;
 using MelbeVio.ServiceBus.SDK.Interfaces.ConnectorMiddleware;
 using MelbeVio.ServiceBus.SQLLite.Domain.Interfaces;
-using MelbeVio.ServiceBus.SQLLite.Domain.Model;
-using MelbeVio.ServiceBus.SQLLite.Domain.Model.Database;
 using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using System;
 using System.Collections.Generic;
@@ -83,21 +80,21 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business
             {
                 switch (operationMessage)
                 {
-                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageUP):
+                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageUp):
                         // Only the upload step uses the entity; the delivery steps ignore it.
                         await this.DoMessageUp(entity, engine);
                         break;
 
-                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageUPDelevering):
+                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageUpDelivering):
                         await this.DoMessageUpDelivery( engine);
                         break;
 
-                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageDOWN):
+                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageDown):
                         // The download step also receives the full engine list, which may be null.
                         await this.DoMessageDown(engine, engines);
                         break;
 
-                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageDOWNDelevering):
+                    case (MelbeVio.ServiceBus.SDK.Data.Model.Enumerator.MessageOperation.MessageDownDelivering):
                         await DoMessageDownDelivery(engine);
                         break;
                 }

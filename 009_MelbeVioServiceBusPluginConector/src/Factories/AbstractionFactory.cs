@@ -36,7 +36,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Factories
         {
             switch (connectorType)
             {
-                case (ConnectorType.Database):
+                case (ConnectorType.Erp):
                     // The database path also needs engine.Plugin.ChangeTrakingContext, so engine
                     // and its Plugin must not be null here.
                     return await this.ConnectorBusinessRepositoryService.Get<T>(schedulers, engine.Plugin.ChangeTrakingContext, schedulers.RequestRecords, pageNumber, changeVersionContext == null ? 0 : changeVersionContext.ChangeVersion);
@@ -64,7 +64,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Factories
 
             switch (connectorType)
             {
-                case (ConnectorType.Database):
+                case (ConnectorType.Erp):
                     return await this.ConnectorBusinessRepositoryService.Send(itens, schedulers,successCallback,errorCallback, engine.Plugin.ChangeTrakingContext, changeVersion);
                 default:
                     return await this.ConnectorBusinessService.Send(itens, schedulers.CanonicalModel,successCallback, errorCallback, engine, changeVersion);

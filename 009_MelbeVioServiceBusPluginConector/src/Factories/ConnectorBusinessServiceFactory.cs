@@ -1,5 +1,4 @@
 using MelbeVio.ServiceBus.Data.Model.Configuration;
-using MelbeVio.ServiceBus.SDK.Data.Model.Exceptions;
 using MelbeVio.ServiceBus.SDK.Interfaces.ConnectorMiddleware;
 using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using Newtonsoft.Json;

@@ -17,7 +17,6 @@ using MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories;
 using MelbeVio.ServiceBus.Plugin.Apollo.Entities;
 using MelbeVio.ServiceBus.SDK.Data.Model;
 using MelbeVio.ServiceBus.SDK.Data.Model.Configuration;
-using MelbeVio.ServiceBus.SDK.Data.Model.Stores;
 using MelbeVio.ServiceBus.SDK.Interfaces.ConnectorMiddleware;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -159,8 +158,8 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                 // ChangeVersion holds DateTime ticks. For example, 637134336000000000 is
                 // 2020-01-01 00:00.
                 DateTime dateChangeVersion = new DateTime(ChangeVersion);
-                if (model != Data.Model.Enumerator.CanonicalModel.OrderFulfillmentByFeedstock &&
-                    model != Data.Model.Enumerator.CanonicalModel.OrderFulfillmentCanceled &&
+                if (model != Data.Model.Enumerator.CanonicalModel.fulfillmentStatus &&
+                    model != Data.Model.Enumerator.CanonicalModel.orderCancellation &&
                        !(dateChangeVersion > DateTime.MinValue))
                 {
                     dateChangeVersion = new DateTime(dateChangeVersion.Year, dateChangeVersion.Month, dateChangeVersion.Day, 0, 0, 0);
@@ -233,8 +232,8 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                 // For every model except the two fulfilment ones, a non-zero change version is cut
                 // back to midnight. For example, 2020-01-01 15:30 becomes 2020-01-01 00:00, so the
                 // count covers the whole day. Fulfilment models keep the exact time.
-                if (model != Data.Model.Enumerator.CanonicalModel.OrderFulfillmentByFeedstock &&
-                    model != Data.Model.Enumerator.CanonicalModel.OrderFulfillmentCanceled &&
+                if (model != Data.Model.Enumerator.CanonicalModel.fulfillmentStatus &&
+                    model != Data.Model.Enumerator.CanonicalModel.orderCancellation &&
                        dateChangeVersion > DateTime.MinValue)
                 {
                     dateChangeVersion = new DateTime(dateChangeVersion.Year, dateChangeVersion.Month, dateChangeVersion.Day, 0, 0, 0);
@@ -388,10 +387,10 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
             {
                 switch (model)
                 {
-                    case Data.Model.Enumerator.CanonicalModel.OrderFulfillmentByFeedstock:
+                    case Data.Model.Enumerator.CanonicalModel.fulfillmentStatus:
                         jobj.Add("status", JArray.Parse("['PICKING','CHECKED','INVOICED','PICKUP_READY']"));
                         break;
-                    case Data.Model.Enumerator.CanonicalModel.OrderFulfillmentCanceled:
+                    case Data.Model.Enumerator.CanonicalModel.orderCancellation:
                         jobj.Add("status", JArray.Parse("['CANCELED']"));
                         break;
                   
@@ -414,14 +413,14 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                 string _PropertyModel = "";
                 switch (model)
                 {
-                    case Data.Model.Enumerator.CanonicalModel.OrderFulfillmentByFeedstock:
-                    case Data.Model.Enumerator.CanonicalModel.OrderFulfillmentCanceled:
+                    case Data.Model.Enumerator.CanonicalModel.fulfillmentStatus:
+                    case Data.Model.Enumerator.CanonicalModel.orderCancellation:
                         _PropertyModel = "fulfillmentStatus";
                         break;
-                    case Data.Model.Enumerator.CanonicalModel.OrderPayment:
+                    case Data.Model.Enumerator.CanonicalModel.orderPaymentStatus:
                         _PropertyModel = "orderPayment";
                         break;
-                    case Data.Model.Enumerator.CanonicalModel.OrderTreatment:
+                    case Data.Model.Enumerator.CanonicalModel.orderTreatment:
                         _PropertyModel = "orderTreatment";
                         break;
                     default:
@@ -432,7 +431,7 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                 JObject obj = new JObject();
                 RequestParams Request = new RequestParams();
                 Params p = new Params();
-                if (model != Data.Model.Enumerator.CanonicalModel.OrderPayment && model != Data.Model.Enumerator.CanonicalModel.OrderTreatment)
+                if (model != Data.Model.Enumerator.CanonicalModel.orderPaymentStatus && model != Data.Model.Enumerator.CanonicalModel.orderTreatment)
                 {
                     p.Empresa = this.Client.ClientConfig.Empresa;
                     p.Revenda = this.Client.ClientConfig.Revenda;
@@ -485,9 +484,9 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
             {
                 #region command
 
-                // Billed fulfilments are sent one at a time, in list order. Other models go
+                // Fulfilment statuses are sent one at a time, in list order. Other models go
                 // through Parallel.For, limited to the processor count.
-                if (model == Data.Model.Enumerator.CanonicalModel.OrderFulfillmentBilled)
+                if (model == Data.Model.Enumerator.CanonicalModel.fulfillmentStatus)
                 {
                     for(int i=0;i<messageData.Count;i++) 
                     {

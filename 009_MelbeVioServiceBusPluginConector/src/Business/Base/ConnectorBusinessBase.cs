@@ -218,7 +218,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 {
                     if (engine.Plugin.Schedulers.Where(x => x.CanonicalModel.Equals(Scheduler.CanonicalModel)).FirstOrDefault().FullLoading == true)
                     {
-                        SetSettignsJson(engine, MessageDirection.In);
+                        SetSettignsJson(engine, MessageDirection.ChangeTracking);
                     }
                 }
 
@@ -243,7 +243,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                                     // after Dispose.
                                     using (IntegrationLog)
                                     {
-                                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.In, Scheduler.CanonicalModel, "", null, exception, engine);
+                                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.ChangeTracking, Scheduler.CanonicalModel, "", null, exception, engine);
                                     }
                                 }
                                 Thread.Sleep(TimeSpan.FromMilliseconds(Scheduler.DeliveryRepeatTime));
@@ -315,7 +315,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 // runs are incremental.
                 if (engine.Plugin.Schedulers.Where(x => x.CanonicalModel.Equals(Scheduler.CanonicalModel)).FirstOrDefault().FullLoading == true)
                 {
-                    SetSettignsJson(engine, MessageDirection.In);
+                    SetSettignsJson(engine, MessageDirection.ChangeTracking);
                 }
                 // Without full loading there is no resume point to keep, so the page counter
                 // always goes back to zero.
@@ -334,7 +334,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
 
                 using (IntegrationLog)
                 {
-                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.In, Scheduler.CanonicalModel, "", null, cex, engine);
+                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.ChangeTracking, Scheduler.CanonicalModel, "", null, cex, engine);
                 }
                 // "throw cex" restarts the stack trace at this method.
                 throw cex;
@@ -373,11 +373,23 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             }
         }
 
+        /// <summary>
+        /// Reads one page and stores its records, under the run's group, as Outbound items that
+        /// the delivery step publishes.
+        /// </summary>
         private async Task<DataResponse> GetNextPage<T>(T entity, int pageNumber, Guid group, BeltaroChangeTrackingContext contextVersion, Engine engine) where T : class, new()
         {
             try
             {
-                return await GetAllChanged<T>(contextVersion, pageNumber, engine);
+                DataResponse response = await GetAllChanged<T>(contextVersion, pageNumber, engine);
+                if (response != null && response.Data != null && response.Data.Length > 0)
+                {
+                    string name = Scheduler.CanonicalModel.ToString();
+                    Integration.InsertIntegrationItens(response.Data.Select(e => Integration.CreateBeltaroIntegrationOutboundItemObject(
+                        Integration.CreateBeltaroIntegrationChangeTrackingItemObject(e.GetRecordId(), e.GetChangeVersion().ToString(), e.ToJson(), Scheduler.CanonicalModel, name, group, engine),
+                        "", name, engine)).ToList(), group, engine);
+                }
+                return response;
             }
             catch (Exception ex)
             {
@@ -409,7 +421,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
         {
             using (Integration)
             {
-                return Integration.GetOnlyDataPendingToProcess(Scheduler.CanonicalModel, MessageStatus.Pending, MessageType.Up, MessageDirection.Delivery, Scheduler.DeliveryAttempts, pageSize, pageNumber, engine).ToList();
+                return Integration.GetOnlyDataPendingToProcess(Scheduler.CanonicalModel, MessageStatus.DeliveryRetry, MessageType.message, MessageDirection.Inbound, Scheduler.DeliveryAttempts, pageSize, pageNumber, engine).ToList();
             }
         }
 
@@ -466,7 +478,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                         // callback side. A record with no match gets empty Id, Response and
                         // Request.
                         ItemResponse itemResponse = itens.FirstOrDefault(i => i.Id.Trim() == item.Id.ToString());
-                        item.Status = success ? MessageStatus.Processed : MessageStatus.Pending;
+                        item.Status = success ? MessageStatus.Delivered : MessageStatus.DeliveryRetry;
 
                         ResponseItem responseItem = new ResponseItem();
                         responseItem.Id = itemResponse != null ? itemResponse.Id : "";
@@ -512,14 +524,14 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
         {
             // Only these models carry the entity id inside the request JSON. Other models keep the
             // CorrelationId they already have.
-            if (Scheduler.CanonicalModel == CanonicalModel.Wholesale_Discount ||
-                Scheduler.CanonicalModel == CanonicalModel.Wholesale_PriceTable ||
-                Scheduler.CanonicalModel == CanonicalModel.Stock_Balance ||
-                Scheduler.CanonicalModel == CanonicalModel.Stock_Movement ||
-                Scheduler.CanonicalModel == CanonicalModel.Sales_Return ||
-                Scheduler.CanonicalModel == CanonicalModel.Sales_Invoice ||
-                Scheduler.CanonicalModel == CanonicalModel.Sales_Order_Cancel ||
-                Scheduler.CanonicalModel == CanonicalModel.Sales_Order_Router)
+            if (Scheduler.CanonicalModel == CanonicalModel.priceKit ||
+                Scheduler.CanonicalModel == CanonicalModel.price ||
+                Scheduler.CanonicalModel == CanonicalModel.stock ||
+                Scheduler.CanonicalModel == CanonicalModel.stockKit ||
+                Scheduler.CanonicalModel == CanonicalModel.orderTreatment ||
+                Scheduler.CanonicalModel == CanonicalModel.fulfillmentStatus ||
+                Scheduler.CanonicalModel == CanonicalModel.orderCancellation ||
+                Scheduler.CanonicalModel == CanonicalModel.order)
             {
                 itens = ReadJsonContentToExtractID(itens);
             }
@@ -593,12 +605,12 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             ackMessage.receiptId = item.Item.ReceiptId;
             ackMessage.ReferenceMessageId = item.Item.MessageId;
             ackMessage.Model = item.Item.Model;
-            ackMessage.Type = item.Sucess ? TypesofAck.Success : TypesofAck.Error;
+            ackMessage.Type = item.Sucess ? TypesofAck.SUCCESS : TypesofAck.ERROR;
 
             FeedbackContent feedback = new FeedbackContent();
             if (item.Sucess)
             {
-                feedback.Message = ackMessage.Model == CanonicalModel.Sales_Order ? "Pedido integrado com sucesso" : "Integrado com sucesso";
+                feedback.Message = ackMessage.Model == CanonicalModel.order ? "Pedido integrado com sucesso" : "Integrado com sucesso";
                 feedback.AdditionalInfo = new AdditionalInfoFeedbackMessage();
                 feedback.AdditionalInfo.TechnicalDescription = item.Response;
             }
@@ -616,7 +628,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 }
                 catch
                 {
-                    feedback.Message = ackMessage.Model == CanonicalModel.Sales_Order ? "Erro ao integrar o pedido" : "Erro ao integrar";
+                    feedback.Message = ackMessage.Model == CanonicalModel.order ? "Erro ao integrar o pedido" : "Erro ao integrar";
                     feedback.AdditionalInfo = new AdditionalInfoFeedbackMessage();
                     feedback.AdditionalInfo.TechnicalDescription = item.Exception.Message.ToString();
                 }
@@ -850,6 +862,9 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
 
                 for (int i = 0; i < queueIds.Count; i++)
                 {
+                    // The messages waiting on the queue are stored first; the pending ones are sent below.
+                    MelbeVio.ServiceBus.Plugin.Generics.Scheduler.Current = Scheduler;
+//MUT
 
                     if (_limiteRegisto != null && _limiteRegisto.RegisterNow < _limiteRegisto.RegisterSend)
                     {
@@ -946,7 +961,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             {
                 using (IntegrationLog)
                 {
-                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.In, Scheduler.CanonicalModel, "", null, ex, engine);
+                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Inbound, Scheduler.CanonicalModel, "", null, ex, engine);
                 }
                 throw ex;
             }
@@ -975,6 +990,9 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                         while (((@engine.IntegrationType.ToLower() != "transacoesapollo"  && qtde > 0) || (@engine.IntegrationType.ToLower() == "transacoesapollo" && qtde > 0 && pageSize > 0)))
                         {
                             qtde = await Integration.MarkToDelivery(Scheduler.CanonicalModel, attemps, engine, pageSize);
+                            // The records just claimed are published to the bus.
+                            if (qtde > 0)
+                                await ConnectorMessageUp.Send(Integration.GetOnlyDataPendingToProcess(Scheduler.CanonicalModel, MessageStatus.Delivering, MessageType.message | MessageType.feedback, MessageDirection.Outbound, attemps, null, null, engine).ToList(), engine);
                         }
                     }
                     catch { };
@@ -984,7 +1002,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             {
                 using (IntegrationLog)
                 {
-                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Out, Scheduler.CanonicalModel, "", null, ex, engine);
+                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Outbound, Scheduler.CanonicalModel, "", null, ex, engine);
                 }
 
                 throw ex;
@@ -1003,7 +1021,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
         {
             using (Integration)
             {
-                return Integration.GetOnlyDataPendingToProcess(model, MessageStatus.Ok, messageType, direction, deliveryAttempts, null, null, engine);
+                return Integration.GetOnlyDataPendingToProcess(model, MessageStatus.Delivered, messageType, direction, deliveryAttempts, null, null, engine);
             }
         }
 
@@ -1117,7 +1135,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 {
                     using (IntegrationLog)
                     {
-                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.Delivery, Scheduler.CanonicalModel, "", null, ex, engine);
+                        IntegrationLog.CreateIntegrationLogItem(MessageDirection.Inbound, Scheduler.CanonicalModel, "", null, ex, engine);
                     }
                     Console.WriteLine("Erro no DoMessageDownDelivery");
                     throw ex;
@@ -1245,14 +1263,14 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             try
             {
                 var attemps = _scheduler.DeliveryAttempts;
-                return Integration.GetOnlyDataPendingToProcessCount(_scheduler.CanonicalModel, MessageStatus.Pending, MessageType.Up, MessageDirection.Out, attemps, engine);
+                return Integration.GetOnlyDataPendingToProcessCount(_scheduler.CanonicalModel, MessageStatus.DeliveryRetry, MessageType.message, MessageDirection.Outbound, attemps, engine);
 
             }
             catch (Exception x)
             {
                 using (IntegrationLog)
                 {
-                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Out, Scheduler.CanonicalModel, "", null, x, engine);
+                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Outbound, Scheduler.CanonicalModel, "", null, x, engine);
                 }
                 Console.WriteLine("Erro GetBaseDataPendingToProcessCount");
                 throw x;
@@ -1266,13 +1284,13 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             {
                 var attemps = _scheduler.DeliveryAttempts;
 
-                return Integration.GetFullSchedulersOnlyDataPendingToProcessCount(MessageStatus.Pending, MessageType.Up, MessageDirection.Out, attemps, engine);
+                return Integration.GetFullSchedulersOnlyDataPendingToProcessCount(MessageStatus.DeliveryRetry, MessageType.message, MessageDirection.Outbound, attemps, engine);
             }
             catch (Exception x)
             {
                 using (IntegrationLog)
                 {
-                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Out, Scheduler.CanonicalModel, "", null, x, engine);
+                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Outbound, Scheduler.CanonicalModel, "", null, x, engine);
                 }
                 Console.WriteLine("Erro GetFullSchedulersBaseDataPendingToProcessCount");
 
@@ -1286,13 +1304,13 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             try
             {
                 var attemps = _scheduler.DeliveryAttempts;
-                return Integration.GetDataTypePendingToProcessCount(MessageStatus.Error, typeModel, MessageType.Up, MessageDirection.Delivery, attemps, engine);
+                return Integration.GetDataTypePendingToProcessCount(MessageStatus.Error, typeModel, MessageType.message, MessageDirection.Inbound, attemps, engine);
             }
             catch (Exception x)
             {
                 using (IntegrationLog)
                 {
-                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Out, Scheduler.CanonicalModel, "", null, x, engine);
+                    IntegrationLog.CreateIntegrationLogItem(MessageDirection.Outbound, Scheduler.CanonicalModel, "", null, x, engine);
                 }
                 Console.WriteLine("Erro GetDataTypePendingToProcessCount");
                 throw x;

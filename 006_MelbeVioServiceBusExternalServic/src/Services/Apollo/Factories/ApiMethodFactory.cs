@@ -17,39 +17,39 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
         {
             switch (model)
             {
-                case CanonicalModel.Customer:
+                case CanonicalModel.customer:
                     return new Tuple<string, string>("getListClientes", "postDadosCliente");
-                case CanonicalModel.FulfillmentsStatus:
+                case CanonicalModel.fulfillmentStatus:
                     return new Tuple<string, string>("BuscarFulfillmentStatus", "EnviarFulfillmentStatus");
-                // Product and SKU share the stock listing, so both read through the same method.
-                case CanonicalModel.Product:
-                case CanonicalModel.SKU:
+                // A model and its kit form read through the same method; the kit form adds "kits".
+                case CanonicalModel.stock:
+                case CanonicalModel.stockKit:
                     return new Tuple<string, string>("getListStock", "");
                 // Orders are only sent, never read, so the read name is empty.
-                case CanonicalModel.Order:
+                case CanonicalModel.order:
                     return new Tuple<string, string>("", "postDadosPedido");
-                case CanonicalModel.OrderPaymentStatus:
+                case CanonicalModel.orderPaymentStatus:
                     return new Tuple<string, string>("getPagamentoPedido", "postPagamentoPedido");
-                case CanonicalModel.Price:
-                case CanonicalModel.PriceMP:
+                case CanonicalModel.price:
+                case CanonicalModel.priceKit:
                     return new Tuple<string, string>("getPrecoProduto", "");
-                case CanonicalModel.Item:
-                case CanonicalModel.ProductColorSize:
+                case CanonicalModel.product:
+                case CanonicalModel.productKit:
                     return new Tuple<string, string>("getListProdutos", "");
-                case CanonicalModel.ItemColorSize:
-                case CanonicalModel.ProductSKU:
+                case CanonicalModel.sku:
+                case CanonicalModel.skuKit:
                     return new Tuple<string, string>("getListSku", "");
-                case CanonicalModel.Location:
+                case CanonicalModel.location:
                     return new Tuple<string, string>("BuscarLocation", "");
-                case CanonicalModel.Feedback:
+                case CanonicalModel.feedback:
                     return new Tuple<string, string>("", "postFeedback");
-                case CanonicalModel.OrderCancellation:
+                case CanonicalModel.orderCancellation:
                     return new Tuple<string, string>("getStatusPedido", "postCancelarPedido");
-                case CanonicalModel.CarrierOrderNotify:
+                case CanonicalModel.carrierOrderNotify:
                     return new Tuple<string, string>("BuscarCarrierOrderNotify", "");
-                case CanonicalModel.OrderTreatment:
+                case CanonicalModel.orderTreatment:
                     return new Tuple<string, string>("BuscarOrderTreatment", "OrderTreatment");
-                case CanonicalModel.OrderException:
+                case CanonicalModel.orderException:
                     return new Tuple<string, string>("BuscarOrderException", "");
                 default:
                     return null;

@@ -23,10 +23,10 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
         {
             switch (model)
             {
-                case CanonicalModel.Customer:
+                case CanonicalModel.customer:
                     return new Customer();
-                case CanonicalModel.SKU:
-                case CanonicalModel.ProductSKU:
+                case CanonicalModel.sku:
+                case CanonicalModel.skuKit:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -39,8 +39,8 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                         default:
                             return new Sku();
                     }
-                case CanonicalModel.Price:
-                case CanonicalModel.PriceMP:
+                case CanonicalModel.price:
+                case CanonicalModel.priceKit:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -53,11 +53,10 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                         default:
                             return new MelbeVio.ServiceBus.Plugin.Apollo.Entities.Price();
                     }
-                // Product and ItemColorSize map to stock entities, while Item and ProductColorSize
-                // map to product entities. This is the reverse pairing from ApiMethodFactory, so
-                // keep the two factories aligned when editing either one.
-                case CanonicalModel.Product:
-                case CanonicalModel.ItemColorSize:
+                // A model and its kit form share one entity, as they share one method in
+                // ApiMethodFactory.
+                case CanonicalModel.stock:
+                case CanonicalModel.stockKit:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -70,8 +69,8 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                         default:
                             return new Stock();
                     }
-                case CanonicalModel.Item:
-                case CanonicalModel.ProductColorSize:
+                case CanonicalModel.product:
+                case CanonicalModel.productKit:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -84,7 +83,7 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                         default:
                             return new Product();
                     }
-                case CanonicalModel.Order:
+                case CanonicalModel.order:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -98,9 +97,9 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                             return new Order();
                     }
                     
-                case CanonicalModel.Location:
+                case CanonicalModel.location:
                     return new Location();
-                case CanonicalModel.FulfillmentsStatus:
+                case CanonicalModel.fulfillmentStatus:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -113,11 +112,11 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                         default:
                             return new FulfillmentsStatus();
                     }
-                case CanonicalModel.OrderPaymentStatus:
+                case CanonicalModel.orderPaymentStatus:
                     return new OrderPaymentStatus();
-                case CanonicalModel.OrderCancellation:
+                case CanonicalModel.orderCancellation:
                     return new OrderCancellation();
-                case CanonicalModel.Feedback:
+                case CanonicalModel.feedback:
                     switch (engine.IntegrationType.ToLower())
                     {
                         case "linxecommerce":
@@ -130,11 +129,11 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories
                         default:
                             return new Feedback();
                     }
-                case CanonicalModel.OrderException:
+                case CanonicalModel.orderException:
                     return new OrderException();
-                case CanonicalModel.OrderTreatment:
+                case CanonicalModel.orderTreatment:
                     return new OrderTreatment();
-                case CanonicalModel.CarrierOrderNotify:
+                case CanonicalModel.carrierOrderNotify:
                     return new CarrierOrderNotify();
             }
 
