@@ -19,11 +19,13 @@ namespace Connector.Tests.Repositories
     [Collection("Mongo")]
     public class DomainStoreTests
     {
+        private readonly MongoFixture mongo;
         private readonly Engine engine, neighbour;
         private readonly BusIntegrationLog log;
 
         public DomainStoreTests(MongoFixture mongo)
         {
+            this.mongo = mongo;
             engine = mongo.NewEngine();
             neighbour = mongo.NewEngine(5, 7, engine.Database);
             log = new BusIntegrationLog(new List<Engine> { engine, neighbour });
@@ -56,6 +58,7 @@ namespace Connector.Tests.Repositories
             var queue = new BusIntegrationQueue(new List<MelbeVioHelper>(), new List<Engine> { engine, neighbour }, log);
             queue.CreateIntegrationQueueItem(CanonicalModel.stock, "key-6", engine, "app");
             queue.CreateIntegrationQueueItem(CanonicalModel.stock, "key-7", neighbour, "app");
+            queue.CreateIntegrationQueueItem(CanonicalModel.stock, "key-8", mongo.NewEngine(5, 8, engine.Database), "app");
             var stock = new Canonical_Model { CanonicalModel = CanonicalModel.stock };
 
             Assert.Equal("key-6", queue.GetConsumerQueueKey(stock, engine));
