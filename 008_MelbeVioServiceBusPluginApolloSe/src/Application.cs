@@ -1,4 +1,5 @@
 using FluentScheduler;
+using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Log4Net;
 using System;
 

@@ -9,6 +9,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using MelbeVio.ServiceBus.Plugin.Apollo.Entities;
+using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Log4Net;
 using MelbeVio.ServiceBus.SDK.Engine.Http;
 using MelbeVio.ServiceBus.SDK.Engine.Entity;
@@ -16,6 +17,7 @@ using MelbeVio.ServiceBus.Plugin.Conector.Middleware;
 using MelbeVio.ServiceBus.SDK.Data.Model;
 using MelbeVio.ServiceBus.SDK.Data.Model.Configuration;
 using MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo;
+using Polly;
 
 namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
 {
@@ -325,12 +327,12 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
             try
             {
                 var check = new CheckList();
-                // The path is built from the process working directory with a Windows separator,
-                // giving one file per Empresa/Revenda pair. The same path must be used in
+                // The path is built from the process working directory, giving one file per
+                // Empresa/Revenda pair. The same path must be used in
                 // WriteFileMonitoring, or stored history is lost.
-                if (System.IO.File.Exists(System.Environment.CurrentDirectory + "\\service-monitor_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".json"))
+                if (System.IO.File.Exists(System.Environment.CurrentDirectory + "/service-monitor_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".json"))
                 {
-                    check = Newtonsoft.Json.JsonConvert.DeserializeObject<CheckList>(System.IO.File.ReadAllText(System.Environment.CurrentDirectory + "\\service-monitor_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".json"));
+                    check = Newtonsoft.Json.JsonConvert.DeserializeObject<CheckList>(System.IO.File.ReadAllText(System.Environment.CurrentDirectory + "/service-monitor_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".json"));
                     if (check == null)
                     {
                         check = new CheckList();
@@ -364,7 +366,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
             {
                 try
                 {
-                    System.IO.File.WriteAllText(System.Environment.CurrentDirectory + "\\service-monitor_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".json", Newtonsoft.Json.JsonConvert.SerializeObject(check));
+                    System.IO.File.WriteAllText(System.Environment.CurrentDirectory + "/service-monitor_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".json", Newtonsoft.Json.JsonConvert.SerializeObject(check));
                 }
                 catch (Exception e)
                 {
@@ -446,13 +448,14 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
 
         /// <summary>
         /// This writes a probe file under Logging, reads it back, compares the content and deletes
-        /// the file. The folder must already exist. Any error is logged here and is not rethrown.
+        /// the file. The folder must already exist. Any error is logged here and rethrown, so Verify
+        /// records the failed write.
         /// </summary>
         private void VerifyWriteFileLog(MelbeVio.ServiceBus.Data.Model.Configuration.Engine engine)
         {
             try
             {
-                string path = System.Environment.CurrentDirectory + "\\Logging\\";
+                string path = System.Environment.CurrentDirectory + "/Logging/";
                 string content = string.Empty;
                 //Escrever arquivo
                 System.IO.File.WriteAllText(path + "teste_" + engine.Empresa.ToString() + "_" + engine.Revenda.ToString() + ".txt", "teste");
@@ -470,6 +473,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
             catch (Exception e)
             {
                 this.Logger.LogError("VerifyWriteFileLog Erro: " + e.Message);
+                throw;
             }
             finally
             {

@@ -173,9 +173,11 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
 
             RegisterServices(services);
 
-            // This local provider is never used. The logger factory below builds its own provider
-            // on first resolve.
+            // This local provider hands out the class-named loggers (SDKLogger<T>). The logger
+            // factory below builds its own provider on first resolve.
             Log4NetLoggerProvider Log4NetLoggerProvider = new Log4NetLoggerProvider("log4net.config", AppSettings[0].ApplicationName);
+            services.AddSingleton(Log4NetLoggerProvider);
+            services.AddSingleton(typeof(SDKLogger<>));
             services.AddSingleton<ISDKLogger>(x => new Log4NetLoggerProvider("log4net.config", AppSettings[0].ApplicationName).CreateLogger(""));
 
             services.AddOptions();
@@ -259,9 +261,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                 {
                     switch (key)
                     {
-                        case MessageDirection.InBound:
+                        case MessageDirection.Inbound:
                             return serviceProvider.GetService<InboundMessage>();
-                        case MessageDirection.OutBound:
+                        case MessageDirection.Outbound:
                             return serviceProvider.GetService<OutboundMessage>();
                         case MessageDirection.Request:
                             return serviceProvider.GetService<RequestMessage>();
@@ -486,10 +488,10 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                 // built from Environment.CurrentDirectory, while the files are read from
                 // AppDomain.CurrentDomain.BaseDirectory. For a Windows service the current
                 // directory is usually the system folder, so the two can differ.
-                File.WriteAllText($"{Environment.CurrentDirectory + @"\settings-client.json"}", JsonConvert.SerializeObject(clients));
+                File.WriteAllText($"{Environment.CurrentDirectory + "/settings-client.json"}", JsonConvert.SerializeObject(clients));
                 // settings.json was loaded with reloadOnChange, so this write can fire a reload of
                 // Configuration while the process is still starting.
-                File.WriteAllText($"{Environment.CurrentDirectory + @"\settings.json"}", JsonConvert.SerializeObject(engines));
+                File.WriteAllText($"{Environment.CurrentDirectory + "/settings.json"}", JsonConvert.SerializeObject(engines));
                 #endregion
             }
             catch (Exception ex)

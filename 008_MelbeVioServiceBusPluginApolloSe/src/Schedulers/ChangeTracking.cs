@@ -7,6 +7,7 @@ using MelbeVio.ServiceBus.SDK.Data.Model;
 using MelbeVio.ServiceBus.SDK.Data.Model.Configuration;
 using MelbeVio.ServiceBus.SDK.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.SDK.Engine.Http;
+using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Log4Net;
 using System;
 using System.Collections.Concurrent;
@@ -70,7 +71,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
             // If the same key is already held, this tick is skipped rather than queued, so a long
             // run is never stacked with overlapping ones.
-            if (LockProvider.Contains(MessageOperation.ChangeTracking.ToString() + "_Entity_" + Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString()))
+            if (LockProvider.Contains(MessageOperation.MessageUp.ToString() + "_Entity_" + Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString()))
             {
                 Console.WriteLine(string.Format("Execute ChangeTracking - SchedulerController.Contains --> Já Existe SchedulerController --> {0} - Empresa: {1} - Revenda: {2}", Scheduler.CanonicalModel.ToString(), (int)engine.Empresa, (int)engine.Revenda));
                 return;
@@ -81,7 +82,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 // Acquired inside the try so the finally always releases it. The key is rebuilt
                 // there from the reloaded engine, which has the same Empresa/Revenda and so
                 // produces the same key.
-                LockProvider.Wait(MessageOperation.ChangeTracking.ToString() + "_Entity_" + Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());                
+                LockProvider.Wait(MessageOperation.MessageUp.ToString() + "_Entity_" + Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());                
                 Logger.LogInformation(Scheduler.CanonicalModel.ToString() + string.Format(" : ChangeTracking - Empresa: {0} , Revenda: {1}", (int)engine.Empresa, (int)engine.Revenda));
                 Logger.LogInformation(Scheduler.CanonicalModel.ToString() + string.Format(" : ENTROU NO CHANGETRACKING - Empresa: {0} , Revenda: {1}", (int)engine.Empresa, (int)engine.Revenda));
                 Type entity = ExternalServices.Api.Services.Apollo.Factories.EntityFactory.Get(Scheduler.CanonicalModel, engine);
@@ -118,7 +119,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                 {
                                     Console.WriteLine(string.Format("Task ChangeTracking - start working.--> {0} - Empresa: {1} - Revenda: {2}", Scheduler.CanonicalModel.ToString(), (int)engine.Empresa, (int)engine.Revenda));
 
-                                    await Middleware.BeginProcess<object>(MessageOperation.ChangeTracking, Scheduler, Scheduler.CanonicalModel, engine, Program.AppSettings);
+                                    await Middleware.BeginProcess<object>(MessageOperation.MessageUp, Scheduler, Scheduler.CanonicalModel, engine, Program.AppSettings);
                                     // The task removes its own entry when it finishes, which lets
                                     // a later tick queue a fresh task for the same model.
                                     if (lstTasks.Count() > 0)
@@ -193,7 +194,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
                                 // This path passes the resolved entity type, while the
                                 // full-loading path passes the canonical model itself.
-                                await Middleware.BeginProcess<object>(MessageOperation.ChangeTracking, Scheduler, entity, engine, Program.AppSettings);
+                                await Middleware.BeginProcess<object>(MessageOperation.MessageUp, Scheduler, entity, engine, Program.AppSettings);
 
                                 Console.WriteLine(string.Format("Task ChangeTracking - finished working.--> {0} - Empresa: {1} - Revenda: {2}", Scheduler.CanonicalModel.ToString(), (int)engine.Empresa, (int)engine.Revenda));
                             }
@@ -242,7 +243,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
             }
             finally
             {
-                LockProvider.Release(MessageOperation.ChangeTracking.ToString() + "_Entity_" + Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());                
+                LockProvider.Release(MessageOperation.MessageUp.ToString() + "_Entity_" + Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());                
             }
 
         }

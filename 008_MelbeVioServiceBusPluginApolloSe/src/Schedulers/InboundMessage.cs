@@ -23,7 +23,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
         private readonly ISDKLogger Logger;
         public Engine engine { get; set; }
         public Data.Model.Configuration.Schedulers Scheduler { get; set; }
-        public IMelbeVioHelper MelbeVioHelper { get; private set; }
+        public MelbeVioHelper MelbeVioHelper { get; private set; }
         public List<MelbeVioHelper> lstMelbeVioHelper { get; private set; }
         public IBusinessService Middleware { get; private set; }
         public SchedulerController SchedulerController { get; private set; }
@@ -46,7 +46,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
         {
             // A run is skipped when the same operation, model, company and branch already holds
             // the lock, so scheduler ticks never overlap for one key.
-            if (LockProvider.Contains(MessageOperation.Inbound.ToString() + "_Entity_" + 
+            if (LockProvider.Contains(MessageOperation.MessageDownDelivering.ToString() + "_Entity_" + 
                 this.Scheduler.CanonicalModel.ToString().ToLower() +
                 "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString()))
             {
@@ -61,7 +61,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
             {
                 // The key text must match the one checked above and released in finally, character
                 // for character, or the lock is never found or freed.
-                LockProvider.Wait(MessageOperation.Inbound.ToString() + "_Entity_" + 
+                LockProvider.Wait(MessageOperation.MessageDownDelivering.ToString() + "_Entity_" + 
                     this.Scheduler.CanonicalModel.ToString().ToLower() +
                     "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());
 
@@ -117,7 +117,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                             {
                                 Console.WriteLine($"Task InboundMessage - start working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
 
-                                await Middleware.BeginProcess<object>(MessageOperation.Inbound, this.Scheduler, entity, engine, Program.AppSettings);
+                                await Middleware.BeginProcess<object>(MessageOperation.MessageDownDelivering, this.Scheduler, entity, engine, Program.AppSettings);
 
 
                                 Console.WriteLine($"Task InboundMessage - finished working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
@@ -161,7 +161,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
             } 
             finally
             {
-                LockProvider.Release(MessageOperation.Inbound.ToString() +
+                LockProvider.Release(MessageOperation.MessageDownDelivering.ToString() +
                     "_Entity_" + this.Scheduler.CanonicalModel.ToString().ToLower() + "_Empresa_" +
                     engine.Empresa.ToString() + "_Revenda_"
                     + engine.Revenda.ToString());

@@ -3,7 +3,7 @@ using MelbeVio.ServiceBus.Data.Model.Configuration;
 using MelbeVio.ServiceBus.SDK.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo.Factories;
 using MelbeVio.ServiceBus.Plugin.Apollo.Entities;
-using MelbeVio.ServiceBus.Plugin.Apollo.Entities.Processes;
+using MelbeVio.ServiceBus.SDK.Data.Model.Configuration;
 using MelbeVio.ServiceBus.Plugin.Conector.Middleware;
 using MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Interfaces;
 using MelbeVio.ServiceBus.SDK.Data.Model;
@@ -73,9 +73,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
         public void Execute()
         {
-            // Same skip-if-running rule as the inbound job, with Outbound in the key, so the two
-            // directions never block each other.
-            if (LockProvider.Contains(MessageOperation.Outbound.ToString() + "_Entity_" +
+            // Same skip-if-running rule as the inbound job, with MessageUpDelivering in the key, so
+            // the two directions never block each other.
+            if (LockProvider.Contains(MessageOperation.MessageUpDelivering.ToString() + "_Entity_" +
                 this.Scheduler.CanonicalModel.ToString().ToLower() +
                 "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString()))
             {
@@ -88,7 +88,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
             try
             {
-                LockProvider.Wait(MessageOperation.Outbound.ToString() + "_Entity_" +
+                LockProvider.Wait(MessageOperation.MessageUpDelivering.ToString() + "_Entity_" +
                     this.Scheduler.CanonicalModel.ToString().ToLower() +
                     "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());
 
@@ -130,7 +130,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                 {
                                     Console.WriteLine($"Task OutboundMessage - start working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
 
-                                    await Middleware.BeginProcess<object>(MessageOperation.Outbound, this.Scheduler, entity, engine, Program.AppSettings);
+                                    await Middleware.BeginProcess<object>(MessageOperation.MessageUpDelivering, this.Scheduler, entity, engine, Program.AppSettings);
 
                                     // The entry is removed when the task ends so a later tick can
                                     // queue a new full-load task.
@@ -157,7 +157,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                 {
                                     // This key has no "_Entity_" or "_Empresa_" parts and keeps
                                     // the model's case, so it is not the key taken by Execute.
-                                    LockProvider.Release(MessageOperation.Outbound.ToString() + "_" +
+                                    LockProvider.Release(MessageOperation.MessageUpDelivering.ToString() + "_" +
                                         this.Scheduler.CanonicalModel.ToString() + "_" + engine.Empresa.ToString() +
                                         "_" + engine.Revenda.ToString());
                                 }
@@ -204,7 +204,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                 {
                                     Console.WriteLine($"Task OutboundMessage - start working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
 
-                                    await Middleware.BeginProcess<object>(MessageOperation.Outbound, this.Scheduler, entity, engine, Program.AppSettings);
+                                    await Middleware.BeginProcess<object>(MessageOperation.MessageUpDelivering, this.Scheduler, entity, engine, Program.AppSettings);
 
                                     Console.WriteLine($"Task OutboundMessage - finished working.--> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
                                 }
@@ -275,7 +275,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
             } 
             finally
             {
-                LockProvider.Release(MessageOperation.Outbound.ToString() + "_Entity_" +
+                LockProvider.Release(MessageOperation.MessageUpDelivering.ToString() + "_Entity_" +
                     this.Scheduler.CanonicalModel.ToString().ToLower() +
                     "_Empresa_" + engine.Empresa.ToString() + "_Revenda_" + engine.Revenda.ToString());
             }
@@ -289,7 +289,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
         {
             try
             {
-                var enginesConfig = WriteFileUtil.ReadFile("\\settings.json");
+                var enginesConfig = WriteFileUtil.ReadFile("/settings.json");
 
                 enginesConfig.Engines.Where(x =>
                     x != null &&
@@ -303,7 +303,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 // value before the file is reloaded.
                 engine.EnabledFullLoading = false;
 
-                WriteFileUtil.WriteFileSettings(enginesConfig, "\\settings.json");
+                WriteFileUtil.WriteFileSettings(enginesConfig, "/settings.json");
 
                 return true;
             }

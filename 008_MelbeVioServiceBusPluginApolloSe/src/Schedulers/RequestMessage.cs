@@ -2,6 +2,7 @@ using FluentScheduler;
 using MelbeVio.ServiceBus.Data.Model.Configuration;
 using MelbeVio.ServiceBus.Plugin.Apollo.Entities;
 using MelbeVio.ServiceBus.SDK.Data.Model;
+using MelbeVio.ServiceBus.SDK.Data.Model.Configuration;
 using MelbeVio.ServiceBus.SDK.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.SDK.Engine.Interfaces;
 using Microsoft.Extensions.Logging;
@@ -26,7 +27,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
     /// model of one company and branch, skipping the run when one for the same key is still in
     /// progress.
     /// </summary>
-    class RequestMessage : IJob
+    public class RequestMessage : IJob
     {
         readonly ISDKLogger Logger;
 
@@ -35,7 +36,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
         public Schedulers Scheduler { get; set; }
 
-        public IMelbeVioHelper MelbeVioHelper { get; private set; }
+        public MelbeVioHelper MelbeVioHelper { get; private set; }
         public List<MelbeVioHelper> lstMelbeVioHelper { get; private set; }
         public IBusinessService Middleware { get; private set; }
 
@@ -77,7 +78,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
         {
             // This check and the Wait below are separate calls, so two runs arriving together can
             // both pass the check; Wait then decides which proceeds.
-            if(LockProvider.Contains(MessageOperation.Out.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString()))
+            if(LockProvider.Contains(MessageOperation.MessageDown.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString()))
             {
                 Console.WriteLine($"Execute RequestMessage - SchedulerController.Contains --> Já Existe SchedulerController --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
                 return;
@@ -85,7 +86,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
             try
             {
-                LockProvider.Wait(MessageOperation.Out.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString());
+                LockProvider.Wait(MessageOperation.MessageDown.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString());
                 Schedulers Sched = new Schedulers();
                 Sched = this.Scheduler;
                 // FirstOrDefault yields null when no helper matches the company and branch, and
@@ -132,7 +133,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                         try
                         {                            
                             Console.WriteLine($"Task RequestMessage - start working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
-                            await Middleware.BeginProcess<object>(MessageOperation.Out, Sched, entity, engine, Program.AppSettings);
+                            await Middleware.BeginProcess<object>(MessageOperation.MessageDown, Sched, entity, engine, Program.AppSettings);
                             Console.WriteLine($"Task RequestMessage - finished working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
                         }
                         catch (Exception inEx)
@@ -164,7 +165,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
             {
                 // The key is rebuilt from the reloaded engine; it matches the one taken only while
                 // company and branch are unchanged.
-                LockProvider.Release(MessageOperation.Out.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString());
+                LockProvider.Release(MessageOperation.MessageDown.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString());
             }            
         }
 

@@ -864,7 +864,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 {
                     // The messages waiting on the queue are stored first; the pending ones are sent below.
                     MelbeVio.ServiceBus.Plugin.Generics.Scheduler.Current = Scheduler;
-//MUT
+                    await ConnectorMessageDown.Get(Scheduler.CanonicalModel, queueIds[i].QueueId, engine, queueIds[i].ProducerApplicationId);
 
                     if (_limiteRegisto != null && _limiteRegisto.RegisterNow < _limiteRegisto.RegisterSend)
                     {
@@ -1326,7 +1326,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
             try
             {
 
-                var settingsItens = WriteFileUtil.ReadFile("\\settings.json");
+                var settingsItens = WriteFileUtil.ReadFile("/settings.json");
                 settingsItens.Engines.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).ToList().ForEach(item =>
                 {
                     item.Plugin.Schedulers.Where(x => x.CanonicalModel.Equals(Scheduler.CanonicalModel)).ToList().ForEach(schedule =>
@@ -1340,7 +1340,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 // written.
                 engine.Plugin.Schedulers.Where(x => x.CanonicalModel.Equals(Scheduler.CanonicalModel)).FirstOrDefault().FullLoading = false;
 
-                WriteFileUtil.WriteFileSettings(settingsItens, "\\settings.json");
+                WriteFileUtil.WriteFileSettings(settingsItens, "/settings.json");
                 return true;
 
 

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using MelbeVio.ServiceBus.Data.Model.Configuration;
+using MelbeVio.ServiceBus.Data.Model.Enumerator;
+using MelbeVio.ServiceBus.Plugin.Conector.Middleware;
+using MongoDB.Bson;
+using MongoDB.Driver;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Connector.Tests.ProgramJobs
+{
+    public class JobsRun : ConnectorRun
+    {
+        public string Watcher { get; private set; }
+        public string OldLog => Path.Combine(Folder, "Logging", "old-81.log");
+        public string FreshLog => Path.Combine(Folder, "Logging", "fresh-81.log");
+
+        public JobsRun() : base(81, "bus", apolloUp: true, fullLoading: true, beforeStart: run =>
+        {
+            var jobs = (JobsRun)run;
+            Directory.CreateDirectory(Path.Combine(run.Folder, "Logging"));
+            File.WriteAllText(jobs.OldLog, "old");
+            File.SetLastWriteTime(jobs.OldLog, DateTime.Now.AddDays(-40));
+            File.WriteAllText(jobs.FreshLog, "fresh");
+            run.Seed("stock", (int)CanonicalModel.stock, (int)MessageDirection.Inbound, (int)MessageStatus.Delivering, "S1");
+            jobs.Watcher = run.BusCall(HttpMethod.Post, "/topics/customer/applications/watcher/subscribe", new { producerApplicationId = App })["queueId"].ToString();
+            run.BusCall(HttpMethod.Post, $"/topics/customer/applications/{Partner}/publish", Customer("C000", "2026-12-10T10:00:00Z"));
+        })
+        { }
+
+        /// <summary>
+        /// Waits for the connector's queue on the customer topic, then publishes as the partner.
+        /// </summary>
+        public string PublishFromPartner(string customerId)
+        {
+            Until(() => ConnectorQueue(), q => q != null);
+            return BusCall(HttpMethod.Post, $"/topics/customer/applications/{Partner}/publish", Customer(customerId, "2026-12-12T10:00:00Z"))["messageId"].ToString();
+        }
+
+        public JToken ConnectorQueue() => BusCall(HttpMethod.Get, $"/applications/{App}/queues")["queues"]
+            .FirstOrDefault(q => (string)q["topicId"] == "customer" && (string)q["producerApplicationId"] == Partner);
+    }
+
+    [Collection("Connector program")]
+    public class ProgramJobsTests : IClassFixture<JobsRun>
+    {
+        private readonly JobsRun run;
+
+        public ProgramJobsTests(JobsRun run) => this.run = run;
+
+        private static string Id(BsonDocument item) => item["CorrelationId"].AsString;
+
+        [Fact]
+        public void ChangeTrackingStoresTheApolloRecordsChangedAfterTheLastRun()
+        {
+            var items = ConnectorRun.Until(() => run.Items((int)MessageDirection.Outbound), l => l.Count(i => Id(i).StartsWith("C00")) >= 2);
+            Assert.Equal(new[] { "C001", "C002" }, items.Select(Id).Where(i => i.StartsWith("C00")).OrderBy(i => i));
+            var context = ConnectorRun.Until(() => run.Collection("BeltaroChangeTrackingContext").Find(new BsonDocument("Empresa", 81)).FirstOrDefault(), c => c != null && c["ChangeVersion"].AsInt64 > 0);
+            Assert.Equal(DateTime.Parse("2026-12-05T16:40:00Z").ToUniversalTime().Ticks, context["ChangeVersion"].AsInt64);
+
+            run.Apollo.Records.Write(ApolloServer.MethodDef.Find("postDadosCliente"),
+                JsonNode.Parse($"{{\"Empresa\":81,\"Revenda\":1,\"customer\":{{\"customerId\":\"C003\",\"email\":\"c3@example.com\",\"firstName\":\"C\",\"documentNumber\":{{\"cpf\":\"1\"}},\"acceptsMarketing\":true,\"createdAt\":\"2026-12-01T00:00:00Z\"}}}}").AsObject(), out _);
+            items = ConnectorRun.Until(() => run.Items((int)MessageDirection.Outbound), l => l.Any(i => Id(i) == "C003"));
+            Assert.Single(items, i => Id(i) == "C003");
+            Assert.Single(items, i => Id(i) == "C001");
+        }
+
+        [Fact]
+        public void OutboundPublishesThePendingRecordsToTheirTopicAndMarksThemDelivered()
+        {
+            var delivered = ConnectorRun.Until(() => run.Items((int)MessageDirection.Outbound).Where(i => i["Status"] == (int)MessageStatus.Delivered).ToList(),
+                l => l.Count(i => Id(i).StartsWith("C00")) >= 2);
+            Assert.All(delivered, i => Assert.False(string.IsNullOrEmpty(i["MessageId"].AsString)));
+
+            var received = ConnectorRun.Until(() => run.BusCall(HttpMethod.Post, $"/queues/{run.Watcher}/consume", new { visibilityTimeout = 60, maxNumberOfMessages = 20 })["messages"],
+                m => m is JArray a && a.Count > 0);
+            Assert.Contains(received, m => (string)m["body"]["customerId"] == "C001");
+            Assert.Contains(received, m => (string)m["body"]["customerId"] == "C002");
+        }
+
+        [Fact]
+        public void OutboundSwitchesFullLoadingOffWhenNothingIsPending()
+        {
+            var settings = ConnectorRun.Until(() => JObject.Parse(File.ReadAllText(Path.Combine(run.Folder, "settings.json"))),
+                s => !(bool)s["Engines"][0]["EnabledFullLoading"]);
+            Assert.False((bool)settings["Engines"][0]["EnabledFullLoading"]);
+        }
+
+        [Fact]
+        public void RequestStoresTheMessagesOfTheSubscribedQueueInMongo()
+        {
+            var messageId = run.PublishFromPartner("C900");
+            var item = ConnectorRun.Until(() => run.Items((int)MessageDirection.Inbound).FirstOrDefault(i => Id(i) == "C900"), i => i != null);
+            Assert.Equal(messageId, item["MessageId"].AsString);
+            Assert.Equal("customer", item["Entity"].AsString);
+        }
+
+        [Fact]
+        public void InboundPostsTheReceivedRecordsToApolloAndAcksThem()
+        {
+            run.PublishFromPartner("C901");
+            var posted = ConnectorRun.Until(() => run.Apollo.Records.Get("postDadosCliente", 81, 1), l => l.Any(r => (string)r["customerId"] == "C901"));
+            Assert.Contains(posted, r => (string)r["customerId"] == "C901");
+            var item = ConnectorRun.Until(() => run.Items((int)MessageDirection.Inbound).Single(i => Id(i) == "C901"), i => i["Status"] == (int)MessageStatus.Delivered);
+            Assert.Equal((int)MessageStatus.Delivered, item["Status"].AsInt32);
+            Assert.Equal(0, (int)ConnectorRun.Until(() => run.ConnectorQueue(), q => (int)q["approximateNumberOfMessages"] == 0)["approximateNumberOfMessages"]);
+        }
+
+        [Fact]
+        public void HealthCheckWritesTheStateOfEachAccessAndTheJobTimes()
+        {
+            var monitor = ConnectorRun.Until(run.Monitor, m => m != null && m["tasks"]["acessQueuesIO"].Any() && (DateTime)m["tasks"]["messageModel"][0]["In"]["Next"] > DateTime.MinValue);
+            var tasks = monitor["tasks"];
+            Assert.True((bool)tasks["writeFile"] && (bool)tasks["acessDbConnector"] && (bool)tasks["acessTrackingProvider"] && (bool)tasks["acessIO"]);
+            Assert.Contains(tasks["acessQueuesIO"], q => (bool)q["isOK"]);
+            var model = tasks["messageModel"].Single();
+            Assert.Equal("customer", (string)model["name"]);
+            Assert.True((bool)model["In"]["Active"] && (bool)model["Out"]["Active"]);
+            Assert.True((DateTime)model["Out"]["Next"] > DateTime.Now.AddMinutes(-1));
+        }
+
+        [Fact]
+        public void StartUpPutsDeliveringBackToRetryMakesTheTtlIndexesAndRemovesOldLogs()
+        {
+            var stuck = ConnectorRun.Until(() => run.Items((int)MessageDirection.Inbound).Single(i => Id(i) == "S1"), i => i["Status"] == (int)MessageStatus.DeliveryRetry);
+            Assert.Equal((int)MessageStatus.DeliveryRetry, stuck["Status"].AsInt32);
+            var ttl = run.Collection("BeltaroIntegration").Indexes.List().ToList().Single(i => i.Contains("expireAfterSeconds"));
+            Assert.Equal(24 * 3600, ttl["expireAfterSeconds"].ToDouble());
+            Assert.False(File.Exists(run.OldLog));
+            Assert.True(File.Exists(run.FreshLog));
+        }
+    }
+
+    public class NamedJob : FluentScheduler.IJob
+    {
+        public Engine engine { get; set; }
+        public Schedulers Scheduler { get; set; }
+        public void Execute() { }
+    }
+
+    [Collection("Connector program")]
+    public class SchedulerControllerTests
+    {
+        [Fact]
+        public void InitSchedulesTheJobsOfTheActiveSchedulersUnderTheirNamesAndStopRemovesThem()
+        {
+            Schedulers Model(CanonicalModel model, bool active, bool inbound, bool outbound) => new Schedulers { CanonicalModel = model, Active = active,
+                Services = new Services { Inbound = inbound, Outbound = outbound }, IntervalToRun = new IntervalToRun { In = 3600, Out = 3600, Delivery = 3600 } };
+            var engine = new Engine { Empresa = 83, Revenda = 2, Plugin = new Plugin { Schedulers = new[] {
+                Model(CanonicalModel.customer, true, false, true), Model(CanonicalModel.order, true, true, false), Model(CanonicalModel.sku, false, true, true) } } };
+            var made = new List<NamedJob>();
+            var controller = new SchedulerController(direction => { var job = new NamedJob(); made.Add(job); return job; }, new List<Engine> { engine });
+
+            controller.Init();
+            var names = FluentScheduler.JobManager.AllSchedules.Select(s => s.Name).Where(n => n.Contains("_83_2 - ")).OrderBy(n => n);
+            Assert.Equal(new[] { "changetracking_83_2 - customer", "inboundmessage_83_2 - order", "outboundmessage_83_2 - customer", "requestmessage_83_2 - order" }, names);
+            Assert.All(made, job => Assert.Same(engine, job.engine));
+
+            controller.Stop();
+            Assert.DoesNotContain(FluentScheduler.JobManager.AllSchedules, s => s.Name.Contains("_83_2 - "));
+        }
+    }
+}
+
