@@ -4,7 +4,6 @@ using ConfigConectorWebApi.Model.Conector;
 using ConfigConectorWebApi.Utils;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -17,18 +16,7 @@ namespace ConfigConectorWebApi
     /// </summary>
     public class frmConfigConector : Form
     {
-        private Label label1;
         private DataGridView dgvEngines;
-        private DataGridViewTextBoxColumn Empresa;
-        private DataGridViewTextBoxColumn Revenda;
-        private DataGridViewTextBoxColumn IntegrationType;
-        private DataGridViewTextBoxColumn ConnectorName;
-        private DataGridViewTextBoxColumn ApplicationName;
-        private DataGridViewCheckBoxColumn Active;
-        private Button btnAdicionar;
-        private Button btnEditar;
-        private Button btnSalvar;
-        private IContainer components = null;
 
         private object _control;
         private EnginesModel _lstEngineContext;
@@ -86,122 +74,32 @@ namespace ConfigConectorWebApi
             MessageBoxUtil.MessageBoxCreate("Configuração do conector salva com sucesso!!!!", EnumMessageBox.Information, null);
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
-            Font font = new Font("Century Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.label1 = new Label();
-            this.dgvEngines = new DataGridView();
-            this.Empresa = new DataGridViewTextBoxColumn();
-            this.Revenda = new DataGridViewTextBoxColumn();
-            this.IntegrationType = new DataGridViewTextBoxColumn();
-            this.ConnectorName = new DataGridViewTextBoxColumn();
-            this.ApplicationName = new DataGridViewTextBoxColumn();
-            this.Active = new DataGridViewCheckBoxColumn();
-            this.btnAdicionar = new Button();
-            this.btnEditar = new Button();
-            this.btnSalvar = new Button();
-            ((ISupportInitialize)(this.dgvEngines)).BeginInit();
             this.SuspendLayout();
-            // 
-            // label1
-            // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new Font("Century Gothic", 14.25F, FontStyle.Underline, GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = Color.White;
-            this.label1.Location = new Point(8, 7);
-            this.label1.Name = "label1";
-            this.label1.Text = "Configuração do Conector";
-            // 
-            // dgvEngines
-            // 
+            FormUtils.AddTitle(this, "Configuração do Conector", 8);
+            this.dgvEngines = new DataGridView();
             this.dgvEngines.AllowUserToAddRows = false;
             this.dgvEngines.AllowUserToDeleteRows = false;
             this.dgvEngines.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.dgvEngines.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            this.dgvEngines.Columns.AddRange(new DataGridViewColumn[] { this.Empresa, this.Revenda, this.IntegrationType, this.ConnectorName, this.ApplicationName, this.Active });
+            this.dgvEngines.Columns.Add("Empresa", "Empresa");
+            this.dgvEngines.Columns.Add("Revenda", "Revenda");
+            this.dgvEngines.Columns.Add("IntegrationType", "Integration Type");
+            this.dgvEngines.Columns.Add("ConnectorName", "Conector");
+            this.dgvEngines.Columns.Add("ApplicationName", "Aplicação");
+            this.dgvEngines.Columns.Add(new DataGridViewCheckBoxColumn { Name = "Active", HeaderText = "Ativo" });
             this.dgvEngines.Location = new Point(12, 40);
             this.dgvEngines.MultiSelect = false;
             this.dgvEngines.Name = "dgvEngines";
             this.dgvEngines.ReadOnly = true;
             this.dgvEngines.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvEngines.Size = new Size(1060, 470);
-            this.dgvEngines.TabIndex = 0;
-            this.Empresa.HeaderText = "Empresa";
-            this.Empresa.Name = "Empresa";
-            this.Revenda.HeaderText = "Revenda";
-            this.Revenda.Name = "Revenda";
-            this.IntegrationType.HeaderText = "Integration Type";
-            this.IntegrationType.Name = "IntegrationType";
-            this.ConnectorName.HeaderText = "Conector";
-            this.ConnectorName.Name = "ConnectorName";
-            this.ApplicationName.HeaderText = "Aplicação";
-            this.ApplicationName.Name = "ApplicationName";
-            this.Active.HeaderText = "Ativo";
-            this.Active.Name = "Active";
-            // 
-            // btnAdicionar
-            // 
-            this.btnAdicionar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnAdicionar.FlatStyle = FlatStyle.Flat;
-            this.btnAdicionar.Font = font;
-            this.btnAdicionar.ForeColor = Color.White;
-            this.btnAdicionar.Location = new Point(12, 524);
-            this.btnAdicionar.Name = "btnAdicionar";
-            this.btnAdicionar.Size = new Size(100, 32);
-            this.btnAdicionar.TabIndex = 1;
-            this.btnAdicionar.Text = "Adicionar";
-            this.btnAdicionar.Click += new EventHandler(this.btnAdicionar_Click);
-            // 
-            // btnEditar
-            // 
-            this.btnEditar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnEditar.FlatStyle = FlatStyle.Flat;
-            this.btnEditar.Font = font;
-            this.btnEditar.ForeColor = Color.White;
-            this.btnEditar.Location = new Point(118, 524);
-            this.btnEditar.Name = "btnEditar";
-            this.btnEditar.Size = new Size(100, 32);
-            this.btnEditar.TabIndex = 2;
-            this.btnEditar.Text = "Editar";
-            this.btnEditar.Click += new EventHandler(this.btnEditar_Click);
-            // 
-            // btnSalvar
-            // 
-            this.btnSalvar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnSalvar.FlatStyle = FlatStyle.Flat;
-            this.btnSalvar.Font = font;
-            this.btnSalvar.ForeColor = Color.White;
-            this.btnSalvar.Location = new Point(224, 524);
-            this.btnSalvar.Name = "btnSalvar";
-            this.btnSalvar.Size = new Size(100, 32);
-            this.btnSalvar.TabIndex = 3;
-            this.btnSalvar.Text = "Salvar";
-            this.btnSalvar.Click += new EventHandler(this.btnSalvar_Click);
-            // 
-            // frmConfigConector
-            // 
-            this.AutoScaleDimensions = new SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.BackColor = Color.FromArgb(49, 66, 82);
-            this.ClientSize = new Size(1084, 573);
-            this.Controls.Add(this.label1);
             this.Controls.Add(this.dgvEngines);
-            this.Controls.Add(this.btnAdicionar);
-            this.Controls.Add(this.btnEditar);
-            this.Controls.Add(this.btnSalvar);
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.Name = "frmConfigConector";
-            this.Text = "frmConfigConector";
-            ((ISupportInitialize)(this.dgvEngines)).EndInit();
+            FormUtils.AddButton(this, "btnAdicionar", "Adicionar", 12, this.btnAdicionar_Click);
+            FormUtils.AddButton(this, "btnEditar", "Editar", 118, this.btnEditar_Click);
+            FormUtils.AddButton(this, "btnSalvar", "Salvar", 224, this.btnSalvar_Click);
+            FormUtils.InitScreen(this, "frmConfigConector");
             this.ResumeLayout(false);
             this.PerformLayout();
         }

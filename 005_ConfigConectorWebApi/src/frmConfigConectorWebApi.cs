@@ -18,8 +18,6 @@ namespace ConfigConectorWebApi
     /// </summary>
     public class frmConfigConectorWebApi : Form
     {
-        private Label label1;
-        private Label lblClientSettings;
         private TextBox txtAllowedHosts;
         private TextBox txtConnectionString;
         private TextBox txtDatabaseName;
@@ -31,7 +29,6 @@ namespace ConfigConectorWebApi
         private TextBox txtApplicationName;
         private DataGridView dgvTokenConfigurations;
         private DataGridView dgvSchedulers;
-        private Button btnSalvar;
         private ErrorProvider errorProviderConfigWebApi;
         private IContainer components = null;
 
@@ -151,13 +148,7 @@ namespace ConfigConectorWebApi
             this.errorProviderConfigWebApi = new ErrorProvider(this.components);
             this.errorProviderConfigWebApi.ContainerControl = this;
             this.SuspendLayout();
-            this.label1 = new Label();
-            this.label1.AutoSize = true;
-            this.label1.Font = new Font("Century Gothic", 14.25F, FontStyle.Underline, GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = Color.White;
-            this.label1.Location = new Point(8, 7);
-            this.label1.Text = "Configuração do ConectorWebApi (appsettings.json)";
-            this.Controls.Add(this.label1);
+            FormUtils.AddTitle(this, "Configuração do ConectorWebApi (appsettings.json)", 8);
             this.txtAllowedHosts = AddField("AllowedHosts:", "txtAllowedHosts", 16, 40);
             this.txtConnectionString = AddField("MongoDB Connection:", "txtConnectionString", 16, 66);
             this.txtDatabaseName = AddField("MongoDB Database:", "txtDatabaseName", 16, 92);
@@ -174,34 +165,13 @@ namespace ConfigConectorWebApi
             this.chkEnabledLog.Text = "Log ativo";
             this.Controls.Add(this.chkEnabledLog);
             this.dgvTokenConfigurations = AddGrid("dgvTokenConfigurations", 16, 252, 520, 260);
-            this.lblClientSettings = new Label();
-            this.lblClientSettings.AutoSize = true;
-            this.lblClientSettings.Font = new Font("Century Gothic", 14.25F, FontStyle.Underline, GraphicsUnit.Point, ((byte)(0)));
-            this.lblClientSettings.ForeColor = Color.White;
-            this.lblClientSettings.Location = new Point(548, 7);
-            this.lblClientSettings.Text = "clientSettings.json";
-            this.Controls.Add(this.lblClientSettings);
+            FormUtils.AddTitle(this, "clientSettings.json", 548);
             this.txtApplicationName = AddField("ApplicationName:", "txtApplicationName", 548, 40);
             this.txtApplicationName.Width = 330;
             this.dgvSchedulers = AddGrid("dgvSchedulers", 552, 66, 520, 446);
             this.dgvSchedulers.AllowUserToAddRows = false;
-            this.btnSalvar = new Button();
-            this.btnSalvar.FlatStyle = FlatStyle.Flat;
-            this.btnSalvar.Font = new Font("Century Gothic", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.btnSalvar.ForeColor = Color.White;
-            this.btnSalvar.Location = new Point(16, 524);
-            this.btnSalvar.Name = "btnSalvar";
-            this.btnSalvar.Size = new Size(100, 32);
-            this.btnSalvar.Text = "Salvar";
-            this.btnSalvar.Click += new EventHandler(this.btnSalvar_Click);
-            this.Controls.Add(this.btnSalvar);
-            this.AutoScaleDimensions = new SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.BackColor = Color.FromArgb(49, 66, 82);
-            this.ClientSize = new Size(1084, 573);
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.Name = "frmConfigConectorWebApi";
-            this.Text = "frmConfigConectorWebApi";
+            FormUtils.AddButton(this, "btnSalvar", "Salvar", 16, this.btnSalvar_Click);
+            FormUtils.InitScreen(this, "frmConfigConectorWebApi");
             this.ResumeLayout(false);
             this.PerformLayout();
         }

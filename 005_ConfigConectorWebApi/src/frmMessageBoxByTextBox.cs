@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -14,7 +13,6 @@ namespace ConfigConectorWebApi
         private TextBox txtQuestion;
         private Button btnOk;
         private Button btnCancelar;
-        private IContainer components = null;
 
         public frmMessageBoxByTextBox()
         {
@@ -26,15 +24,6 @@ namespace ConfigConectorWebApi
             Size = new Size(width, height);
             lblQuestion.Text = question;
             txtQuestion.Text = response;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

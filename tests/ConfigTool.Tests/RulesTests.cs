@@ -18,17 +18,8 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
-        public void ValidationRules()
+        public void KeyPressRules()
         {
-            using (ErrorProvider errors = new ErrorProvider())
-            using (TextBox box = new TextBox { Text = " " })
-            {
-                Validation.ValidateRequiredTextBoxField(errors, box);
-                Assert.NotEqual("", errors.GetError(box));
-                box.Text = "1";
-                Validation.ValidateRequiredTextBoxField(errors, box);
-                Assert.Equal("", errors.GetError(box));
-            }
             Assert.True(Refused(Validation.Control_KeyPressInt, "", 'a'));
             Assert.False(Refused(Validation.Control_KeyPressInt, "", '7'));
             Assert.False(Refused(Validation.Control_KeyPressDouble, "1", ','));

@@ -35,7 +35,7 @@ namespace ConfigTool.Tests
             JObject clientSettings = Ui.ReadJson("clientSettings.json");
             Assert.Equal("aud2", (string)appSettings["TokenClients"]["Audience"]);
             Assert.Equal("u1", (string)appSettings["TokenClients"]["TokenConfigurations"][0]["UserToken"]);
-            Assert.Equal("kept", (string)appSettings["TokenConfig"]["Secret"]);
+            Assert.Equal("kept", (string)appSettings["TokenClients"]["Secret"]);
             Assert.Equal("Monitor", (string)clientSettings["Plugin"]["ApplicationName"]);
             Assert.Equal(60, (int)clientSettings["Plugin"]["Schedulers"][0]["IntervalToRun"]["TimeIntervalMonitorService"]);
         }

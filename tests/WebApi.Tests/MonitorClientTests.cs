@@ -6,8 +6,6 @@ using ServiceMonitor.Model;
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Reflection;
 using System.Threading.Tasks;
 using Xunit;
 using Client = ServiceMonitor.API.ConectorWebApi;
@@ -29,10 +27,9 @@ namespace WebApi.Tests
         public MonitorClientTests(WebApiHost host)
         {
             api = host;
-            var address = ((HttpClient)typeof(WebApiHost).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host)).BaseAddress;
             client = new ClientModel
             {
-                Nome = "Loja", Empresa = 1, Revenda = 1, PathConectorWebApi = address.ToString(),
+                Nome = "Loja", Empresa = 1, Revenda = 1, PathConectorWebApi = host.Address.ToString(),
                 ConectorApollo = new ConectorApolloModel { Nome = "ConectorApollo", UserToken = "monitor", PassWordToken = "monitor", Path = api.Conector }
             };
             Client.token = null;

@@ -28,6 +28,7 @@ namespace WebApi.Tests
         public string MongoUrl => $"mongodb://127.0.0.1:{Mongo.Port}";
         readonly IHost host;
         readonly HttpClient http = new HttpClient();
+        public Uri Address => http.BaseAddress;
         public string Token;
 
         public WebApiHost()
@@ -38,7 +39,6 @@ namespace WebApi.Tests
             File.Copy(Path.Combine(AppContext.BaseDirectory, "nssm.exe"), Path.Combine(Conector, "nssm.exe"));
             File.WriteAllText(Path.Combine(Conector, "ConectorApollo.exe"), "v1");
             File.WriteAllText(Path.Combine(Conector, "settings.json"), "{\"Engines\":[{\"Empresa\":1,\"Revenda\":1,\"Database\":\"Conector\"}]}");
-            File.WriteAllText(Path.Combine(Conector, "service-monitor_1_1.json"), "{\"serviceName\":\"ConectorApollo\",\"empresa\":1,\"revenda\":1,\"tasks\":{\"writeFile\":true,\"acessQueuesIO\":[{\"name\":\"stock\",\"isOK\":true}]},\"date\":\"13/12/2026 10:00:00\"}");
             File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "clientSettings.json"), JsonSerializer.Serialize(new
             {
                 Plugin = new
@@ -46,7 +46,7 @@ namespace WebApi.Tests
                     ApplicationName = "WebApiTests",
                     Schedulers = new object[]
                     {
-                        Scheduler("ConectorApollo", 1, Conector, "Conector", DateTime.Now.DayOfWeek.ToString(), "00:00", "23:59"),
+                        Scheduler("ConectorApollo", 1, "Conector"),
                         new { ConectorApolloName = "SemMongo", Empresa = 2, Revenda = 1, Active = true, IntervalToRun = new { TimeIntervalMonitorService = 1 } }
                     }
                 }
@@ -58,18 +58,18 @@ namespace WebApi.Tests
         }
 
         /// <summary>
-        /// A scheduler entry as clientSettings.json holds it, with every monitor job off.
+        /// A scheduler entry as clientSettings.json holds it, its window all of today, with the
+        /// monitor jobs asked for.
         /// </summary>
-        public object Scheduler(string name, int empresa, string path, string database, string day = "Monday", string start = "00:00", string stop = "23:59",
-            bool service = false, bool mongo = false, bool window = false, int timeInterval = 60)
+        public object Scheduler(string name, int empresa, string database, bool service = false, bool mongo = false, bool window = false, int timeInterval = 60)
         {
             return new
             {
-                ConectorApolloName = name, ConectorApolloPath = path, Empresa = empresa, Revenda = 1, Active = true,
+                ConectorApolloName = name, ConectorApolloPath = Conector, Empresa = empresa, Revenda = 1, Active = true,
                 ActiveMonitorService = service, ActiveMonitorMongo = mongo, ActiveMonitorServiceConector = window,
                 IntervalToRun = new { TimeInterval = timeInterval, TimeIntervalMonitorMongoDB = 1, TimeIntervalMonitorService = 1 },
                 MongoDbSettings = new { ConnectionString = MongoUrl, DatabaseName = database },
-                MonitorServicesConectorWeek = new[] { new { DayOfTheWeek = day, Start = start, Stop = stop } }
+                MonitorServicesConectorWeek = new[] { new { DayOfTheWeek = DateTime.Now.DayOfWeek.ToString(), Start = "00:00", Stop = "23:59" } }
             };
         }
 

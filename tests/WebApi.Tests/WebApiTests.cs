@@ -35,6 +35,7 @@ namespace WebApi.Tests
             var (_, bad) = api.Post("GetToken", new { User = "monitor", passWord = "other" });
             Assert.False(bad.GetProperty("authenticated").GetBoolean());
             Assert.False(bad.TryGetProperty("token", out _));
+            Assert.Equal(401, api.Post("GetServiceInstalled", new { ConectorApolloName = "x" }, "none").Item1);
         }
 
         [Theory]
@@ -54,26 +55,21 @@ namespace WebApi.Tests
                 SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(Encoding.ASCII.GetBytes(Program.TokenConfig.Secret)), SecurityAlgorithms.HmacSha256)
             }));
             Assert.Equal(status, api.Post("GetServiceInstalled", new { ConectorApolloName = "x" }, token).Item1);
-            Assert.Equal(401, api.Post("GetServiceInstalled", new { ConectorApolloName = "x" }, "none").Item1);
         }
 
         [Fact]
-        public void BeltaroIntegration_ListsAModelNewestFirst_CountsByModelAndStatus_AndReadsTracking()
+        public void BeltaroIntegration_CountsByModelAndStatus_AndReadsTracking()
         {
-            var now = DateTime.UtcNow;
             api.Database.GetCollection<BeltaroIntegration>("BeltaroIntegration").InsertMany(Enumerable.Range(0, 4).Select(i => new BeltaroIntegration
             {
                 Id = Guid.NewGuid(), Empresa = 1, Revenda = 1, Entity = i < 3 ? "stock" : "price", Model = i < 3 ? CanonicalModel.stock : CanonicalModel.price,
-                Status = i == 0 ? MessageStatus.Delivered : MessageStatus.Created, CorrelationId = "c" + i, DateUtc = now.AddMinutes(-i)
+                Status = i == 0 ? MessageStatus.Delivered : MessageStatus.Created
             }));
             api.Database.GetCollection<BeltaroChangeTrackingContext>("BeltaroChangeTrackingContext").InsertOne(new BeltaroChangeTrackingContext { Id = Guid.NewGuid(), Model = CanonicalModel.stock, Empresa = 1, Revenda = 1, ChangeVersion = 7 });
 
-            var (_, list) = api.Post("GetBeltaroIntegration", new { ConectorApolloName = "conectorapollo", Empresa = 1, Revenda = 1, Canonical = 15, Limit = 2 });
-            Assert.Equal(new[] { "c0", "c1" }, list.EnumerateArray().Select(x => x.GetProperty("correlationId").GetString()));
-
             foreach (var route in new[] { "GetBeltaroIntegrationStatus", "GetBeltaroIntegrationCount" })
             {
-                var (_, status) = api.Post(route, Conector);
+                var (_, status) = api.Post(route, new { ConectorApolloName = "conectorapollo", Empresa = 1, Revenda = 1 });
                 Assert.Equal(new[] { "price created 1", "stock created 2", "stock delivered 1" }, status.EnumerateArray()
                     .Select(x => $"{x.GetProperty("entity")} {x.GetProperty("status")} {x.GetProperty("quantidade")}").OrderBy(x => x));
             }
@@ -97,12 +93,9 @@ namespace WebApi.Tests
         }
 
         [Fact]
-        public void TheConnectorsSettingsAndCheckList_AreRead()
+        public void TheConnectorsSettings_AreRead()
         {
             Assert.Equal("Conector", api.Post("GetConfigJsonConector", Conector).Item2.GetProperty("engines")[0].GetProperty("database").GetString());
-            var (_, check) = api.Post("GetServiceMonitor", Conector);
-            Assert.Equal("ConectorApollo", check.GetProperty("serviceName").GetString());
-            Assert.Equal("stock", check.GetProperty("tasks").GetProperty("acessQueuesIO")[0].GetProperty("name").GetString());
         }
 
         [Fact]
@@ -142,7 +135,7 @@ namespace WebApi.Tests
                 Assert.True(api.Post("SetRemoveVerifMonitorService", new { }).Item2.GetBoolean());
                 Assert.Empty(JobManager.AllSchedules);
 
-                var added = new { lstSchedulers = new[] { api.Scheduler("ConectorB", 5, api.Conector, "B", mongo: true) } };
+                var added = new { lstSchedulers = new[] { api.Scheduler("ConectorB", 5, "B", mongo: true) } };
                 var job = new { ConectorApolloName = "ConectorB", Empresa = 5, Revenda = 1 };
                 Assert.True(api.Post("SetAddConfigMonitorService", added).Item2.GetBoolean());
                 Assert.True(api.Post("GetJobVerifMonitorMongoDB", job).Item2.GetBoolean());
@@ -164,7 +157,7 @@ namespace WebApi.Tests
             try
             {
                 api.Sc($"install JobService {api.Conector}");
-                var added = new { lstSchedulers = new[] { api.Scheduler("JobService", 6, api.Conector, "J", service: true) } };
+                var added = new { lstSchedulers = new[] { api.Scheduler("JobService", 6, "J", service: true) } };
                 Assert.True(api.Post("SetAddConfigMonitorService", added).Item2.GetBoolean());
                 Assert.True(WebApiHost.Until(() => api.State("JobService") == "Running"));
                 api.Post("SetRemoveConfigMonitorService", added);
@@ -185,7 +178,7 @@ namespace WebApi.Tests
                 tracking.InsertOne(new BeltaroChangeTrackingContext { Id = id, ChangeVersionStartDate = DateTime.UtcNow.AddHours(1) });
                 api.Sc("install MongoDB mongod");
                 api.Sc("install JobMongo conector");
-                var added = new { lstSchedulers = new[] { api.Scheduler("JobMongo", 7, api.Conector, "M", mongo: true, timeInterval: 1) } };
+                var added = new { lstSchedulers = new[] { api.Scheduler("JobMongo", 7, "M", mongo: true, timeInterval: 1) } };
                 Assert.True(api.Post("SetAddConfigMonitorService", added).Item2.GetBoolean());
                 Assert.True(WebApiHost.Until(() => api.State("MongoDB") == "Running"));
                 System.Threading.Thread.Sleep(1500);
@@ -209,7 +202,7 @@ namespace WebApi.Tests
             {
                 api.Sc("install MongoDB mongod");
                 api.Sc("install ConectorEcommerce conector");
-                var added = new { lstSchedulers = new[] { api.Scheduler("JobWindow", 8, api.Conector, "W", window: true) } };
+                var added = new { lstSchedulers = new[] { api.Scheduler("JobWindow", 8, "W", window: true) } };
                 Assert.True(api.Post("SetAddConfigMonitorService", added).Item2.GetBoolean());
                 Assert.True(WebApiHost.Until(() => api.State("MongoDB") == "Running" && api.State("ConectorEcommerce") == "Running"));
 

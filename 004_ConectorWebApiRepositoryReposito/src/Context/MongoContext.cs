@@ -43,7 +43,6 @@ namespace ConectorWebApi.Repository.Context
 
         public void Dispose()
         {
-            GC.SuppressFinalize(this);
         }
     }
 }

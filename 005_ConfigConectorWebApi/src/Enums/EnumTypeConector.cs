@@ -1,12 +1,10 @@
 namespace ConfigConectorWebApi.Enums
 {
     /// <summary>
-    /// The connector kinds an engine's ConnectorName names.
+    /// The connector kind handed from the engine list to frmConfigConectorSub.
     /// </summary>
     public enum EnumTypeConector
     {
-        Erp,
-        Apollo,
-        Storex
+        Apollo
     }
 }
