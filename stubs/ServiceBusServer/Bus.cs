@@ -107,7 +107,7 @@ namespace ServiceBusServer
         /// <summary>
         /// Removes the message last handed out under the receipt; returns why it could not, or null.
         /// </summary>
-        public string Ack(string queueId, string receiptId, string referenceMessageId)
+        public string Ack(string queueId, string receiptId)
         {
             lock (sync)
             {
@@ -117,8 +117,6 @@ namespace ServiceBusServer
                 var message = queue.Messages.FirstOrDefault(m => receiptId != null && m.ReceiptId == receiptId);
                 if (message == null)
                     return "Receipt not found";
-                if (!string.IsNullOrEmpty(referenceMessageId) && referenceMessageId != message.Id)
-                    return "Receipt does not belong to message " + referenceMessageId;
                 queue.Messages.Remove(message);
                 return null;
             }

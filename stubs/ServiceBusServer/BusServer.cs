@@ -162,7 +162,7 @@ namespace ServiceBusServer
         private async Task<IResult> Ack(string queueId, HttpRequest request)
         {
             var body = await ReadJson(request) as JsonObject;
-            var error = bus.Ack(queueId, Text(body, "receiptId"), Text(body, "referenceMessageId"));
+            var error = bus.Ack(queueId, Text(body, "receiptId"));
             if (error != null)
                 return Error(error, error == "Queue not found" ? 404 : 400);
             return Results.Text(NoMessages, "application/json");

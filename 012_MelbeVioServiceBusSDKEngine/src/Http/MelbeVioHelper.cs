@@ -295,19 +295,15 @@ namespace MelbeVio.ServiceBus.SDK.Engine.Http
         }
 
         /// <summary>
-        /// With sourceApplicationId null the subscription is made under this application's id,
-        /// otherwise under the given one.
+        /// Subscribes this application to the messages of the given producer (the engine's partner
+        /// when null), so the queue is one of those GetQueueKeyBus lists.
         /// </summary>
         public Entity.Queue CheckConsumerBus(string model = null, string sourceApplicationId = null)
         {
             var Queues = new List<Entity.Queue>();
-            var pathAPI = String.Empty;
-            if (sourceApplicationId == null)
-                pathAPI = $"{_pathAPI}/topics/" + (!string.IsNullOrEmpty(model) ? model : Model.ToString()) + CanonicalModelVersion + $"/applications/{_applicationId}/subscribe";
-            else
-                pathAPI = $"{_pathAPI}/topics/" + (!string.IsNullOrEmpty(model) ? model : Model.ToString()) + CanonicalModelVersion + $"/applications/{sourceApplicationId}/subscribe";
+            var pathAPI = $"{_pathAPI}/topics/" + (!string.IsNullOrEmpty(model) ? model : Model.ToString()) + CanonicalModelVersion + $"/applications/{_applicationId}/subscribe";
 
-            var resultData = RegisterConsumer(pathAPI, "{\"producerApplicationId\":\"" + _sourceApplicationId + "\"}");
+            var resultData = RegisterConsumer(pathAPI, "{\"producerApplicationId\":\"" + (sourceApplicationId ?? _sourceApplicationId) + "\"}");
             var r = JsonConvert.DeserializeObject<Dictionary<string, string>>(resultData.Result);
             if (r.ContainsKey("message") && !(r.ContainsKey("queueId")))
                 throw new Exception(r["message"]);

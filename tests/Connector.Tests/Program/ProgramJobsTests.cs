@@ -30,6 +30,13 @@ namespace Connector.Tests.ProgramJobs
             run.Seed("stock", (int)CanonicalModel.stock, (int)MessageDirection.Inbound, (int)MessageStatus.Delivering, "S1");
             jobs.Watcher = run.BusCall(HttpMethod.Post, "/topics/customer/applications/watcher/subscribe", new { producerApplicationId = App })["queueId"].ToString();
             run.BusCall(HttpMethod.Post, $"/topics/customer/applications/{Partner}/publish", Customer("C000", "2026-12-10T10:00:00Z"));
+            var settings = JObject.Parse(File.ReadAllText(Path.Combine(run.Folder, "settings.json")));
+            var cancellation = (JObject)settings["Engines"][0]["Plugin"]["Schedulers"][0].DeepClone();
+            cancellation["CanonicalModel"] = "orderCancellation";
+            cancellation["Services"] = new JObject { ["Inbound"] = true, ["Outbound"] = false };
+            ((JArray)settings["Engines"][0]["Plugin"]["Schedulers"]).Add(cancellation);
+            File.WriteAllText(Path.Combine(run.Folder, "settings.json"), settings.ToString());
+            run.BusCall(HttpMethod.Post, $"/topics/order-cancellation/applications/{Partner}/publish", new { orderId = "P000" });
         })
         { }
 
@@ -42,8 +49,8 @@ namespace Connector.Tests.ProgramJobs
             return BusCall(HttpMethod.Post, $"/topics/customer/applications/{Partner}/publish", Customer(customerId, "2026-12-12T10:00:00Z"))["messageId"].ToString();
         }
 
-        public JToken ConnectorQueue() => BusCall(HttpMethod.Get, $"/applications/{App}/queues")["queues"]
-            .FirstOrDefault(q => (string)q["topicId"] == "customer" && (string)q["producerApplicationId"] == Partner);
+        public JToken ConnectorQueue(string topic = "customer") => BusCall(HttpMethod.Get, $"/applications/{App}/queues")["queues"]
+            .FirstOrDefault(q => (string)q["topicId"] == topic && (string)q["producerApplicationId"] == Partner);
     }
 
     [Collection("Connector program")]
@@ -112,14 +119,24 @@ namespace Connector.Tests.ProgramJobs
         }
 
         [Fact]
+        public void InboundPostsTheWholeMessageOfAModelWhoseClassNamesNoFieldsFromTheQueueTheHealthCheckReports()
+        {
+            ConnectorRun.Until(() => run.ConnectorQueue("order-cancellation"), q => q != null);
+            run.BusCall(HttpMethod.Post, $"/topics/order-cancellation/applications/{ConnectorRun.Partner}/publish", new { orderId = "P900", reason = "desistencia", items = new[] { new { skuId = "S1", quantity = 2 } } });
+            var posted = ConnectorRun.Until(() => run.Apollo.Records.Get("postCancelarPedido", 81, 1), l => l.Any(r => (string)r["orderId"] == "P900")).Single(r => (string)r["orderId"] == "P900");
+            Assert.Equal("desistencia", (string)posted["reason"]);
+            Assert.Equal(2, (int)posted["items"][0]["quantity"]);
+            Assert.Equal(0, (int)ConnectorRun.Until(() => run.ConnectorQueue("order-cancellation"), q => (int)q["approximateNumberOfMessages"] == 0)["approximateNumberOfMessages"]);
+        }
+
+        [Fact]
         public void HealthCheckWritesTheStateOfEachAccessAndTheJobTimes()
         {
             var monitor = ConnectorRun.Until(run.Monitor, m => m != null && m["tasks"]["acessQueuesIO"].Any() && (DateTime)m["tasks"]["messageModel"][0]["In"]["Next"] > DateTime.MinValue);
             var tasks = monitor["tasks"];
             Assert.True((bool)tasks["writeFile"] && (bool)tasks["acessDbConnector"] && (bool)tasks["acessTrackingProvider"] && (bool)tasks["acessIO"]);
             Assert.Contains(tasks["acessQueuesIO"], q => (bool)q["isOK"]);
-            var model = tasks["messageModel"].Single();
-            Assert.Equal("customer", (string)model["name"]);
+            var model = tasks["messageModel"].Single(m => (string)m["name"] == "customer");
             Assert.True((bool)model["In"]["Active"] && (bool)model["Out"]["Active"]);
             Assert.True((DateTime)model["Out"]["Next"] > DateTime.Now.AddMinutes(-1));
         }

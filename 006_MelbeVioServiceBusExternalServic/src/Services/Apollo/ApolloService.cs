@@ -478,7 +478,6 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
             ConcurrentBag<SDK.Data.Model.Others.ItemResponse> itens = new ConcurrentBag<SDK.Data.Model.Others.ItemResponse>();
             ConcurrentBag<SDK.Data.Model.Others.ItemResponse> itenswithError = new ConcurrentBag<MelbeVio.ServiceBus.SDK.Data.Model.Others.ItemResponse>();
 
-            string json = "";
             Type type = EntityFactory.Get(model, engine);
             SDK.Data.Model.Others.DataResponse response = Task.Run(async () =>
             {
@@ -490,6 +489,7 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                 {
                     for(int i=0;i<messageData.Count;i++) 
                     {
+                        string json = "";
                         DateTime dInicio = DateTime.Now;
                         TimeSpan dIni = new TimeSpan(dInicio.Ticks);
                         double _timeexec = 0;
@@ -532,6 +532,7 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                     var _parallelOptions = new ParallelOptions { MaxDegreeOfParallelism = Environment.ProcessorCount };
                     Parallel.For(0, messageData.Count, _parallelOptions, async i =>
                     {
+                        string json = "";
                         DateTime dInicio = DateTime.Now;
                         TimeSpan dIni = new TimeSpan(dInicio.Ticks);
                         double _timeexec = 0;

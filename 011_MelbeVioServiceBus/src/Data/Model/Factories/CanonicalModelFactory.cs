@@ -139,6 +139,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Factories
                         break;
                     }
                 case CanonicalModel.orderPayments:
+                case CanonicalModel.orderPaymentStatus:
                     {
                         // The wire name differs from the enum member: orderPayments maps to
                         // "order-payment-status".
@@ -561,6 +562,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Factories
                         break;
                     }
                 case CanonicalModel.orderPayments:
+                case CanonicalModel.orderPaymentStatus:
                     {
                         modelResult = Array.Empty<OrderPaymentStatusMessage>();
                         break;
@@ -780,6 +782,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Factories
 
                     }
                 case CanonicalModel.orderPayments:
+                case CanonicalModel.orderPaymentStatus:
                     {
                         return new OrderPaymentStatusMessage();
                     }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace MelbeVio.ServiceBus.Data.Model.Messages
 {
@@ -7,6 +9,9 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
     /// </summary>
     public class OrderEPecasMessage : ICanonicalModel
     {
+        [JsonExtensionData]
+        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
+
         [JsonProperty("fulfillments", NullValueHandling = NullValueHandling.Ignore)]
         public FulfillmentLocationMessage[] Fulfillments { get; set; }
     }

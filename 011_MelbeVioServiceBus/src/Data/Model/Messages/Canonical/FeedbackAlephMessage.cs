@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace MelbeVio.ServiceBus.Data.Model.Messages.Canonical
 {
@@ -7,6 +9,9 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages.Canonical
     /// </summary>
     public class FeedbackAlephMessage : ICanonicalModel
     {
+        [JsonExtensionData]
+        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
+
         [JsonProperty("referenceMessageId", NullValueHandling = NullValueHandling.Ignore)]
         public string ReferenceMessageId { get; set; }
 
