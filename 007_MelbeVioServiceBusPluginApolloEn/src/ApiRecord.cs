@@ -12,11 +12,11 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
 {
     /// <summary>
     /// A record of the Apollo API kept as the API gives it: every field it carries goes back out
-    /// unchanged. A read reply is {"Wrapper":[record,…]}; the record's key is the IdName field and
-    /// its change time the "updatedAt" field. The totals call puts registros and paginas on each
+    /// unchanged. A read reply is {"Wrapper":[record,…]}, read as records of the instance's own
+    /// class; the record's key is the IdName field and its change time the "updatedAt" field. The totals call puts registros and paginas on each
     /// record.
     /// </summary>
-    public abstract class ApiRecord<T> : IEntityApi<T>, IDisposable where T : ApiRecord<T>
+    public abstract class ApiRecord<T> : IEntityApi<T> where T : ApiRecord<T>
     {
         [JsonExtensionData]
         public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
@@ -59,10 +59,10 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
             return dates.Any() ? dates.Max(d => d.Value.Ticks) : 0;
         }
 
-        public virtual IEntity[] ToObject(string json, IClientConfiguration clientConfig, Engine engine = null)
+        public IEntity[] ToObject(string json, IClientConfiguration clientConfig, Engine engine = null)
         {
             JToken list = JObject.Parse(json)[Wrapper];
-            return list != null && list.Type == JTokenType.Array ? list.ToObject<T[]>() : new T[0];
+            return list != null && list.Type == JTokenType.Array ? (IEntity[])list.ToObject(GetType().MakeArrayType()) : new T[0];
         }
 
         public CanonicalTotalRegistroResponse GetTotalRegistroResponse()
@@ -75,11 +75,6 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
             if (!Fields.TryGetValue("updatedAt", out JToken date) || date.Type == JTokenType.Null)
                 return null;
             return date.Type == JTokenType.Date ? date.Value<DateTime>().ToUniversalTime() : DateTime.Parse(date.ToString(), null, System.Globalization.DateTimeStyles.AdjustToUniversal);
-        }
-
-        public void Dispose()
-        {
-            GC.SuppressFinalize(this);
         }
     }
 }

@@ -40,10 +40,13 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware
         /// check looks up: change tracking (IntervalToRun.Out) and outbound delivery when the
         /// scheduler sends (Services.Outbound), request (IntervalToRun.In) and inbound delivery when
         /// it receives (Services.Inbound); both deliveries run every IntervalToRun.Delivery seconds.
+        /// The jobs it scheduled before are removed first, so two restarts at once leave one set.
         /// </summary>
         public void Init()
         {
             lock (JobNames)
+            {
+                Stop();
                 foreach (var engine in Engines)
                     foreach (var scheduler in engine.Plugin.Schedulers.Where(s => s != null && s.Active))
                     {
@@ -58,6 +61,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware
                             AddJob("inboundmessage", MessageDirection.Inbound, engine, scheduler, scheduler.IntervalToRun.Delivery);
                         }
                     }
+            }
         }
 
         private void AddJob(string job, MessageDirection direction, Engine engine, Schedulers scheduler, int interval)

@@ -24,19 +24,6 @@ namespace FluentScheduler
             return schedule;
         }
 
-        public Schedule Schedule(IJob job)
-        {
-            return Schedule(job.Execute);
-        }
-
-        /// <summary>
-        /// A new T runs each time.
-        /// </summary>
-        public Schedule Schedule<T>() where T : IJob, new()
-        {
-            return Schedule(() => new T().Execute());
-        }
-
         /// <summary>
         /// No job of this registry, nor any added later to the JobManager, starts while its previous run is still executing.
         /// </summary>

@@ -57,11 +57,5 @@ namespace FluentScheduler
         }
 
         public void Seconds() => schedule.Interval = TimeSpan.FromSeconds(interval);
-
-        public void Minutes() => schedule.Interval = TimeSpan.FromMinutes(interval);
-
-        public void Hours() => schedule.Interval = TimeSpan.FromHours(interval);
-
-        public void Days() => schedule.Interval = TimeSpan.FromDays(interval);
     }
 }

@@ -3,26 +3,14 @@ using Newtonsoft.Json;
 
 namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities.Parceiros.E_Pecas
 {
-    // The Apollo records of the e-pecas integration that have no class of their own.
+    // The Apollo records of the e-pecas integration that have no class of their own: the same
+    // records as the default ones.
 
-    public class OrderEPecas : ApiRecord<OrderEPecas>
-    {
-        protected override string Wrapper => "order";
-        protected override string IdName => "orderId";
-    }
+    public class OrderEPecas : Order { }
 
-    public class FulfillmentsStatusEPecas : ApiRecord<FulfillmentsStatusEPecas>
-    {
-        protected override string Wrapper => "OrdersStatus";
-        protected override string IdName => "fulfillmentId";
-        protected override bool WholeDays => false;
-    }
+    public class FulfillmentsStatusEPecas : FulfillmentsStatus { }
 
-    public class FeedbackEPecas : ApiRecord<FeedbackEPecas>
-    {
-        protected override string Wrapper => "feedback";
-        protected override string IdName => "feedbackId";
-    }
+    public class FeedbackEPecas : Feedback { }
 }
 
 namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities

@@ -16,7 +16,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
     /// Publishes the local base's records to the bus, where ConnectorMessageDown's partners read
     /// them.
     /// </summary>
-    public class ConnectorMessageUp : BaseConnectorMessage, IConnectorMessageUp, IDisposable
+    public class ConnectorMessageUp : BaseConnectorMessage, IConnectorMessageUp
     {
         /// <summary>
         /// One bus client per Empresa/Revenda.
@@ -70,11 +70,6 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
             if (results.Count > 0)
                 Integration.ChangeStatus(results, engine);
             return await Task.FromResult(results.Count(r => r.Sucess));
-        }
-
-        public void Dispose()
-        {
-            GC.SuppressFinalize(this);
         }
     }
 }

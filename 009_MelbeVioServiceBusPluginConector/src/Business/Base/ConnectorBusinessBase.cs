@@ -860,10 +860,10 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 }
 
 
+                // The messages waiting on each queue are stored first; the pending ones are sent below.
+                MelbeVio.ServiceBus.Plugin.Generics.Scheduler.Current = Scheduler;
                 for (int i = 0; i < queueIds.Count; i++)
                 {
-                    // The messages waiting on the queue are stored first; the pending ones are sent below.
-                    MelbeVio.ServiceBus.Plugin.Generics.Scheduler.Current = Scheduler;
                     await ConnectorMessageDown.Get(Scheduler.CanonicalModel, queueIds[i].QueueId, engine, queueIds[i].ProducerApplicationId);
 
                     if (_limiteRegisto != null && _limiteRegisto.RegisterNow < _limiteRegisto.RegisterSend)

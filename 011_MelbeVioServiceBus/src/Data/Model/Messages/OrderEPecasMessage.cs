@@ -1,17 +1,12 @@
-using System.Collections.Generic;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace MelbeVio.ServiceBus.Data.Model.Messages
 {
     /// <summary>
     /// The order canonical model for e-pecas, as the bus carries it.
     /// </summary>
-    public class OrderEPecasMessage : ICanonicalModel
+    public class OrderEPecasMessage : RecordMessage
     {
-        [JsonExtensionData]
-        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
-
         [JsonProperty("fulfillments", NullValueHandling = NullValueHandling.Ignore)]
         public FulfillmentLocationMessage[] Fulfillments { get; set; }
     }

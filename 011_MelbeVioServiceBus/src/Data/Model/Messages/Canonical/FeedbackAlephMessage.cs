@@ -1,21 +1,9 @@
-using System.Collections.Generic;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-
 namespace MelbeVio.ServiceBus.Data.Model.Messages.Canonical
 {
     /// <summary>
-    /// The feedback canonical model, as the bus carries it: which message it answers and for which entity.
+    /// The feedback canonical model of the aleph integration: the same fields as FeedbackMessage.
     /// </summary>
-    public class FeedbackAlephMessage : ICanonicalModel
+    public class FeedbackAlephMessage : FeedbackMessage
     {
-        [JsonExtensionData]
-        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
-
-        [JsonProperty("referenceMessageId", NullValueHandling = NullValueHandling.Ignore)]
-        public string ReferenceMessageId { get; set; }
-
-        [JsonProperty("entityId", NullValueHandling = NullValueHandling.Ignore)]
-        public string EntityId { get; set; }
     }
 }

@@ -1,17 +1,12 @@
-using System.Collections.Generic;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace MelbeVio.ServiceBus.Data.Model.Messages.Canonical
 {
     /// <summary>
     /// The feedback canonical model, as the bus carries it: which message it answers and for which entity.
     /// </summary>
-    public class FeedbackMessage : ICanonicalModel
+    public class FeedbackMessage : RecordMessage
     {
-        [JsonExtensionData]
-        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
-
         [JsonProperty("referenceMessageId", NullValueHandling = NullValueHandling.Ignore)]
         public string ReferenceMessageId { get; set; }
 
