@@ -30,7 +30,15 @@ namespace ServiceBusServer
     {
         private readonly object sync = new object();
         private readonly List<BusQueue> queues = new List<BusQueue>();
-        private readonly HashSet<(string TopicId, string ProducerApplicationId)> published = new HashSet<(string, string)>();
+        private readonly ILookup<string, (string TopicId, string ProducerApplicationId)> grants;
+
+        /// <summary>
+        /// The grants: for each application, the topics and producers it may consume.
+        /// </summary>
+        public Bus(ILookup<string, (string TopicId, string ProducerApplicationId)> grants)
+        {
+            this.grants = grants;
+        }
 
         /// <summary>
         /// Returns the application's queue for the topic and producer, created on first call.
@@ -54,7 +62,6 @@ namespace ServiceBusServer
             var id = Guid.NewGuid().ToString();
             lock (sync)
             {
-                published.Add((topicId, producerApplicationId));
                 foreach (var queue in queues.Where(q => q.TopicId == topicId && (string.IsNullOrEmpty(q.ProducerApplicationId) || q.ProducerApplicationId == producerApplicationId)))
                     queue.Messages.Add(new BusMessage { Id = id, Body = body.DeepClone(), VisibleAt = DateTime.MinValue });
             }
@@ -74,13 +81,13 @@ namespace ServiceBusServer
         }
 
         /// <summary>
-        /// The application's own subscriptions and every topic another application publishes on.
+        /// The topics granted to the application and its own subscriptions.
         /// </summary>
         public List<(string TopicId, string ProducerApplicationId)> AllowedTopics(string applicationId)
         {
             lock (sync)
-                return queues.Where(q => q.ApplicationId == applicationId).Select(q => (q.TopicId, q.ProducerApplicationId))
-                    .Concat(published.Where(p => p.ProducerApplicationId != applicationId)).Distinct().ToList();
+                return grants[applicationId].Concat(queues.Where(q => q.ApplicationId == applicationId).Select(q => (q.TopicId, q.ProducerApplicationId)))
+                    .Distinct().ToList();
         }
 
         /// <summary>

@@ -17,13 +17,14 @@ namespace ServiceBusServer
 {
     /// <summary>
     /// Settings (servicebus.json beside the program, then the command line): Urls, Username, Password,
-    /// TokenLifetimeSeconds, DefaultVisibilityTimeout.
+    /// TokenLifetimeSeconds, DefaultVisibilityTimeout, and AllowedTopics: for each application, the
+    /// topics it may consume, [{TopicId, ProducerApplicationId}].
     /// </summary>
     public sealed class BusServer : IDisposable
     {
         private const string NoMessages = "{\"messages\":{}}";
         private readonly WebApplication app;
-        private readonly Bus bus = new Bus();
+        private readonly Bus bus;
         private readonly ConcurrentDictionary<string, DateTime> tokens = new ConcurrentDictionary<string, DateTime>();
         private readonly string username;
         private readonly string password;
@@ -35,9 +36,10 @@ namespace ServiceBusServer
         /// <summary>
         /// Starts in-process; a url with port 0 takes a free port, which Url then holds.
         /// </summary>
-        public static BusServer Start(string url, string username, string password)
+        public static BusServer Start(string url, string username, string password, params (string ApplicationId, string TopicId, string ProducerApplicationId)[] allowedTopics)
         {
-            return new BusServer(new[] { "--Urls=" + url, "--Username=" + username, "--Password=" + password });
+            return new BusServer(new[] { "--Urls=" + url, "--Username=" + username, "--Password=" + password }.Concat(allowedTopics.SelectMany((grant, i) => new[] {
+                $"--AllowedTopics:{grant.ApplicationId}:{i}:TopicId={grant.TopicId}", $"--AllowedTopics:{grant.ApplicationId}:{i}:ProducerApplicationId={grant.ProducerApplicationId}" })).ToArray());
         }
 
         public static BusServer Start(params string[] args)
@@ -57,6 +59,8 @@ namespace ServiceBusServer
             password = config["Password"] ?? "bus";
             tokenLifetime = int.TryParse(config["TokenLifetimeSeconds"], out var seconds) ? seconds : 3600;
             defaultVisibilityTimeout = int.TryParse(config["DefaultVisibilityTimeout"], out seconds) ? seconds : 30;
+            bus = new Bus(config.GetSection("AllowedTopics").GetChildren().SelectMany(application => application.GetChildren()
+                .Select(grant => (application.Key, (grant["TopicId"], grant["ProducerApplicationId"])))).ToLookup(g => g.Key, g => g.Item2));
 
             app = builder.Build();
             app.Use(async (context, next) =>

@@ -18,7 +18,8 @@ namespace Connector.Tests.ProgramJobs
     /// <summary>
     /// The connector as its start builds it (Program.Init), against the three stand-ins started
     /// in-process on free ports; one engine, one customer scheduler sending and receiving, every
-    /// job each second. Settings go where the program reads them (the test's output folder).
+    /// job each second. The bus grants the connector the partner's customer, order and
+    /// order-cancellation topics. Settings go where the program reads them (the test's output folder).
     /// </summary>
     public class ConnectorRun : IDisposable
     {
@@ -36,7 +37,7 @@ namespace Connector.Tests.ProgramJobs
         {
             Empresa = empresa;
             Mongo.Start(0);
-            Bus = ServiceBusServer.BusServer.Start("http://127.0.0.1:0", "bus", busPassword);
+            Bus = ServiceBusServer.BusServer.Start("http://127.0.0.1:0", "bus", busPassword, (App, "customer", Partner), (App, "order", Partner), (App, "order-cancellation", Partner));
             var records = Path.Combine(Folder, $"apollo-{empresa}.json");
             File.WriteAllText(records, JsonConvert.SerializeObject(new { stores = new[] { new { Empresa = empresa, Revenda = 1, records = new { getListClientes = new[] {
                 Customer("C001", "2026-12-01T09:15:00Z"), Customer("C002", "2026-12-05T16:40:00Z") } } } } }));

@@ -29,14 +29,16 @@ namespace Connector.Tests.ProgramJobs
             File.WriteAllText(jobs.FreshLog, "fresh");
             run.Seed("stock", (int)CanonicalModel.stock, (int)MessageDirection.Inbound, (int)MessageStatus.Delivering, "S1");
             jobs.Watcher = run.BusCall(HttpMethod.Post, "/topics/customer/applications/watcher/subscribe", new { producerApplicationId = App })["queueId"].ToString();
-            run.BusCall(HttpMethod.Post, $"/topics/customer/applications/{Partner}/publish", Customer("C000", "2026-12-10T10:00:00Z"));
             var settings = JObject.Parse(File.ReadAllText(Path.Combine(run.Folder, "settings.json")));
-            var cancellation = (JObject)settings["Engines"][0]["Plugin"]["Schedulers"][0].DeepClone();
-            cancellation["CanonicalModel"] = "orderCancellation";
-            cancellation["Services"] = new JObject { ["Inbound"] = true, ["Outbound"] = false };
-            ((JArray)settings["Engines"][0]["Plugin"]["Schedulers"]).Add(cancellation);
+            foreach (var model in new[] { "orderCancellation", "order" })
+            {
+                var received = (JObject)settings["Engines"][0]["Plugin"]["Schedulers"][0].DeepClone();
+                received["CanonicalModel"] = model;
+                received["KeyJson"] = "orderId";
+                received["Services"] = new JObject { ["Inbound"] = true, ["Outbound"] = false };
+                ((JArray)settings["Engines"][0]["Plugin"]["Schedulers"]).Add(received);
+            }
             File.WriteAllText(Path.Combine(run.Folder, "settings.json"), settings.ToString());
-            run.BusCall(HttpMethod.Post, $"/topics/order-cancellation/applications/{Partner}/publish", new { orderId = "P000" });
         })
         { }
 
