@@ -132,6 +132,35 @@ namespace Connector.Tests.ProgramJobs
         }
 
         [Fact]
+        public void InboundPostsAWholeOrderWithItsCustomerPaymentsAndSkuDimensionsAsThePartnerSentThem()
+        {
+            ConnectorRun.Until(() => run.ConnectorQueue("order"), q => q != null);
+            var dimension = new { unit = "cm", value = 5 };
+            run.BusCall(HttpMethod.Post, $"/topics/order/applications/{ConnectorRun.Partner}/publish", new
+            {
+                orderId = "P7001", brandid = "1", companyid = "1", channelType = "ECOMMERCE", pointOfSaleId = "1", status = "NEW", paymentStatus = "COMPLETE",
+                placedAt = "2026-12-12T10:00:00Z", discount = 0, total = 100,
+                customer = new { customerId = "C002", type = "PERSON", firstName = "Bruno", lastName = "Lima", email = "bruno@example.com" },
+                billingAddress = new { addressId = "A1", addressLine1 = "Rua A, 10", city = "Curitiba", contactName = "Bruno Lima", state = "PR", zipCode = "80000-000" },
+                items = new[] { new { discount = 0, giftPackage = false, giftProduct = false, price = 100, quantity = 1, subTotal = 100,
+                    sku = new { sku = "SKU-1", skuId = "1", height = dimension, length = dimension, width = dimension, weight = new { unit = "kg", value = 1 } } } },
+                fulfillments = new[] { new { fulfillmentId = "F1", locationId = "L1", status = "PENDING", type = "SHIPMENT", items = new[] { new { skuId = "1", quantity = 1, name = "Item" } } } },
+                payments = new[] { new { paymentId = "PAY7001-1", paymentType = "CREDITCARD", currency = "BRL", status = "PAID" } }
+            });
+
+            var posted = ConnectorRun.Until(() => run.Apollo.Records.Get("postDadosPedido", 81, 1), l => l.Any(r => (string)r["orderId"] == "P7001")).Single(r => (string)r["orderId"] == "P7001");
+            var stored = JObject.Parse(ConnectorRun.Until(() => run.Items((int)MessageDirection.Inbound).SingleOrDefault(i => Id(i) == "P7001"), i => i != null)["Content"].AsString);
+            foreach (var order in new[] { JObject.Parse(posted.ToJsonString()), stored })
+            {
+                Assert.Equal("Bruno", (string)order["customer"]["firstName"]);
+                Assert.Equal("PAY7001-1", (string)order["payments"][0]["paymentId"]);
+                Assert.Equal("cm", (string)order["items"][0]["sku"]["height"]["unit"]);
+                Assert.Equal(1, (int)order["items"][0]["sku"]["weight"]["value"]);
+            }
+            Assert.Equal(0, (int)ConnectorRun.Until(() => run.ConnectorQueue("order"), q => (int)q["approximateNumberOfMessages"] == 0)["approximateNumberOfMessages"]);
+        }
+
+        [Fact]
         public void HealthCheckWritesTheStateOfEachAccessAndTheJobTimes()
         {
             var monitor = ConnectorRun.Until(run.Monitor, m => m != null && m["tasks"]["acessQueuesIO"].Any() && (DateTime)m["tasks"]["messageModel"][0]["In"]["Next"] > DateTime.MinValue);

@@ -1,15 +1,9 @@
-using System.Collections.Generic;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-
 namespace MelbeVio.ServiceBus.Data.Model.Messages
 {
     /// <summary>
     /// A canonical model kept as the bus carries it: every field it holds goes back out unchanged.
     /// </summary>
-    public abstract class RecordMessage : ICanonicalModel
+    public abstract class RecordMessage : MessagePart, ICanonicalModel
     {
-        [JsonExtensionData]
-        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
     }
 }

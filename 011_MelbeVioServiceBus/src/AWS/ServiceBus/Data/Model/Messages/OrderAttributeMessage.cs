@@ -1,9 +1,11 @@
+using MelbeVio.ServiceBus.Data.Model.Messages;
+
 namespace MelbeVio.AWS.ServiceBus.Data.Model.Messages
 {
     /// <summary>
     /// Attributes of an order message.
     /// </summary>
-    public class OrderAttributeMessage
+    public class OrderAttributeMessage : MessagePart
     {
     }
 }
