@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Json;
+using System.Reflection;
 using System.Text.Json;
 using System.Threading;
 
@@ -17,10 +18,13 @@ namespace WebApi.Tests
 {
     /// <summary>
     /// The web API as Program.Build starts it, on a free port, with the MongoDB stand-in, a
-    /// connector folder and a service-manager state folder of its own.
+    /// connector folder (the files of the connector's build output) and a service-manager state
+    /// folder of its own.
     /// </summary>
     public class WebApiHost : IDisposable
     {
+        public static readonly string ConnectorBuild = typeof(WebApiHost).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "ConnectorOutput").Value;
+        public const string ConnectorProgram = "MelbeVio.ServiceBus.Plugin.Apollo.Service.exe";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "webapi-tests-" + Guid.NewGuid().ToString("N"));
         public string Conector => Path.Combine(Folder, "conector");
         public readonly MongoServer.Server Mongo = new MongoServer.Server();
@@ -36,8 +40,8 @@ namespace WebApi.Tests
             Mongo.Start(0);
             Directory.CreateDirectory(Conector);
             Environment.SetEnvironmentVariable("SERVICE_MANAGER_STATE", Path.Combine(Folder, "services"));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "nssm.exe"), Path.Combine(Conector, "nssm.exe"));
-            File.WriteAllText(Path.Combine(Conector, "ConectorApollo.exe"), "v1");
+            foreach (var file in Directory.GetFiles(ConnectorBuild))
+                File.Copy(file, Path.Combine(Conector, Path.GetFileName(file)));
             File.WriteAllText(Path.Combine(Conector, "settings.json"), "{\"Engines\":[{\"Empresa\":1,\"Revenda\":1,\"Database\":\"Conector\"}]}");
             File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "clientSettings.json"), JsonSerializer.Serialize(new
             {
@@ -95,10 +99,10 @@ namespace WebApi.Tests
         /// <summary>
         /// The stand-in service manager's state of a service: Running, Stopped, or null if absent.
         /// </summary>
-        public string State(string service)
+        public string State(string service, int line = 0)
         {
             string file = Path.Combine(Folder, "services", service + ".service");
-            return File.Exists(file) ? File.ReadLines(file).First() : null;
+            return File.Exists(file) ? File.ReadLines(file).ElementAt(line) : null;
         }
 
         public void Sc(string args)

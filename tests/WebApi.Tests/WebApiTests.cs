@@ -223,20 +223,17 @@ namespace WebApi.Tests
         [Fact]
         public void SystemUpdate_BacksUpTheFolder_UnzipsTheRelease_AndReinstallsTheService()
         {
-            string download = Path.Combine(api.Conector, "Updates", "Download");
-            Directory.CreateDirectory(download);
-            using (var zip = ZipFile.Open(Path.Combine(download, "ConectorApolloIxvaZa.zip"), ZipArchiveMode.Create))
-            {
-                zip.CreateEntryFromFile(Path.Combine(api.Conector, "nssm.exe"), "nssm.exe");
-                using (var writer = new StreamWriter(zip.CreateEntry("ConectorApollo.exe").Open()))
-                    writer.Write("v2");
-            }
-            File.WriteAllText(Path.Combine(api.Conector, "old.txt"), "old");
+            string release = Path.Combine(api.Folder, "release.zip");
+            ZipFile.CreateFromDirectory(api.Conector, release);
+            Directory.CreateDirectory(Path.Combine(api.Conector, "Updates", "Download"));
+            File.Move(release, Path.Combine(api.Conector, "Updates", "Download", "ConectorApolloIxvaZa.zip"));
             api.Post("SetInstallService", new { ConectorApolloName = "ConectorApollo", FolderService = api.Conector });
+            File.WriteAllText(Path.Combine(api.Conector, "old.txt"), "old");
 
             Assert.Equal(200, api.Post("SystemUpdate", Conector).Item1);
 
-            Assert.Equal("v2", File.ReadAllText(Path.Combine(api.Conector, "ConectorApollo.exe")));
+            Assert.True(File.Exists(Path.Combine(api.Conector, WebApiHost.ConnectorProgram)));
+            Assert.Equal(Path.Combine(api.Conector, WebApiHost.ConnectorProgram), api.State("ConectorApollo", 1));
             Assert.False(File.Exists(Path.Combine(api.Conector, "old.txt")));
             Assert.True(File.Exists(Path.Combine(api.Conector, "settings.json")));
             Assert.Single(Directory.GetFiles(Path.Combine(api.Conector, "Updates", "Backups", "Backup_1_1")));
