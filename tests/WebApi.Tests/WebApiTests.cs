@@ -206,8 +206,8 @@ namespace WebApi.Tests
                 Assert.True(api.Post("SetAddConfigMonitorService", added).Item2.GetBoolean());
                 Assert.True(WebApiHost.Until(() => api.State("MongoDB") == "Running" && api.State("ConectorEcommerce") == "Running"));
 
-                // The job follows the window of the first scheduler; a Stop before Start leaves none.
-                var week = Program.AppSettings.Schedulers.First().MonitorServicesConectorWeek.Single();
+                // The job follows its own scheduler's window; a Stop before Start leaves none.
+                var week = Program.AppSettings.Schedulers.Single(s => s.ConectorApolloName == "JobWindow").MonitorServicesConectorWeek.Single();
                 (week.Start, week.Stop) = ("23:59", "00:00");
                 Assert.True(WebApiHost.Until(() => api.State("MongoDB") == "Stopped" && api.State("ConectorEcommerce") == "Stopped"));
                 (week.Start, week.Stop) = ("00:00", "23:59");

@@ -69,9 +69,9 @@ namespace ConectorWebApi.Schedulers
                 // Local time is used, so the window follows the server's clock and time zone.
                 DateTime DateTimeNow = DateTime.Now;
 
-                // Only the first configured scheduler is used, whatever Scheduler holds. An empty
+                // The job's own Scheduler is used, or the first configured scheduler when it is unset. An empty
                 // list or no entry for today causes a null reference, caught and logged below.
-                SchedulersMonitor schedules = AppSettings.Schedulers.FirstOrDefault();
+                SchedulersMonitor schedules = Scheduler ?? AppSettings.Schedulers.FirstOrDefault();
                 // DayOfWeek.ToString gives English names such as "Monday", so DayOfTheWeek values
                 // must use that form.
                 Entity.Model.Conector.MonitorServiceConector monitor = schedules.MonitorServicesConectorWeek.Where(c => c.DayOfTheWeek == DateTimeNow.DayOfWeek.ToString()).FirstOrDefault();
