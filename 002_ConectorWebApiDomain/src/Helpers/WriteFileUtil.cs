@@ -92,12 +92,16 @@ namespace ConectorWebApi.Domain.Helpers
                     File.Delete(ZipPath);
                 }
                 
-                ZipFile.CreateFromDirectory(path, ZipPath);
+                // The zip is written outside the folder first: written inside it, it would be one of
+                // the files being zipped, which is still open and fails the backup.
+                string tempZip = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".zip");
+                ZipFile.CreateFromDirectory(path, tempZip);
+                File.Move(tempZip, ZipPath);
                 return true;
             }
             catch (Exception e)
             {
-                return false;
+                throw;
             }
 
         }
