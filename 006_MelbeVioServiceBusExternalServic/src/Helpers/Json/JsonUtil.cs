@@ -48,9 +48,9 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Helpers.Json
                         var nameproperty = o2.Properties().Where(x => x.Value.Type == Newtonsoft.Json.Linq.JTokenType.Object).Select(x => x.Name).FirstOrDefault();
                         var property = o2.Properties().Where(x => x.Value.Type == Newtonsoft.Json.Linq.JTokenType.Object && x.Name == nameproperty).FirstOrDefault();
                         Newtonsoft.Json.Linq.JObject o3 = Newtonsoft.Json.Linq.JObject.Parse(property.Value.ToString());
-                        // This overwrites any match found just above, so the result depends on the
+                        // A match found just above is kept; otherwise the result depends on the
                         // deeper search.
-                        retorno = GetPropertyChildren(o3, propertyName);
+                        retorno = retorno || GetPropertyChildren(o3, propertyName);
                     }
 
                 }
