@@ -33,7 +33,7 @@ namespace Connector.Tests.Libraries2
 
         public void Dispose() => apollo.Dispose();
 
-        private (ApolloService Service, Engine Engine) Connect(int empresa)
+        private (ApolloService Service, Engine Engine) Connect(int empresa, bool token = true)
         {
             var client = new ClientConfiguration
             {
@@ -41,7 +41,7 @@ namespace Connector.Tests.Libraries2
                 Api = new ApiConfig { BaseUrl = apollo.Url, User = "u", Pass = "p", Secret = "s" }
             };
             var service = new ApolloService(new List<ClientConfiguration> { client }, new EnumTranslations());
-            service.GetToken(1, empresa, 1);
+            if (token) service.GetToken(1, empresa, 1);
             return (service, new Engine { Empresa = empresa, Revenda = 1, IntegrationType = "aleph" });
         }
 
@@ -110,6 +110,11 @@ namespace Connector.Tests.Libraries2
             service.Send(new List<ItemResponse> { new ItemResponse { Id = "1", Empresa = 13, Revenda = 1, JsonRequest = "{\"customerId\":\"C9\"}" } }, CanonicalModel.customer, sent.AddRange, _ => { }, engine).Wait();
             Assert.Single(sent);
             Assert.Equal(3, tokens);
+
+            // A pair with no token yet gets one at its first send.
+            var (fresh, freshEngine) = Connect(14, token: false);
+            fresh.Send(new List<ItemResponse> { new ItemResponse { Id = "2", Empresa = 14, Revenda = 1, JsonRequest = "{\"customerId\":\"C10\"}" } }, CanonicalModel.customer, sent.AddRange, _ => { }, freshEngine).Wait();
+            Assert.Equal("2", sent.Last().Id);
         }
     }
 }

@@ -135,7 +135,7 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
             }
             // Reached only for an empty or HTML body. The call repeats while retry is 3 or less.
             if (String.IsNullOrEmpty(token) && retry <= MaxRetryApiToken)
-                token = GetToken(retry+1);
+                token = GetToken(retry+1, empresa, revenda);
             return token;
         }
 
@@ -597,6 +597,11 @@ namespace MelbeVio.ServiceBus.ExternalServices.Api.Services.Apollo
                 using (HttpClient Client = new HttpClient())
                 {
                     var _token = lstEngineToken != null ? lstEngineToken.Where(x => x.Empresa == _ItemResponse.Empresa && x.Revenda == _ItemResponse.Revenda).FirstOrDefault() : null;
+                    if (_token == null)
+                    {
+                        GetToken(1, _ItemResponse.Empresa, _ItemResponse.Revenda);
+                        _token = lstEngineToken != null ? lstEngineToken.Where(x => x.Empresa == _ItemResponse.Empresa && x.Revenda == _ItemResponse.Revenda).FirstOrDefault() : null;
+                    }
                                  if (string.IsNullOrEmpty(_token.Token)) _token.Token = GetToken(1);
                     Client.DefaultRequestHeaders.Add("token", _token.Token);
                     var result = await Client.PostAsync(uri, content);
