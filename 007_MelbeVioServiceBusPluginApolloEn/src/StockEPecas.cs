@@ -177,9 +177,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Entities
                         // Fractional quantities are dropped: any record whose AvailableQuantity
                         // contains a '.' is removed, then any whose Quantity does. This filter
                         // only runs when the first record has registros of zero and a non-null
-                        // AvailableQuantity, and it assumes every record carries both strings.
-                        responseObject.Inventaries = responseObject.Inventaries.Where(x => x.AvailableQuantity.IndexOf('.') == -1).ToList();
-                        responseObject.Inventaries = responseObject.Inventaries.Where(x => x.Quantity.IndexOf('.') == -1).ToList();
+                        // AvailableQuantity; records missing either string are kept.
+                        responseObject.Inventaries = responseObject.Inventaries.Where(x => x.AvailableQuantity == null || x.AvailableQuantity.IndexOf('.') == -1).ToList();
+                        responseObject.Inventaries = responseObject.Inventaries.Where(x => x.Quantity == null || x.Quantity.IndexOf('.') == -1).ToList();
                     }
                 }
 
