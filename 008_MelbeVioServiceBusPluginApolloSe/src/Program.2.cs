@@ -23,6 +23,7 @@ using Microsoft.Extensions.Options;
 using MongoDB.GenericRepository.Context;
 using MongoDB.GenericRepository.Interfaces;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,9 +57,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                 using (var service = new Service())
                 {
                     service.AutoLog = false;
-                    // This calls Init directly rather than going through ServiceBase.Run, so Init
-                    // runs and then the using block disposes the service.
-                    service.Start(args);
+                    // The service is handed to the control manager, which calls OnStart and so
+                    // Init. The using block disposes the service once it has stopped.
+                    ServiceBase.Run(service);
                 }
             }
             else
@@ -480,9 +481,11 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                 }
 
                 #region SALVA AS CONFIGS ATUALIZADAS PARA OS ARQUIVOS CORRESPONDENTES
-                // Serialization emits only the Engines and Clients keys. Any other top-level
-                // section of either file, such as "Application", is dropped on save.
-                dynamic engines = new { Engines = AppSettings };
+                // settings.json keeps its other top-level sections, such as "Application", and
+                // only its Engines key is replaced. settings-client.json is written with the
+                // Clients key only, so any other section of it is dropped on save.
+                dynamic engines = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.json")));
+                engines["Engines"] = JToken.FromObject(AppSettings);
                 dynamic clients = new { Clients = ClientsConfiguration };
                 // Both files are rewritten with the filled-in defaults on every start. The path is
                 // built from Environment.CurrentDirectory, while the files are read from
@@ -512,9 +515,14 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                 Init(args);
             }
 
+            protected override void OnStart(string[] args)
+            {
+                Start(args);
+            }
+
             protected override void OnStop()
             {
-                base.Stop();
+                base.OnStop();
             }
         }
     }
