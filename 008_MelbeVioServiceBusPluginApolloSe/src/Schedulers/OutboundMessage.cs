@@ -41,7 +41,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
         private static List<Sequencia> lstSequenciaUp = new List<Sequencia>();
         private static object lockObject = new object();
         /// <summary>
-        /// lstTasks is read and changed from scheduler threads and background tasks with no lock.
+        /// lstTasks is read and changed from scheduler threads and background tasks under lockObject.
         /// </summary>
         private static List<taskSequence> lstTasks  = new List<taskSequence>();
         private static readonly LockProviderV2<string> LockProvider = new LockProviderV2<string>();
@@ -112,10 +112,10 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 if (engine.Plugin.Schedulers.Where(x => x.Active && x.FullLoading).Count() == 0 &&
                     engine.EnabledFullLoading)
                 {
-
+                    lock (lockObject)
+                    {
                     // Only one queued task per model, company and branch; later ticks find the
-                    // entry and add none. The new entry sets no Empresa or Revenda, so this match
-                    // depends on their defaults.
+                    // entry and add none.
                     if(lstTasks != null && lstTasks.Where(
                         x => x.Name.Equals(this.Scheduler.CanonicalModel.ToString()) && 
                         x.Empresa.Equals(engine.Empresa) &&
@@ -124,6 +124,8 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                         lstTasks.Add(new taskSequence
                         {
                             Name = this.Scheduler.CanonicalModel.ToString(),
+                            Empresa = engine.Empresa,
+                            Revenda = engine.Revenda,
                             task = new Task(async () =>
                             {
                                 try
@@ -134,6 +136,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
 
                                     // The entry is removed when the task ends so a later tick can
                                     // queue a new full-load task.
+                                    lock (lockObject)
                                     if (lstTasks.Count > 0)
                                     {
                                         var taskRemove = lstTasks.Where(
@@ -162,9 +165,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                         "_" + engine.Revenda.ToString());
                                 }
 
-                                // Thrown inside an unobserved task, so this exception never
-                                // reaches Execute's catch blocks.
-                                if (exceptions.Count > 0) throw new AggregateException(exceptions);
+                                // Logged here, since this task is not observed by Execute's
+                                // catch blocks.
+                                if (exceptions.Count > 0) Logger.LogError(new AggregateException(exceptions), "OutboundMessage full-load task failed");
                             })
                         });
                     }
@@ -186,6 +189,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                     finally
                     {
 
+                    }
                     }
                 }
                 else
