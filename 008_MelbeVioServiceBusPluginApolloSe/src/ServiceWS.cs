@@ -49,7 +49,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
 
         protected override void OnStop()
         {
-            base.Stop();
+            base.OnStop();
         }
 
         /// <summary>
