@@ -63,6 +63,12 @@ namespace Connector.Tests.Libraries2
             var stored = integration.CallsTo("InsertIntegrationItens").SelectMany(a => (List<BeltaroIntegration>)a[0]).ToList();
             Assert.Equal(new[] { "S0", "S1" }, stored.Select(i => i.CorrelationId).OrderBy(c => c));
             Assert.All(stored, i => Assert.Equal((MessageDirection.Outbound, "price"), (i.Direction, i.Entity)));
+
+            // A page that keeps failing stops the run before the version passes its records.
+            api.On("Get", a => (int)a[1] == 1 ? throw new InvalidOperationException("page 1")
+                : Task.FromResult(new DataResponse { Data = new IEntity[] { new Price { Fields = { ["skuId"] = "S9" } } }, MaxVersion = 2000 }));
+            Assert.NotNull(Record.Exception(() => Business().BeginProcess<object>(MessageOperation.MessageUp, scheduler, null, engine).Wait()));
+            Assert.Equal(1001L, context.ChangeVersion);
         }
 
         [Fact]

@@ -224,6 +224,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
 
                 // Pages are fetched in parallel, so they can finish in any order. PageNumber
                 // counts finished pages, not the index of the last page fetched.
+                object pageLock = new object();
                 await Task.Run(() =>
                 {
                     Parallel.For(NumberPageInit, NumberPageEntity, po, index =>
@@ -255,17 +256,18 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                         }
                         catch (Exception ex)
                         {
-                            // A page that still fails after all retries is only written to the
-                            // console. It then falls into the empty-page branch below, which
-                            // resets PageNumber and stamps the finish date.
+                            // A page that still fails after all retries is written to the console
+                            // and rethrown, which stops the download before the version advances.
                             Console.WriteLine("Erro GetNextPage - Ex: " + ex.Message);
+                            throw;
                         }
 
+                        lock (pageLock)
+                        {
                         if (response != null && response.Data != null && response.Data.Length > 0)
                         {
                             // pageNumber, maxVersion, qtdeTotal and contextVersion are shared
-                            // across the parallel iterations with no locking, so each update here
-                            // can interleave with the others.
+                            // across the parallel iterations, so they are updated under pageLock.
                             pageNumber++;
 
                             // Keeps the highest MaxVersion seen across all pages. The null check
@@ -291,6 +293,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                             contextVersion.QuantidadeRegistro = contextVersion.QuantidadeRegistro + qtdeTotal;
                             contextVersion.ChangeVersionFinishtDate = DateTime.UtcNow;
                             ChangeContextVersion.UpdateChangeTrackingContext(contextVersion, engine);
+                        }
                         }
                     });
                 });
@@ -735,18 +738,19 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
 
                 List<AckMessageResponse> responseMessages = null;
 
-                // The ack messages accumulate across iterations: each queue is sent the acks for
-                // all earlier queues as well. Only the responses from the last queue are used
-                // below.
+                // Each queue is sent its own set of ack messages, and the responses from all
+                // queues are combined for use below.
                 for (int i = 0; i < queueIds.Count; i++)
                 {
+                    messages = new ConcurrentBag<AckMessage>();
                     Parallel.ForEach(itens, po, item =>
                     {
                         messages.Add(BuildAckMessage(item));
                     });
 
-                    responseMessages = await ConnectorMessageDown.MarkAckMessages(messages.ToList(), queueIds[i].QueueId, engine);
-                    Console.WriteLine(string.Format("MarkAckMessagesBusAsync - Entity:{0} -Qtd Request:{1} Qtd Response:{2} Empresa: {3} e Revenda: {4}", Scheduler.CanonicalModel.ToString(), messages.Count(), responseMessages.Count, engine.Empresa, engine.Revenda));
+                    List<AckMessageResponse> queueResponses = await ConnectorMessageDown.MarkAckMessages(messages.ToList(), queueIds[i].QueueId, engine);
+                    responseMessages = responseMessages == null ? queueResponses : responseMessages.Concat(queueResponses).ToList();
+                    Console.WriteLine(string.Format("MarkAckMessagesBusAsync - Entity:{0} -Qtd Request:{1} Qtd Response:{2} Empresa: {3} e Revenda: {4}", Scheduler.CanonicalModel.ToString(), messages.Count(), queueResponses.Count, engine.Empresa, engine.Revenda));
                 }
 
                 ConcurrentBag<ResponseItem> ItensLocal = ConcurrentBagUtil.ToConcurrentBag(itens);
@@ -816,7 +820,7 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Base
                 // window of DeliveryRepeatTime seconds starts.
                 if (_limiteRegisto != null && _limiteRegisto.RegisterSend > 0)
                 {
-                    if (_limiteRegisto.RegisterNow >= _limiteRegisto.RegisterSend)
+                    if (_limiteRegisto.RegisterNow >= _limiteRegisto.RegisterSend && DateInic <= _limiteRegisto.DateNext)
                     {
                         // The scheduler is restarted in both branches. The only difference is
                         // whether the window counter was advanced.
