@@ -29,10 +29,10 @@ namespace MelbeVio.ServiceBus.Plugin.Conector.Middleware.extensions
             if (pageSize == 0) pageSize = 1;
 
             // Fewer items than one page gives 1 page, even for an empty source. Otherwise the
-            // count is rounded: 25 items with size 10 gives 2.5, which rounds to even, giving 2,
-            // so a partial last page can be left out.
+            // count is rounded up: 25 items with size 10 gives 2.5, which rounds up to 3,
+            // so a partial last page is counted.
             var pageCount = source.Count() / pageSize > 0 ? Convert.ToDecimal(source.Count()) / Convert.ToDecimal(pageSize) : 1;
-            return Convert.ToInt32(Math.Round(pageCount));
+            return Convert.ToInt32(Math.Ceiling(pageCount));
         }
     }
 }
