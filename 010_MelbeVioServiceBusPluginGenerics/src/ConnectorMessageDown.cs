@@ -147,7 +147,7 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
                         // waiting with LimitRegisterSend 10 gives 10 calls. 200 waiting with
                         // LimitRegisterSend -1, 0 or 80 gives 50 calls. When no message is
                         // waiting, the count is 0.
-                        if (queue.ApproximateNumberOfMessages > 0 && queue.ApproximateNumberOfMessages < limitToDown)
+                        if (queue.ApproximateNumberOfMessages > 0 && queue.ApproximateNumberOfMessages <= limitToDown)
                             limitToDown = Convert.ToInt32(queue.ApproximateNumberOfMessages);
                         else if (queue.ApproximateNumberOfMessages > 0 && queue.ApproximateNumberOfMessages > limitToDown)
                         {
