@@ -29,7 +29,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         public override int GetHashCode()
         {
             var hash = 41;
-            if (Code != null) hash = hash * 59 + Code.GetHashCode();
+            if (Code != null) foreach (var item in Code) hash = unchecked(hash * 59 + (item?.GetHashCode() ?? 0));
             return hash;
         }
 
