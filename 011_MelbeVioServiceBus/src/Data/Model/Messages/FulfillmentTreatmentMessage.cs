@@ -62,14 +62,14 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         public string ReturnInvoice { get; set; }
 
         /// <summary>
-        /// STOCKOUT needs a stock type on every item; Items must not be null here or Any throws.
+        /// STOCKOUT needs a stock type on every item; a null Items list is not checked here.
         /// </summary>
         public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
         {
             var results = new List<ValidationResult>();
 
             // StockType only yields null when its backing value is not a defined member.
-            if (type == TreatmentType.STOCKOUT && Items.Any(i => i.StockType == null))
+            if (type == TreatmentType.STOCKOUT && Items != null && Items.Any(i => i.StockType == null))
             {
                 results.Add(new ValidationResult($"StockType is required when TreatmentType is STOCKOUT"));
             }
