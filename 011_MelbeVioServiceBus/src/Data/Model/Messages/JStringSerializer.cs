@@ -19,9 +19,9 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
 
         public override void Serialize(BsonSerializationContext context, BsonSerializationArgs args, string value)
         {
-            // Parse throws on text that is not a JSON object, including an empty string, so the
-            // defaults fail when written unless they are replaced.
-            var document = BsonDocument.Parse(value);
+            // Parse throws on text that is not a JSON object, so an empty or null string
+            // is written as an empty document.
+            var document = string.IsNullOrEmpty(value) ? new BsonDocument() : BsonDocument.Parse(value);
             BsonDocumentSerializer.Instance.Serialize(context, document);
         }
     }
