@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Linq;
 using System.Text;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
@@ -264,8 +265,8 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
                 ) &&
                 (
                     Items == other.Items ||
-                    Items != null &&
-                    Items.Equals(other.Items)
+                    Items != null && other.Items != null &&
+                    Items.SequenceEqual(other.Items)
                 );
         }
 
@@ -276,7 +277,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         public override int GetHashCode()
         {
             // Each present field folds in as hash * 59 + fieldHash, wrapping on overflow. With
-            // OrderId null the seed moves straight to 41 * 59 = 2419 plus Total's hash. String
+            // OrderId null the seed moves straight to 41 * 59 = 2419 plus Discount's hash. String
             // hashes can differ between processes, so this value must not be stored or sent.
             unchecked // Overflow is fine, just wrap
             {
@@ -284,8 +285,6 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
 
                 if (OrderId != null)
                     hashCode = hashCode * 59 + OrderId.GetHashCode();
-
-                hashCode = hashCode * 59 + Total.GetHashCode();
 
                 hashCode = hashCode * 59 + Discount.GetHashCode();
 
@@ -296,7 +295,8 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
                     hashCode = hashCode * 59 + Customer.GetHashCode();
 
                 if (Items != null)
-                    hashCode = hashCode * 59 + Items.GetHashCode();
+                    foreach (var item in Items)
+                        hashCode = hashCode * 59 + (item?.GetHashCode() ?? 0);
 
                 return hashCode;
             }
