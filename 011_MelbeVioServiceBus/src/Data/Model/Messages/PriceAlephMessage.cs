@@ -152,9 +152,9 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// <returns>Hash code</returns>
         public override int GetHashCode()
         {
-            // The hash is per reference while Equals is by JSON content, so two equal prices can
-            // hash differently and collide poorly as dictionary or set keys.
-            return base.GetHashCode();
+            // The hash is taken from the same JSON content that Equals compares, so equal prices
+            // hash alike.
+            return ToJson().GetHashCode();
         }
 
         /// <summary>
