@@ -146,7 +146,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// </summary>
         /// <value>The updated at.</value>
         [Required]
-        [JsonProperty("updatedAt", Required = Required.Always)]
+        [JsonProperty("updatedAt", Required = Required.AllowNull)]
         [JsonConverter(typeof(DateFormatConverter), "yyyy-MM-ddTHH:mm:ss.fffZ")]
         public DateTime? UpdatedAt { get; set; }
 
@@ -155,7 +155,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// </summary>
         /// <value>The published at.</value>
         [Required]
-        [JsonProperty("publishedAt", Required = Required.Always)]
+        [JsonProperty("publishedAt", Required = Required.AllowNull)]
         [JsonConverter(typeof(DateFormatConverter), "yyyy-MM-ddTHH:mm:ss.fffZ")]
         public DateTime? PublishedAt { get; set; }
 
@@ -187,8 +187,8 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// <returns>JSON string presentation of the object</returns>
         public string ToJson()
         {
-            // UpdatedAt and PublishedAt are marked Required.Always but are nullable; Always
-            // requires a non-null value, so a null date makes serialization throw.
+            // UpdatedAt and PublishedAt are nullable and marked Required.AllowNull; the key is
+            // always written, with null when no date is set.
             return Newtonsoft.Json.JsonConvert.SerializeObject(this, Newtonsoft.Json.Formatting.Indented);
 
         }
