@@ -42,6 +42,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// <summary>
         /// Product manufacturer
         /// </summary>
+        [JsonProperty]
         public SimpleObjectEPecasMessage Manufacturer { get; set; }
 
         /// <summary>
@@ -125,7 +126,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// Product date of last update to the retailer
         /// </summary>
         [Required]
-        [JsonProperty(PropertyName = "updatedAt", Required = Required.Always)]
+        [JsonProperty(PropertyName = "updatedAt", Required = Required.AllowNull)]
         [JsonConverter(typeof(DateFormatConverter), "yyyy-MM-ddTHH:mm:ss.fffZ")]
         public DateTime? UpdatedAt { get; set; }
 
@@ -133,7 +134,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// Product last activation date on the retailer website
         /// </summary>
         [Required]
-        [JsonProperty(PropertyName = "publishedAt", Required = Required.Always)]
+        [JsonProperty(PropertyName = "publishedAt", Required = Required.AllowNull)]
         [JsonConverter(typeof(DateFormatConverter), "yyyy-MM-ddTHH:mm:ss.fffZ")]
         public DateTime? PublishedAt { get; set; }
 
