@@ -27,9 +27,10 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
 		public SimpleObjectMessage Brand { get; set; }
 
 		/// <summary>
-		/// Manufacturer has no JsonProperty, so Newtonsoft uses the property name "Manufacturer" as
-		/// the key and treats it as optional.
+		/// Manufacturer uses the property name "Manufacturer" as
+		/// the key and is optional.
 		/// </summary>
+		[JsonProperty("Manufacturer")]
 		public SimpleObjectMessage Manufacturer { get; set; }
 
 		[Required]
