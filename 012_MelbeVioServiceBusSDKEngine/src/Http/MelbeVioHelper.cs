@@ -28,7 +28,7 @@ namespace MelbeVio.ServiceBus.SDK.Engine.Http
 {
     /// <summary>
     /// Wraps the bus HTTP API for one Empresa/Revenda pair; tokens are cached per pair in
-    /// lstEngineToken, a plain List with no locking of its own.
+    /// lstEngineToken, which RenewToken replaces whole under _tokenLock.
     /// </summary>
     public class MelbeVioHelper : IMelbeVioHelper
     {
@@ -48,6 +48,7 @@ namespace MelbeVio.ServiceBus.SDK.Engine.Http
         public int Empresa { get; set; }
         public int Revenda { get; set; }
         private List<EngineToken> lstEngineToken = new List<EngineToken>();
+        private readonly object _tokenLock = new object();
 
 
         #region[Constructors]
@@ -513,31 +514,36 @@ namespace MelbeVio.ServiceBus.SDK.Engine.Http
             var token = GetNewToken(UserAPI, PasswordAPI);
             try
             {
-                if (lstEngineToken == null)
-                    lstEngineToken = new List<EngineToken>();
+                lock (_tokenLock)
+                {
+                    // Changes are made on a copy that then replaces the list, so readers never
+                    // enumerate a list while it is being modified.
+                    var lstTokens = lstEngineToken == null ? new List<EngineToken>() : new List<EngineToken>(lstEngineToken);
 
-                // At most one entry per pair is kept: an existing one is removed before the new
-                // one is added.
-                if (lstEngineToken.Where(x => x.Empresa == empresa && x.Revenda == revenda).ToList().Count() == 0)
-                {
-                    lstEngineToken.Add(new MelbeVio.ServiceBus.SDK.Data.Model.Configuration.EngineToken()
+                    // At most one entry per pair is kept: an existing one is removed before the new
+                    // one is added.
+                    if (lstTokens.Where(x => x.Empresa == empresa && x.Revenda == revenda).ToList().Count() == 0)
                     {
-                        Empresa = empresa,
-                        Revenda =  revenda,
-                        Token = token
-                    });
-                }
-                else
-                {
-                    MelbeVio.ServiceBus.SDK.Data.Model.Configuration.EngineToken s = new MelbeVio.ServiceBus.SDK.Data.Model.Configuration.EngineToken()
+                        lstTokens.Add(new MelbeVio.ServiceBus.SDK.Data.Model.Configuration.EngineToken()
+                        {
+                            Empresa = empresa,
+                            Revenda =  revenda,
+                            Token = token
+                        });
+                    }
+                    else
                     {
-                        Empresa = empresa,
-                        Revenda = revenda,
-                        Token = token
-                    };
-                    var t = lstEngineToken.Where(x => x.Empresa == empresa && x.Revenda == revenda).FirstOrDefault();
-                    lstEngineToken.Remove(t);
-                    lstEngineToken.Add(s);
+                        MelbeVio.ServiceBus.SDK.Data.Model.Configuration.EngineToken s = new MelbeVio.ServiceBus.SDK.Data.Model.Configuration.EngineToken()
+                        {
+                            Empresa = empresa,
+                            Revenda = revenda,
+                            Token = token
+                        };
+                        var t = lstTokens.Where(x => x.Empresa == empresa && x.Revenda == revenda).FirstOrDefault();
+                        lstTokens.Remove(t);
+                        lstTokens.Add(s);
+                    }
+                    lstEngineToken = lstTokens;
                 }
             }
             catch (Exception ex)
