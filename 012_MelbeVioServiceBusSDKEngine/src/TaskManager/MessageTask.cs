@@ -87,8 +87,8 @@ namespace MelbeVio.ServiceBus.SDK.Engine.TaskManager
             {
                 // IsCompleted is also true for canceled and faulted tasks, so the canceled and
                 // faulted checks must come first for the success branch to mean a normal finish.
-                if (x.IsCanceled && task.OnError != null) task.OnError(new AggregateException($" Task Canceled ::: ", x.Exception));
-                else if (x.IsFaulted && task.OnError != null) task.OnError(x.Exception);
+                if (x.IsCanceled) { if (task.OnError != null) task.OnError(new AggregateException($" Task Canceled ::: ", x.Exception)); }
+                else if (x.IsFaulted) { if (task.OnError != null) task.OnError(x.Exception); }
                 else if (x.IsCompleted && task.OnSuccess != null) task.OnSuccess(task);
             },
                     CancellationToken.None, TaskContinuationOptions.RunContinuationsAsynchronously, TaskScheduler.Current);
