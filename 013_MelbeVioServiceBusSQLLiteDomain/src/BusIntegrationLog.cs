@@ -131,7 +131,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                         Success = true,
                         ApplicationId = currentEngine.Plugin.Schedulers.Where(x =>
                             x.CanonicalModel.ToString().ToLower() == beltaroIntegrationItem.Entity.ToLower()
-                        ).FirstOrDefault().ApplicationIds.FirstOrDefault().ApplicationId,
+                        ).FirstOrDefault()?.ApplicationIds.FirstOrDefault().ApplicationId,
 
                         Parceiro = (currentEngine != null ? currentEngine.IntegrationType : string.Empty)
                     };
@@ -241,8 +241,9 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                 Parallel.ForEach(lstlinxIntegrationItem, po, async (ItemlinxIntegrationItem) =>
                 {
                     var beltaroIntegrationItem = ItemlinxIntegrationItem.Item;
+                    var itemEngine = _engineLocal;
                     if (beltaroIntegrationItem.Empresa != 0 && beltaroIntegrationItem.Revenda != 0)
-                        _engineLocal = Engines.Where(x => x.Empresa == beltaroIntegrationItem.Empresa && x.Revenda == beltaroIntegrationItem.Revenda).FirstOrDefault();
+                        itemEngine = Engines.Where(x => x.Empresa == beltaroIntegrationItem.Empresa && x.Revenda == beltaroIntegrationItem.Revenda).FirstOrDefault();
 
                     // A non-empty batch-level jsonResponse overrides each item's own Response. The
                     // Ack field holds the first acknowledgement whose ReferenceMessageId equals
@@ -251,9 +252,9 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                     var item = new BeltaroIntegrationLog
                     {
                         Id = System.Guid.NewGuid(),
-                        Empresa = _engineLocal != null ? _engineLocal.Empresa : engine.Empresa,
-                        Revenda = _engineLocal != null ? _engineLocal.Revenda : engine.Revenda,
-                        Parceiro = (_engineLocal != null ? _engineLocal.IntegrationType : string.Empty),
+                        Empresa = itemEngine != null ? itemEngine.Empresa : engine.Empresa,
+                        Revenda = itemEngine != null ? itemEngine.Revenda : engine.Revenda,
+                        Parceiro = (itemEngine != null ? itemEngine.IntegrationType : string.Empty),
 
                         ParentIntegrationId = beltaroIntegrationItem.ParentId,
                         IntegrationId = beltaroIntegrationItem.Id,
