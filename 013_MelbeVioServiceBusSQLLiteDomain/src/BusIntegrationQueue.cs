@@ -386,6 +386,12 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                                     MelbeVio.SetCanonicalModelVersion("");
                                     var ConsumerbusResponse = MelbeVio.CheckConsumerBus(item.topicId, sourceApplicationId);
                                     CreateIntegrationQueueItem(canonicalModelName, ConsumerbusResponse.QueueId, engine, item.producerApplicationId);
+                                    queues.queues.Add(new Queue()
+                                    {
+                                        TopicId = item.topicId,
+                                        QueueId = ConsumerbusResponse.QueueId,
+                                        ProducerApplicationId = item.producerApplicationId
+                                    });
                                 }
                                 else
                                 {
@@ -413,8 +419,8 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
             {
 
             }
-            // Returns the bus list as fetched: consumers registered above are saved to the store
-            // but not added to it. Exceptions are swallowed, and whatever was assigned before the
+            // Returns the bus list as fetched, plus the consumers registered above, which are also
+            // saved to the store. Exceptions are swallowed, and whatever was assigned before the
             // failure is returned.
             return queues;
         }
