@@ -32,15 +32,17 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository
         public virtual void Add(TEntity obj, Engine engine)
         {
             ConfigDbSet(engine);
-            // The lambda is run later by the context, so it reads DbSet at that time, not now; a
-            // later call with another engine can redirect this insert.
-            _contextMongo.AddCommand(() => DbSet.InsertOneAsync(obj), engine);
+            // The lambda is run later by the context, so it uses the collection captured here
+            // rather than reading DbSet at that time.
+            var dbSet = DbSet;
+            _contextMongo.AddCommand(() => dbSet.InsertOneAsync(obj), engine);
         }
 
         public virtual void AddMany(IEnumerable<TEntity> objs, Engine engine)
         {
             ConfigDbSet(engine);
-            _contextMongo.AddCommand(() => DbSet.InsertManyAsync(objs), engine);
+            var dbSet = DbSet;
+            _contextMongo.AddCommand(() => dbSet.InsertManyAsync(objs), engine);
         }
 
         public virtual async Task<TEntity> GetById(Guid id, Engine engine)
@@ -64,15 +66,17 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository
             if (obj != null)
             {
                 ConfigDbSet(engine);
+                var dbSet = DbSet;
                 _contextMongo.AddCommand(() =>
-                DbSet.ReplaceOneAsync(Builders<TEntity>.Filter.Eq("_id", obj.GetId()), obj), engine);
+                dbSet.ReplaceOneAsync(Builders<TEntity>.Filter.Eq("_id", obj.GetId()), obj), engine);
             }
         }
 
         public virtual void Remove(Guid id, Engine engine)
         {
             ConfigDbSet(engine);
-            _contextMongo.AddCommand(() => DbSet.DeleteOneAsync(Builders<TEntity>.Filter.Eq("_id", id)), engine);
+            var dbSet = DbSet;
+            _contextMongo.AddCommand(() => dbSet.DeleteOneAsync(Builders<TEntity>.Filter.Eq("_id", id)), engine);
         }
 
         /// <summary>
