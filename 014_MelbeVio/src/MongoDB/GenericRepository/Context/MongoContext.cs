@@ -22,10 +22,11 @@ namespace MongoDB.GenericRepository.Context
     {
         private readonly List<Func<Task>> _commands;
         /// <summary>
-        /// Static and unsynchronized, so every context in the process reads and appends to the same
-        /// list.
+        /// Static, so every context in the process reads and appends to the same list; creation and
+        /// appends are taken under lstMongoClientLock.
         /// </summary>
         private static List<MongoDbClient> lstMongoClient { get; set; }
+        private static readonly object lstMongoClientLock = new object();
         private MongoClient MongoClient { get; set; }
         public IMongoDatabase Database { get; set; }
         public IClientSessionHandle Session { get; set; }
@@ -79,23 +80,26 @@ namespace MongoDB.GenericRepository.Context
             MongoClient = new MongoClient(clientSettings);
             Database = MongoClient.GetDatabase(engine.Database);
 
-            if (lstMongoClient == null)
+            lock (lstMongoClientLock)
             {
-                lstMongoClient = new List<MongoDbClient>();
-            }
-
-            // Keeps the first client registered for a pair; later calls with the same pair do not
-            // replace it.
-            if (!lstMongoClient.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).Any())
-            {
-                lstMongoClient.Add(new MongoDbClient()
+                if (lstMongoClient == null)
                 {
-                    Database = Database,
-                    MongoClient = MongoClient,
-                    Empresa = engine.Empresa,
-                    Revenda = engine.Revenda,
-                    _commands = new List<Func<Task>>()
-                });
+                    lstMongoClient = new List<MongoDbClient>();
+                }
+
+                // Keeps the first client registered for a pair; later calls with the same pair do not
+                // replace it.
+                if (!lstMongoClient.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).Any())
+                {
+                    lstMongoClient.Add(new MongoDbClient()
+                    {
+                        Database = Database,
+                        MongoClient = MongoClient,
+                        Empresa = engine.Empresa,
+                        Revenda = engine.Revenda,
+                        _commands = new List<Func<Task>>()
+                    });
+                }
             }
         }
 
@@ -128,25 +132,31 @@ namespace MongoDB.GenericRepository.Context
             MongoClient mongoClient = new MongoClient(clientSettings);
             IMongoDatabase idb = mongoClient.GetDatabase(database);
 
-            if (lstMongoClient == null)
+            lock (lstMongoClientLock)
             {
-                lstMongoClient = new List<MongoDbClient>();
+                if (lstMongoClient == null)
+                {
+                    lstMongoClient = new List<MongoDbClient>();
+                }
+                lstMongoClient.Add(new MongoDbClient()
+                {
+                    Database = idb,
+                    MongoClient = mongoClient,
+                    Empresa = engine.Empresa,
+                    Revenda = engine.Revenda,
+                    _commands = new List<Func<Task>>()
+                });
             }
-            lstMongoClient.Add(new MongoDbClient()
-            {
-                Database = idb,
-                MongoClient = mongoClient,
-                Empresa = engine.Empresa,
-                Revenda = engine.Revenda,
-                _commands = new List<Func<Task>>()
-            });
         }
 
         /// <summary>
-        /// Async void: callers cannot await it and exceptions do not reach CreateIndexes.
+        /// Async void: callers cannot await it, so its exceptions are caught here, as they would not
+        /// reach CreateIndexes.
         /// </summary>
         private async void CreateManyIndexesOptions(int? ttlIndexesExpirationHours, Engine engine)
         {
+            try
+            {
             var MongoClient = lstMongoClient.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault();
             if (MongoClient != null && MongoClient.Database != null)
             {
@@ -183,6 +193,10 @@ namespace MongoDB.GenericRepository.Context
                 // passed.
                 var createIndexQueue = new CreateIndexModel<BeltaroIntegrationQueue>(notificationQueueBuilder.Ascending(x => (x.QueueKey)), new CreateIndexOptions { Background = true, ExpireAfter = new TimeSpan(30, 0, 0, 0) });
                 await MongoClient.Database.GetCollection<BeltaroIntegrationQueue>("BeltaroIntegrationQueue").Indexes.CreateOneAsync(createIndexQueue);
+            }
+            }
+            catch (Exception)
+            {
             }
         }
 
