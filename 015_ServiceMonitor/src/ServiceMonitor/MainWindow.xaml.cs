@@ -141,7 +141,7 @@ namespace ServiceMonitor
             {
                 // The log entry uses client, which is still null unless a client was chosen in API
                 // mode.
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "MainWindow", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "MainWindow", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
 
         }
@@ -241,8 +241,8 @@ namespace ServiceMonitor
                     {
                         // Indexes the settings by the combo's position, so the order of the
                         // engines in settings.json must match the order of the clients in the
-                        // combo. SelectedIndex of -1 would throw here.
-                        checkList.ServiceName = lstSettings[cboClientes.SelectedIndex].ApplicationName;
+                        // combo. With no selection, the first engine is used.
+                        checkList.ServiceName = lstSettings[Math.Max(cboClientes.SelectedIndex, 0)].ApplicationName;
                         installed = serviceInstalled();
                         running = serviceIsRunning();
                     }
@@ -345,7 +345,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "UpdateServiceMonitorConfig", strMensagem = ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "UpdateServiceMonitorConfig", strMensagem = (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
         }
         #endregion
@@ -365,7 +365,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "serviceInstalled", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "serviceInstalled", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
             return false;
         }
@@ -392,7 +392,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "serviceIsRunning", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "serviceIsRunning", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
             return false;
         }
@@ -420,7 +420,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "RemoveService", strMensagem = ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "RemoveService", strMensagem = (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
         }
         /// <summary>
@@ -449,7 +449,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "InstallService", strMensagem = ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "InstallService", strMensagem = (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
         }
         /// <summary>
@@ -498,7 +498,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "Configure", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "Configure", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
 
         }
@@ -520,7 +520,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "RunCMD", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "RunCMD", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
                 // Rethrown so that callers skip their follow-up steps, such as the sleep after
                 // install. "throw ex" resets the stack trace.
                 throw ex;
@@ -825,7 +825,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "Button_Click", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "Button_Click", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
         }
         private void btnUploadFile_Click(object sender, RoutedEventArgs e)
@@ -861,16 +861,16 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "ButtonParar_Click", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "ButtonParar_Click", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
         }
         private void ButtonInstalar_Click(object sender, RoutedEventArgs e)
         {
             if (!enabledDataApi)
             {
-                // Directory.GetFiles returns full paths, so comparing against the bare "nssm.exe"
-                // never matches; the first .exe found in the folder is used.
-                var Path = Directory.GetFiles(config.FolderService, "*.exe").FirstOrDefault(s => s != "nssm.exe");
+                // Directory.GetFiles returns full paths, so the file name is compared against
+                // "nssm.exe"; the first other .exe found in the folder is used.
+                var Path = Directory.GetFiles(config.FolderService, "*.exe").FirstOrDefault(s => !string.Equals(System.IO.Path.GetFileName(s), "nssm.exe", StringComparison.OrdinalIgnoreCase));
                 InstallService(Path);
 
             }
@@ -973,7 +973,7 @@ namespace ServiceMonitor
 
                 if (checkList != null)
                 {
-                    checkList.ServiceName = lstSettings[cboClientes.SelectedIndex].ApplicationName;
+                    checkList.ServiceName = lstSettings[Math.Max(cboClientes.SelectedIndex, 0)].ApplicationName;
                     if (!enabledDataApi)
                     {
                         ServiceController inService = ServiceController.GetServices().FirstOrDefault(s => s.ServiceName == checkList.ServiceName);
@@ -1057,7 +1057,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "VerifService", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "VerifService", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
         }
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -1105,11 +1105,11 @@ namespace ServiceMonitor
                 // catch.
                 if (ex.InnerException.ToString().ToLower().Contains("impossível"))
                 {
-                    RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "GetServiceMonitor", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                    RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "GetServiceMonitor", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
                 }
                 else
                 {
-                    RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "GetServiceMonitor", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                    RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "GetServiceMonitor", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
                 }
             }
             return CheckListMonitorResponse;
@@ -1134,7 +1134,7 @@ namespace ServiceMonitor
             }
             catch (Exception ex)
             {
-                RegistraLog.Log(new LogRequest { Empresa = client.Empresa, Revenda = client.Revenda, Method = "cboClientes_SelectionChanged", strMensagem = "Erro ao escrever o arquivo de configuração - " + ex.InnerException.Message.ToString() + " - " + ex.InnerException.StackTrace.ToString(), type = LogType.Error });
+                RegistraLog.Log(new LogRequest { Empresa = client?.Empresa ?? default, Revenda = client?.Revenda ?? default, Method = "cboClientes_SelectionChanged", strMensagem = "Erro ao escrever o arquivo de configuração - " + (ex.InnerException ?? ex).Message + " - " + (ex.InnerException ?? ex).StackTrace, type = LogType.Error });
             }
 
         }
