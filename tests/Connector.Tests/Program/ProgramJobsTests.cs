@@ -38,6 +38,7 @@ namespace Connector.Tests.ProgramJobs
                 received["Services"] = new JObject { ["Inbound"] = true, ["Outbound"] = false };
                 ((JArray)settings["Engines"][0]["Plugin"]["Schedulers"]).Add(received);
             }
+            settings["Application"] = settings["Engines"].DeepClone();
             File.WriteAllText(Path.Combine(run.Folder, "settings.json"), settings.ToString());
         })
         { }
@@ -98,6 +99,7 @@ namespace Connector.Tests.ProgramJobs
             var settings = ConnectorRun.Until(() => JObject.Parse(File.ReadAllText(Path.Combine(run.Folder, "settings.json"))),
                 s => !(bool)s["Engines"][0]["EnabledFullLoading"]);
             Assert.False((bool)settings["Engines"][0]["EnabledFullLoading"]);
+            Assert.Equal(81, (int)settings["Application"][0]["Empresa"]);
         }
 
         [Fact]

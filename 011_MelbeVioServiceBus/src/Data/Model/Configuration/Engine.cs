@@ -105,6 +105,13 @@ namespace MelbeVio.ServiceBus.Data.Model.Configuration
             Engines = new System.Collections.Generic.List<Engine>();
         }
         public System.Collections.Generic.List<Engine> Engines { get; set; }
+
+        /// <summary>
+        /// The file's other top-level sections, such as "Application", read with it and written
+        /// back when it is saved.
+        /// </summary>
+        [JsonExtensionData]
+        private System.Collections.Generic.IDictionary<string, Newtonsoft.Json.Linq.JToken> sections;
     }
 
     public class IntervalToRun
