@@ -70,9 +70,9 @@ namespace MelbeVio.ServiceBus.Plugin.Generics.Messages
         {
             // The factory instance only supplies the runtime type that the JSON is read into.
             var entityMessage = CanonicalModelFactory.GetType(model, engine);
-            var E1 = JsonConvert.DeserializeObject(jsonContent, entityMessage.GetType());
+            var message = JsonConvert.DeserializeObject(jsonContent, entityMessage.GetType());
 
-            var msg = GetJsonKeyValue((MelbeVio.ServiceBus.Data.Model.Messages.ICanonicalModel)E1, jsonKey);
+            var msg = GetJsonKeyValue((MelbeVio.ServiceBus.Data.Model.Messages.ICanonicalModel)message, jsonKey);
 
             return msg;
         }

@@ -258,10 +258,10 @@ namespace ConectorWebApi.Controllers
             // caller cannot tell a failure from a false result.
             try
             {
-                var teste = SchedulersServices.AddSchedulers(request.lstSchedulers);
+                var added = SchedulersServices.AddSchedulers(request.lstSchedulers);
 
-                if (teste)
-                    return Ok(teste);
+                if (added)
+                    return Ok(added);
                 else
                     return Ok(false);
             }
@@ -277,9 +277,9 @@ namespace ConectorWebApi.Controllers
         {
             try
             {
-                var teste = SchedulersServices.RemoveSchedulers(request.lstSchedulers);
-                if (teste)
-                    return Ok(teste);
+                var removed = SchedulersServices.RemoveSchedulers(request.lstSchedulers);
+                if (removed)
+                    return Ok(removed);
                 else
                     return Ok(false);
             }
@@ -295,9 +295,9 @@ namespace ConectorWebApi.Controllers
         {
             try
             {
-                var teste = SchedulersServices.GetJobVerifMonitorMongoDB(request);
-                if (teste)
-                    return Ok(teste);
+                var jobRunning = SchedulersServices.GetJobVerifMonitorMongoDB(request);
+                if (jobRunning)
+                    return Ok(jobRunning);
                 else
                     return Ok(false);
             }
