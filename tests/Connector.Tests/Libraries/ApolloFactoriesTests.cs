@@ -8,7 +8,7 @@ using MelbeVio.ServiceBus.Plugin.Apollo.Entities.Parceiros.Aleph;
 using MelbeVio.ServiceBus.Plugin.Apollo.Entities.Parceiros.E_Pecas;
 using Xunit;
 
-namespace Connector.Tests.Libraries2
+namespace Connector.Tests.Libraries
 {
     public class ApolloFactoriesTests
     {

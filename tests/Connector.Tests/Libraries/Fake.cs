@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 
-namespace Connector.Tests.Libraries2
+namespace Connector.Tests.Libraries
 {
     /// <summary>
     /// An interface whose calls are recorded; a method answers through its handler, else with

@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace Connector.Tests.Libraries2
+namespace Connector.Tests.Libraries
 {
     /// <summary>
     /// A loopback HTTP server for one test: each request's path and body are recorded and the

@@ -21,7 +21,7 @@ using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using MelbeVio.ServiceBus.SQLLite.Repository.Others;
 using Xunit;
 
-namespace Connector.Tests.Libraries2
+namespace Connector.Tests.Libraries
 {
     public class ConnectorBusinessTests
     {

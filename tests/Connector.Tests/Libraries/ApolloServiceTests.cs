@@ -9,7 +9,7 @@ using MelbeVio.ServiceBus.SDK.Data.Model.Others;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-namespace Connector.Tests.Libraries2
+namespace Connector.Tests.Libraries
 {
     public class ApolloServiceTests : IDisposable
     {
