@@ -10,6 +10,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using System;
 using System.Linq;
+using System.Security.Claims;
 
 namespace ConectorWebApi
 {
@@ -26,6 +27,14 @@ namespace ConectorWebApi
         public static PluginMonitor AppSettings { get; set; }
 
         private static IServiceProvider Services { get; set; }
+
+        /// <summary>
+        /// True when the token's user is a client (TokenClients) of the scheduler's company and branch.
+        /// </summary>
+        public static bool IsClientOf(ClaimsPrincipal user, SchedulersMonitor scheduler)
+        {
+            return TokenConfig.TokenConfigurations.Any(x => x.UserToken == user.Identity?.Name && x.Empresa == scheduler.Empresa && x.Revenda == scheduler.Revenda);
+        }
 
         public static void Main(string[] args)
         {

@@ -79,6 +79,26 @@ namespace WebApi.Tests
         }
 
         [Fact]
+        public void AnotherCompanysData_IsNotServedToThisClientsToken()
+        {
+            var scheduler = new ConectorWebApi.Entity.Model.SchedulersMonitor { ConectorApolloName = "ConectorB", ConectorApolloPath = api.Conector, Empresa = 5, Revenda = 1,
+                MongoDbSettings = new ConectorWebApi.Entity.Model.MongoDbSettings { ConnectionString = api.MongoUrl, DatabaseName = "B" } };
+            new MongoClient(api.MongoUrl).GetDatabase("B").GetCollection<BeltaroChangeTrackingContext>("BeltaroChangeTrackingContext")
+                .InsertOne(new BeltaroChangeTrackingContext { Id = Guid.NewGuid(), Model = CanonicalModel.stock, Empresa = 5, Revenda = 1, ChangeVersion = 3 });
+            Program.AppSettings.Schedulers.Add(scheduler);
+            try
+            {
+                var other = new { ConectorApolloName = "ConectorB", Empresa = 5, Revenda = 1 };
+                Assert.Equal(0, api.Post("GetBeltaroIntegrationChangeTracking", other).Item2.GetArrayLength());
+                Assert.Equal(204, api.Post("GetConfigJsonConector", other).Item1);
+            }
+            finally
+            {
+                Program.AppSettings.Schedulers.Remove(scheduler);
+            }
+        }
+
+        [Fact]
         public void WithoutAMatchingScheduler_OrItsMongoDbSettings_TheAnswersAreEmpty()
         {
             var other = new { ConectorApolloName = "ConectorApollo", Empresa = 9, Revenda = 1, Canonical = 15 };

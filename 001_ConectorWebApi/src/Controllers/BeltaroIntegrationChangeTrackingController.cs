@@ -40,7 +40,7 @@ namespace ConectorWebApi.Controllers
         {
             IEnumerable<BeltaroChangeTrackingContext> response = new List<BeltaroChangeTrackingContext>();
 
-            var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda).FirstOrDefault());
+            var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda && Program.IsClientOf(User, x)).FirstOrDefault());
 
             // Without a matching scheduler, or one lacking MongoDbSettings, the query is skipped
             // and an empty list is returned.

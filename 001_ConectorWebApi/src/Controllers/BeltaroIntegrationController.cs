@@ -45,9 +45,9 @@ namespace ConectorWebApi.Controllers
             {
                 IEnumerable<BeltaroIntegration> response = new List<BeltaroIntegration>();
 
-                // Name comparison ignores case; Empresa and Revenda must match exactly. First
-                // match wins if several entries share the key.
-                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda).FirstOrDefault());
+                // Name comparison ignores case; Empresa and Revenda must match exactly and be the
+                // token's client's. First match wins if several entries share the key.
+                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda && Program.IsClientOf(User, x)).FirstOrDefault());
 
                 request.MongoDbSettings = config?.MongoDbSettings;
 
@@ -104,7 +104,7 @@ namespace ConectorWebApi.Controllers
                 IEnumerable<BeltaroIntegrationStatus> response = new List<BeltaroIntegrationStatus>();
 
 
-                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda).FirstOrDefault());
+                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda && Program.IsClientOf(User, x)).FirstOrDefault());
 
                 // Missing configuration leaves MongoDbSettings null and skips the query.
                 request.MongoDbSettings = config?.MongoDbSettings;

@@ -37,10 +37,10 @@ namespace ConectorWebApi.Controllers
             {
                 GetConfigJsonConectorResponse response = new GetConfigJsonConectorResponse();
 
-                // Matches the connector name case-insensitively but Empresa and Revenda exactly; a
-                // null ConectorApolloName throws here and lands in the catch. With no match,
-                // config is null and is still passed on.
-                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda).FirstOrDefault());
+                // Matches the connector name case-insensitively but Empresa and Revenda exactly,
+                // and only those of the token's client; a null ConectorApolloName throws here and
+                // lands in the catch. With no match, config is null and is still passed on.
+                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda && Program.IsClientOf(User, x)).FirstOrDefault());
 
                 request.AppClientSetting = config;
 
@@ -63,7 +63,7 @@ namespace ConectorWebApi.Controllers
         {
             try
             {
-                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda).FirstOrDefault());
+                var config = (Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) && x.Empresa == request.Empresa && x.Revenda == request.Revenda && Program.IsClientOf(User, x)).FirstOrDefault());
 
                 request.AppClientSetting = config;
 

@@ -39,7 +39,8 @@ namespace ConectorWebApi.Controllers
             // exactly. A null ConectorApolloName in the request or in any setting throws here.
             var setting = Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) &&
                                                                         x.Empresa == request.Empresa &&
-                                                                        x.Revenda == request.Revenda).FirstOrDefault();
+                                                                        x.Revenda == request.Revenda &&
+                                                                        Program.IsClientOf(User, x)).FirstOrDefault();
             // The matched setting, or null, is attached to the request before the service call so
             // the service works with this company and branch's configuration.
             request.AppClientSetting = setting;
@@ -315,7 +316,8 @@ namespace ConectorWebApi.Controllers
             // Empresa and Revenda exact.
             var setting = Program.AppSettings.Schedulers.Where(x => x.ConectorApolloName.ToLower().Equals(request.ConectorApolloName.ToLower()) &&
                                                                         x.Empresa == request.Empresa &&
-                                                                        x.Revenda == request.Revenda).FirstOrDefault();
+                                                                        x.Revenda == request.Revenda &&
+                                                                        Program.IsClientOf(User, x)).FirstOrDefault();
             request.AppClientSetting = setting;
 
             if (setting != null)
