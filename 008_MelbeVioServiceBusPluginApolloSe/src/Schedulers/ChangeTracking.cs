@@ -112,22 +112,16 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                             Name = Scheduler.CanonicalModel.ToString(),
                             Empresa = (int)engine.Empresa,
                             Revenda = (int)engine.Revenda,
-                            task = new Task(async () =>
+                            task = new Task(() =>
                             {
 
                                 try
                                 {
                                     Console.WriteLine(string.Format("Task ChangeTracking - start working.--> {0} - Empresa: {1} - Revenda: {2}", Scheduler.CanonicalModel.ToString(), (int)engine.Empresa, (int)engine.Revenda));
 
-                                    await Middleware.BeginProcess<object>(MessageOperation.MessageUp, Scheduler, Scheduler.CanonicalModel, engine, Program.AppSettings);
-                                    // The task removes its own entry when it finishes, which lets
-                                    // a later tick queue a fresh task for the same model.
-                                    if (lstTasks.Count() > 0)
-                                    {
-                                        taskSequence taskRemove = lstTasks.Where(x => x.Name.Equals(Scheduler.CanonicalModel.ToString()) && x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault();
-                                        if (taskRemove != null)
-                                            lstTasks.Remove(taskRemove);
-                                    }
+                                    // Waited on here, so the task runs until the work ends and its
+                                    // failure stays in the task.
+                                    Middleware.BeginProcess<object>(MessageOperation.MessageUp, Scheduler, Scheduler.CanonicalModel, engine, Program.AppSettings).GetAwaiter().GetResult();
 
                                     Console.WriteLine(string.Format("Task ChangeTracking - finished working.--> {0} - Empresa: {1} - Revenda: {2}", Scheduler.CanonicalModel.ToString(), (int)engine.Empresa, (int)engine.Revenda));
                                 }
@@ -137,7 +131,14 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                 }
                                 finally
                                 {
-
+                                    // The task removes its own entry when it ends, failed or not, which
+                                    // lets a later tick queue a fresh task for the same model.
+                                    if (lstTasks.Count() > 0)
+                                    {
+                                        taskSequence taskRemove = lstTasks.Where(x => x.Name.Equals(Scheduler.CanonicalModel.ToString()) && x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault();
+                                        if (taskRemove != null)
+                                            lstTasks.Remove(taskRemove);
+                                    }
                                 }
 
 
@@ -165,9 +166,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                             List<Task> tasks = lstTasks.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).Select(x => x.task).ToList();
                             for (int i = 0; i < tasks.Count(); i++)
                             {
-                                // Starts tasks whose status is Created, RanToCompletion, Faulted
-                                // or Canceled. Tasks that are running or waiting are left alone.
-                                if (!(tasks[i].Status != TaskStatus.Created && tasks[i].Status != TaskStatus.RanToCompletion && tasks[i].Status != TaskStatus.Faulted) || tasks[i].Status == TaskStatus.Canceled)
+                                // Starts only tasks not started yet: Start throws on a task that
+                                // has run. Tasks that are running or waiting are left alone.
+                                if (tasks[i].Status == TaskStatus.Created)
                                     tasks[i].Start();
                             }
                         }

@@ -108,16 +108,15 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 {
                     Task.Run(async () =>
                     {
-                        // The async lambda becomes an async void delegate, so Parallel.For and
-                        // Wait return at the first await and errors thrown after it are not caught
-                        // here.
-                        Parallel.For(0, threads, po, async index =>
+                        // Each iteration waits for its run, so Parallel.For and Wait return only
+                        // when every run has ended, and their errors reach the catch below.
+                        Parallel.For(0, threads, po, index =>
                         {
                             try
                             {
                                 Console.WriteLine($"Task InboundMessage - start working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
 
-                                await Middleware.BeginProcess<object>(MessageOperation.MessageDownDelivering, this.Scheduler, entity, engine, Program.AppSettings);
+                                Middleware.BeginProcess<object>(MessageOperation.MessageDownDelivering, this.Scheduler, entity, engine, Program.AppSettings).GetAwaiter().GetResult();
 
 
                                 Console.WriteLine($"Task InboundMessage - finished working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");

@@ -128,12 +128,13 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 // Nothing is started while any active schedule or the engine itself has full
                 // loading enabled.
                 if (engine.Plugin.Schedulers.Where(x => x.Active && x.FullLoading).Count() == 0 && !engine.EnabledFullLoading)
-                    Parallel.For(0, Ths, comFor, async index =>
+                    // Each iteration waits for its run, so the lock is held until every run ends.
+                    Parallel.For(0, Ths, comFor, index =>
                     {
                         try
                         {                            
                             Console.WriteLine($"Task RequestMessage - start working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
-                            await Middleware.BeginProcess<object>(MessageOperation.MessageDown, Sched, entity, engine, Program.AppSettings);
+                            Middleware.BeginProcess<object>(MessageOperation.MessageDown, Sched, entity, engine, Program.AppSettings).GetAwaiter().GetResult();
                             Console.WriteLine($"Task RequestMessage - finished working. --> {this.Scheduler.CanonicalModel.ToString()} - Empresa: {engine.Empresa} - Revenda: {engine.Revenda}");
                         }
                         catch (Exception inEx)
