@@ -251,10 +251,11 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                         // Last moves to the previously stored Next only when the scheduler's
                         // NextRun has changed since the last write, which means the job has fired.
                         // For example, a stored Next of 10:00 and a NextRun of 10:05 give Last
-                        // 10:00 and Next 10:05. The new Process starts with Last = MinValue, so a
-                        // stored Next of MinValue is never copied over.
+                        // 10:00 and Next 10:05. Otherwise the stored Last is kept.
                         if (oldValues != null && oldValues.Out.Next != sheduleChangeTracking.NextRun && oldValues.Out.Next > canonicalModel.Out.Last)
                             canonicalModel.Out.Last = oldValues.Out.Next;
+                        else if (oldValues != null)
+                            canonicalModel.Out.Last = oldValues.Out.Last;
 
                         // Job names map to fields as follows: changetracking to Out,
                         // requestmessage to In, outboundmessage to DeliveringOut, and
@@ -266,6 +267,8 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                     {
                         if (oldValues != null && oldValues.In.Next != sheduleInbound.NextRun && oldValues.In.Next > canonicalModel.In.Last)
                             canonicalModel.In.Last = oldValues.In.Next;
+                        else if (oldValues != null)
+                            canonicalModel.In.Last = oldValues.In.Last;
 
                         canonicalModel.In.Next = sheduleInbound.NextRun;
                     }
@@ -273,6 +276,8 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                     {
                         if (oldValues != null && oldValues.DeliveringOut.Next != sheduleOutbound.NextRun && oldValues.DeliveringOut.Next > canonicalModel.DeliveringOut.Last)
                             canonicalModel.DeliveringOut.Last = oldValues.DeliveringOut.Next;
+                        else if (oldValues != null)
+                            canonicalModel.DeliveringOut.Last = oldValues.DeliveringOut.Last;
 
                         canonicalModel.DeliveringOut.Next = sheduleOutbound.NextRun;
                     }
@@ -280,6 +285,8 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                     {
                         if (oldValues != null && oldValues.DeliveringIn.Next != sheduleDelivery.NextRun && oldValues.DeliveringIn.Next > canonicalModel.DeliveringIn.Last)
                             canonicalModel.DeliveringIn.Last = oldValues.DeliveringIn.Next;
+                        else if (oldValues != null)
+                            canonicalModel.DeliveringIn.Last = oldValues.DeliveringIn.Last;
 
                         canonicalModel.DeliveringIn.Next = sheduleDelivery.NextRun;
                     }
