@@ -36,7 +36,10 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
     {
         private static readonly object lockLoadingSettings = new object();
 
-        public const string CryptoKey = "<CRYPTO_KEY>";
+        /// <summary>
+        /// The key of the encrypted passwords: the CONECTOR_CRYPTO_KEY environment variable, where set.
+        /// </summary>
+        public static readonly string CryptoKey = Environment.GetEnvironmentVariable("CONECTOR_CRYPTO_KEY") ?? "<CRYPTO_KEY>";
 
         public static IConfiguration Configuration { get; set; }
         public static IConfiguration ConfigurationClient { get; set; }

@@ -40,7 +40,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
         public static Engine AppSettings { get; set; }
         public static ClientConfiguration ClientConfiguration { get; set; }
         public static EnumTranslations EnumTranslations { get; set; }
-        public const string CryptoKey = "CHANGE_ME_CRYPTO_KEY";
+        public static readonly string CryptoKey = Environment.GetEnvironmentVariable("CONECTOR_CRYPTO_KEY") ?? "CHANGE_ME_CRYPTO_KEY";
 
         public void Start(string[] args)
         {
