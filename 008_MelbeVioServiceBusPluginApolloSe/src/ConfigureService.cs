@@ -22,6 +22,8 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
 				configure.Service<ServiceWS>(service =>
 				{
 					service.ConstructUsing(s => new ServiceWS());
+					service.WhenStarted(s => s.Start(new string[0]));
+					service.WhenStopped(s => s.Stop());
 				});
 				// The service runs under the LocalSystem account.
 				configure.RunAsLocalSystem();
