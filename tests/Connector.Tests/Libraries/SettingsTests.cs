@@ -1,5 +1,6 @@
 using System;
 using MelbeVio.ServiceBus.Data.Model.Configuration;
+using MelbeVio.ServiceBus.Data.Model.Messages;
 using MelbeVio.ServiceBus.Data.Model.Messages.Result;
 using MelbeVio.ServiceBus.SDK.Data.Model.Messages;
 using Newtonsoft.Json;
@@ -31,6 +32,23 @@ namespace Connector.Tests.Libraries
             Assert.Contains("\"date\":\"2024-03-09T14:05:07.123Z\"", json);
             Assert.Equal(paid.Date, JsonConvert.DeserializeObject<PaidAleph>(json).Date);
             Assert.Throws<JsonSerializationException>(() => JsonConvert.DeserializeObject<PaidAleph>("{\"amount\":1,\"applicationId\":\"a\"}"));
+        }
+
+        [Fact]
+        public void MessagesKeepTheirFieldsThroughJson()
+        {
+            var customer = new CustomerCreditsCustomerMessage { Street = "Rua A" };
+            Assert.Contains("\"street\": \"Rua A\"", customer.ToJson());
+            Assert.Equal("Rua A", JsonConvert.DeserializeObject<CustomerCreditsCustomerMessage>("{\"street\":\"Rua A\"}").Street);
+
+            Assert.Equal("123-A", new OrderItemSkuAleph { SkuId = "SKU-123-A" }.SkuId);
+            Assert.Equal("123", new OrderItemSkuAleph { SkuId = new OrderItemSkuAleph { SkuId = "SKU-123" }.SkuId }.SkuId);
+            Assert.Equal("123", new OrderItemSkuEPecas { SkuId = new OrderItemSkuEPecas { SkuId = "SKU-123" }.SkuId }.SkuId);
+
+            var address = JsonConvert.DeserializeObject<ShipmentAddressEPecas>(
+                "{\"addressLine1\":\"Rua A\",\"city\":\"c\",\"number\":\"1\",\"state\":\"SP\",\"zipCode\":\"0\",\"latitude\":-23.5505,\"longitude\":-46.6333}");
+            Assert.Equal(-23.5505m, address.Latitude);
+            Assert.Equal(-46.6333m, JsonConvert.DeserializeObject<LocationAddress>("{\"city\":\"c\",\"country\":\"BR\",\"neighbourhood\":\"n\",\"number\":\"1\",\"state\":\"SP\",\"zipCode\":\"0\",\"longitude\":-46.6333}").Longitude);
         }
 
         [Fact]

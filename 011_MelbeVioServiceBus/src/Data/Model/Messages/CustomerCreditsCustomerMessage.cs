@@ -132,7 +132,7 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// </summary>
         /// <value>Rua do cliente</value>
         [Required]
-        [JsonProperty("atreet", NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("street", NullValueHandling = NullValueHandling.Ignore)]
         public string Street { get; set; }
 
         /// <summary>

@@ -25,12 +25,11 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         [JsonProperty("skuId", Required = Required.Always)]
         public string SkuId
         {
-            // The getter does not return what was stored. It returns only the part after the first
-            // hyphen, so a stored "ABC-123-X" reads back as "123", and serialization writes that
-            // part.
+            // The getter does not return what was stored. It returns the part after the first
+            // hyphen, so a stored "ABC-123-X" reads back as "123-X", and serialization writes that
+            // part; a value without a hyphen, such as "123", reads back unchanged.
             get => RemoveSKU(skuId);
-            // The raw value is kept unchanged; trimming happens only on read, so writing then
-            // reading the property is not a round trip.
+            // The raw value is kept unchanged; trimming happens only on read.
             set => skuId = value;
         }
 
@@ -133,9 +132,8 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         /// </summary>
         public string RemoveSKU(String value)
         {
-            // The value is split twice, once for the length check and once for indexing; both
-            // splits give the same segments.
-            return string.IsNullOrWhiteSpace(value) || value.Split('-').Length <= 1 ? "" : value.Split('-')[1];
+            // Without a hyphen IndexOf gives -1 and the whole value is kept.
+            return string.IsNullOrWhiteSpace(value) ? "" : value.Substring(value.IndexOf('-') + 1);
         }
 
     }

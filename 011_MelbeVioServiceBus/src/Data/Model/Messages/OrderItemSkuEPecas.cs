@@ -111,8 +111,8 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
         // this method is use to to remove the SKU word from the SkuId
         private string skuId = "";
         /// <summary>
-        /// Returns the second hyphen-separated segment of value. Examples: "ABC-123" gives "123"
-        /// and "A-B-C" gives "B".
+        /// Returns what follows the first hyphen of value. Examples: "ABC-123" gives "123"
+        /// and "A-B-C" gives "B-C".
         /// </summary>
         public string RemoveSKU(string value)
         {
@@ -120,14 +120,13 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
             // has already been stripped, such as "123", also fails it.
             if (!String.IsNullOrWhiteSpace(value) && (value.Split('-').Length) > 1)
             {
-                // Everything after a second hyphen is dropped, so "A-B-C" loses "-C".
-                return value.Split('-')[1];
+                return value.Substring(value.IndexOf('-') + 1);
             }
             else
             {
-                // Any value without a hyphen becomes an empty string. Reading SkuId back after
-                // storing "123" therefore yields "".
-                return "";
+                // A value without a hyphen is kept, so reading SkuId back after storing "123"
+                // yields "123"; null and blank values become an empty string.
+                return String.IsNullOrWhiteSpace(value) ? "" : value;
             }
         }
     }

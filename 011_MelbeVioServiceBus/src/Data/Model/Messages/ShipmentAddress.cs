@@ -105,12 +105,12 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages {
 		public bool Default {get; set;} 
 		
 		/// <summary>
-		/// Coordinates are whole integers, so any fractional part is lost or rejected when read.
+		/// Coordinates are decimal, so their fractional part is kept.
 		/// </summary>
 		[JsonProperty( "latitude", NullValueHandling = NullValueHandling.Ignore)]
-		public int Latitude {get; set;} 
+		public decimal Latitude {get; set;} 
 		
 		[JsonProperty( "longitude", NullValueHandling = NullValueHandling.Ignore)]
-		public int Longitude {get; set;} 
+		public decimal Longitude {get; set;} 
 	}
 }

@@ -80,13 +80,12 @@ namespace MelbeVio.ServiceBus.Data.Model.Messages
 		public bool Default { get; set; }
 
 		/// <summary>
-		/// These are int, so fractional coordinates in incoming JSON will not bind here.
-		/// PickupAddress uses decimal for the same fields.
+		/// Decimal, as in PickupAddress, so fractional coordinates bind here.
 		/// </summary>
 		[JsonProperty("latitude", NullValueHandling = NullValueHandling.Ignore)]
-		public int Latitude { get; set; }
+		public decimal Latitude { get; set; }
 
 		[JsonProperty("longitude", NullValueHandling = NullValueHandling.Ignore)]
-		public int Longitude { get; set; }
+		public decimal Longitude { get; set; }
 	}
 }

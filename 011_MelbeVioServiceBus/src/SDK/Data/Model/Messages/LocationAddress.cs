@@ -37,13 +37,13 @@ namespace MelbeVio.ServiceBus.SDK.Data.Model.Messages
         public bool Default { get; set; }
 
         /// <summary>
-        /// Stored as int, so fractional coordinates cannot be held; 0 is written when unset.
+        /// Decimal, so fractional coordinates are held; 0 is written when unset.
         /// </summary>
         [JsonProperty("latitude", NullValueHandling = NullValueHandling.Ignore)]
-        public int Latitute { get; set; }
+        public decimal Latitute { get; set; }
 
         [JsonProperty("longitude", NullValueHandling = NullValueHandling.Ignore)]
-        public int Longitude { get; set; }
+        public decimal Longitude { get; set; }
 
         [JsonProperty("neighbourhood", Required = Required.Always)]
         public string Neighbourhood { get; set; }
