@@ -66,7 +66,7 @@ namespace Connector.Tests.Repositories
                     .Where(i => i["name"] != "_id_").Select(i => n + " " + i["key"].AsBsonDocument + " " + i.GetValue("expireAfterSeconds", "none"))).ToArray();
 
             Assert.Equal(new[] { "BeltaroIntegration { \"DateUtc\" : 1 } 216000", "BeltaroIntegrationLog { \"Date\" : 1 } 216000",
-                "ProcessLog { \"StartDate\" : 1 } 216000", "BeltaroIntegrationQueue { \"QueueKey\" : 1 } 2592000" }, indexes);
+                "ProcessLog { \"StartDate\" : 1 } 216000", "BeltaroIntegrationQueue { \"Date\" : 1 } 2592000" }, indexes);
         }
     }
 }

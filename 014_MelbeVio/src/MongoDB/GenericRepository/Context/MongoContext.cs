@@ -189,9 +189,9 @@ namespace MongoDB.GenericRepository.Context
 
 
                 var notificationQueueBuilder = Builders<BeltaroIntegrationQueue>.IndexKeys;
-                // The queue index always expires documents after 30 days, whatever value is
-                // passed.
-                var createIndexQueue = new CreateIndexModel<BeltaroIntegrationQueue>(notificationQueueBuilder.Ascending(x => (x.QueueKey)), new CreateIndexOptions { Background = true, ExpireAfter = new TimeSpan(30, 0, 0, 0) });
+                // The queue index always expires documents 30 days after their Date, whatever value
+                // is passed.
+                var createIndexQueue = new CreateIndexModel<BeltaroIntegrationQueue>(notificationQueueBuilder.Ascending(x => (x.Date)), new CreateIndexOptions { Background = true, ExpireAfter = new TimeSpan(30, 0, 0, 0) });
                 await MongoClient.Database.GetCollection<BeltaroIntegrationQueue>("BeltaroIntegrationQueue").Indexes.CreateOneAsync(createIndexQueue);
             }
             }

@@ -255,7 +255,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
                 int QtdAtualizaReceiptId = 0;
                 var _itensLocal = DuplicationItens.Where(x => x.ReceiptId != null).ToList();
                 Console.WriteLine($"Iniciando Atualização de ReceiptId Total de Registro para Atualizar:{(_itensLocal == null || _itensLocal.Count() <= 0 ? 0 : _itensLocal.Count())} - Entity:{(_itensLocal.Count > 0 ? _itensLocal[0].Entity : null)}");
-                System.Threading.Tasks.Parallel.For(0, _itensLocal.Count, po, async i =>
+                System.Threading.Tasks.Parallel.For(0, _itensLocal.Count, po, i =>
                 {
                     var ItemBeltaro = itens.Where(x => x != null && x.MessageId.Equals(_itensLocal[i].MessageId)).FirstOrDefault();
                     var update = new UpdateDefinitionBuilder<BeltaroIntegration>()
