@@ -256,7 +256,9 @@ namespace WebApi.Tests
             Assert.Equal(Path.Combine(api.Conector, WebApiHost.ConnectorProgram), api.State("ConectorApollo", 1));
             Assert.False(File.Exists(Path.Combine(api.Conector, "old.txt")));
             Assert.True(File.Exists(Path.Combine(api.Conector, "settings.json")));
-            Assert.Single(Directory.GetFiles(Path.Combine(api.Conector, "Updates", "Backups", "Backup_1_1")));
+            string backup = Assert.Single(Directory.GetFiles(Path.Combine(api.Conector, "Updates", "Backups", "Backup_1_1")));
+            using (var zip = ZipFile.OpenRead(backup))
+                Assert.Equal(new[] { "old.txt" }, zip.Entries.Select(e => e.FullName).Where(n => n == "old.txt" || n.StartsWith("Updates")));
             Assert.Single(Directory.GetFiles(Path.Combine(api.Conector, "Updates", "Realeses", "Realese_1_1")));
             Assert.True(WebApiHost.Until(() => api.State("ConectorApollo") == "Running"));
         }

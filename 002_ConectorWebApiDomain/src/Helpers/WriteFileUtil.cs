@@ -93,9 +93,16 @@ namespace ConectorWebApi.Domain.Helpers
                 }
                 
                 // The zip is written outside the folder first: written inside it, it would be one of
-                // the files being zipped, which is still open and fails the backup.
+                // the files being zipped, which is still open and fails the backup. The Updates
+                // folder (earlier backups, releases, the download) stays out of it.
                 string tempZip = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".zip");
-                ZipFile.CreateFromDirectory(path, tempZip);
+                using (ZipArchive zip = ZipFile.Open(tempZip, ZipArchiveMode.Create))
+                    foreach (string file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
+                    {
+                        string entry = System.IO.Path.GetRelativePath(path, file).Replace('\\', '/');
+                        if (!entry.StartsWith("Updates/"))
+                            zip.CreateEntryFromFile(file, entry);
+                    }
                 File.Move(tempZip, ZipPath);
                 return true;
             }
