@@ -26,8 +26,7 @@ namespace ServiceMonitor
         #region props
 
         /// <summary>
-        /// Each display name maps to a numeric model code in GetCanonicalModel; "SkusKits" has no
-        /// entry there and so sends 0.
+        /// Each display name maps to a numeric model code in GetCanonicalModel.
         /// </summary>
         private readonly string[] _filas = new string[] { "Produtos", "Estoques", "Preços", "Skus", "FeedBack", "FulfillmentStatus", "Pedidos", "ProdutosKits", "Estoqueskits", "PreçosKits", "SkusKits" };
         private List<BeltaroIntegration> lstBeltaroIntegrations = new List<BeltaroIntegration>();
@@ -165,6 +164,7 @@ namespace ServiceMonitor
                 "produtoskits" => 33,
                 "estoqueskits" => 35,
                 "preçoskits" => 32,
+                "skuskits" => 34,
                 _ => 0,
             };
         }
