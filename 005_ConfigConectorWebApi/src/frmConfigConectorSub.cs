@@ -878,7 +878,7 @@ namespace ConfigConectorWebApi
                 return;
             }
 
-            var dialog = MessageBoxUtil.MessageBoxCreate($"Gostaria mesmo de excluir Empresa: {_engineLocal.Empresa}, Revenda: {_engineLocal.Revenda} para este Parceiro: {_engineLocal.IntegrationType} e Sequência: {_scheduleSelect.ExecutionSequence} do CanonicalModel: {_scheduleSelect.CanonicalModel} ?", EnumMessageBox.Question, null);
+            var dialog = MessageBoxUtil.MessageBoxCreate($"Gostaria mesmo de excluir Empresa: {_engineLocal?.Empresa}, Revenda: {_engineLocal?.Revenda} para este Parceiro: {_engineLocal?.IntegrationType} e Sequência: {_scheduleSelect.ExecutionSequence} do CanonicalModel: {_scheduleSelect.CanonicalModel} ?", EnumMessageBox.Question, null);
             if (_scheduleSelect != null && dialog == DialogResult.Yes)
             {
                 // Contains checks the passed object with the list's equality; the entry is then

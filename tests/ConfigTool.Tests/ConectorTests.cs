@@ -78,7 +78,7 @@ namespace ConfigTool.Tests
         public void DeletedScheduleRowLeavesTheSavedEngine()
         {
             using (frmConfig main = Ui.Open())
-            using (new Ui.Dialogs())
+            using (Ui.Dialogs dialogs = new Ui.Dialogs())
             {
                 frmConfigConectorSub sub = Edit(main);
                 Ui.Get<ToolStripMenuItem>(sub, "ExcluirToolStripMenuItem").PerformClick();
@@ -86,6 +86,11 @@ namespace ConfigTool.Tests
 
                 JToken schedulers = SavedEngines(main)[0]["Plugin"]["Schedulers"];
                 Assert.Equal(new[] { "stock" }, schedulers.Select(s => (string)s["CanonicalModel"]));
+
+                // A new entry's first row, selected from the start, is not in any saved engine.
+                Ui.Click(Ui.Screen<frmConfigConector>(main), "btnAdicionar");
+                Ui.Get<ToolStripMenuItem>(Ui.Screen<frmConfigConectorSub>(main), "ExcluirToolStripMenuItem").PerformClick();
+                Assert.EndsWith("não encontrado!!!!!", dialogs.Messages.Last());
             }
         }
 
