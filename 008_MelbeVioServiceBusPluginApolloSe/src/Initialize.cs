@@ -209,7 +209,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                 var messageModel = check.Tasks.MessageModel;
                 // The list is rebuilt from the active schedulers on every run. The previous list
                 // is read only to carry Last forward, so canonicals that are no longer active drop
-                // out of the file. When NextRun has not changed, Last is written as MinValue.
+                // out of the file. When NextRun has not changed, the stored Last is kept.
                 check.Tasks.MessageModel = new List<MessageModel>();
                 foreach (var item in engine.Plugin.Schedulers.Where(s => s != null && s.Active))
                 {

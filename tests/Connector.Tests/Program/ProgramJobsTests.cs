@@ -6,7 +6,11 @@ using System.Net.Http;
 using System.Text.Json.Nodes;
 using MelbeVio.ServiceBus.Data.Model.Configuration;
 using MelbeVio.ServiceBus.Data.Model.Enumerator;
+using MelbeVio.ServiceBus.Plugin.Apollo.Service;
 using MelbeVio.ServiceBus.Plugin.Conector.Middleware;
+using MelbeVio.ServiceBus.Plugin.Conector.Middleware.Business.Interfaces;
+using Connector.Tests.Libraries;
+using Microsoft.Extensions.Logging.Log4Net;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using Newtonsoft.Json.Linq;
@@ -210,6 +214,19 @@ namespace Connector.Tests.ProgramJobs
             var names = FluentScheduler.JobManager.AllSchedules.Select(s => s.Name).Where(n => n.Contains("_83_2 - ")).OrderBy(n => n);
             Assert.Equal(new[] { "changetracking_83_2 - customer", "inboundmessage_83_2 - order", "outboundmessage_83_2 - customer", "requestmessage_83_2 - order" }, names);
             Assert.All(made, job => Assert.Same(engine, job.engine));
+
+            // The health check keeps a job's last run while the job has not fired again.
+            var initialize = new Initialize(Fake<IBusinessService>.Create().Object, new List<Engine> { engine }, null, null, Fake<ISDKLogger>.Create().Object, null, controller);
+            ConnectorRun.Until(() => FluentScheduler.JobManager.AllSchedules.Single(s => s.Name == "changetracking_83_2 - customer").NextRun, n => n > DateTime.Now.AddMinutes(1));
+            string file = Path.Combine(Environment.CurrentDirectory, "service-monitor_83_2.json");
+            File.Delete(file);
+            initialize.Verify(83, 2);
+            var stored = JObject.Parse(File.ReadAllText(file));
+            stored["tasks"]["messageModel"][0]["Out"]["Next"] = new DateTime(2026, 12, 1, 10, 0, 0);
+            File.WriteAllText(file, stored.ToString());
+            initialize.Verify(83, 2);
+            initialize.Verify(83, 2);
+            Assert.Equal(new DateTime(2026, 12, 1, 10, 0, 0), (DateTime)JObject.Parse(File.ReadAllText(file))["tasks"]["messageModel"][0]["Out"]["Last"]);
 
             controller.Stop();
             Assert.DoesNotContain(FluentScheduler.JobManager.AllSchedules, s => s.Name.Contains("_83_2 - "));
