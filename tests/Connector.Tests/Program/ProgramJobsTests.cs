@@ -231,6 +231,20 @@ namespace Connector.Tests.ProgramJobs
             controller.Stop();
             Assert.DoesNotContain(FluentScheduler.JobManager.AllSchedules, s => s.Name.Contains("_83_2 - "));
         }
+
+        [Fact]
+        public void AFullLoadingChangeTrackingThatFailedRunsAgainOnALaterTick()
+        {
+            var customer = new Schedulers { CanonicalModel = CanonicalModel.customer, Active = true, FullLoading = true, Services = new Services(), IntervalToRun = new IntervalToRun() };
+            var engine = new Engine { Empresa = 84, Revenda = 1, IntegrationType = "linxecommerce", EnabledFullLoading = true, Plugin = new Plugin { Schedulers = new[] { customer } } };
+            File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "settings.json"), Newtonsoft.Json.JsonConvert.SerializeObject(new { Engines = new[] { engine } }));
+            var business = Fake<IBusinessService>.Create();
+            business.Fake.On("BeginProcess", args => System.Threading.Tasks.Task.FromException(new ApplicationException("Apollo down")));
+            var job = new MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers.ChangeTracking(null, Fake<ISDKLogger>.Create().Object, business.Object, null) { engine = engine, Scheduler = customer };
+
+            var runs = ConnectorRun.Until(() => { job.Execute(); return business.Fake.CallsTo("BeginProcess").Count(); }, n => n >= 2, 10);
+            Assert.Equal(2, runs);
+        }
     }
 }
 
