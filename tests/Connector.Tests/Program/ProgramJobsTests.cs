@@ -245,6 +245,29 @@ namespace Connector.Tests.ProgramJobs
             var runs = ConnectorRun.Until(() => { job.Execute(); return business.Fake.CallsTo("BeginProcess").Count(); }, n => n >= 2, 10);
             Assert.Equal(2, runs);
         }
+
+        [Fact]
+        public void RequestAndInboundRunsEndOnlyWhenTheirWorkEnds()
+        {
+            var order = new Schedulers { CanonicalModel = CanonicalModel.order, Active = true, Threads = 1, Services = new Services(), IntervalToRun = new IntervalToRun() };
+            var engine = new Engine { Empresa = 85, Revenda = 1, IntegrationType = "linxecommerce", Plugin = new Plugin { Schedulers = new[] { order } } };
+            File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "settings.json"), Newtonsoft.Json.JsonConvert.SerializeObject(new { Engines = new[] { engine } }));
+            var helpers = new List<MelbeVio.ServiceBus.SDK.Engine.Http.MelbeVioHelper> { new MelbeVio.ServiceBus.SDK.Engine.Http.MelbeVioHelper(engine) };
+            var work = new System.Threading.Tasks.TaskCompletionSource();
+            var business = Fake<IBusinessService>.Create();
+            business.Fake.On("BeginProcess", args => work.Task);
+            var logger = Fake<ISDKLogger>.Create().Object;
+            foreach (FluentScheduler.IJob job in new FluentScheduler.IJob[] {
+                new MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers.RequestMessage(helpers, logger, null, business.Object) { engine = engine, Scheduler = order },
+                new MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers.InboundMessage(helpers, logger, business.Object, null) { engine = engine, Scheduler = order } })
+            {
+                work = new System.Threading.Tasks.TaskCompletionSource();
+                var run = System.Threading.Tasks.Task.Run(job.Execute);
+                Assert.False(run.Wait(500));
+                work.SetResult();
+                Assert.True(run.Wait(5000));
+            }
+        }
     }
 }
 
