@@ -235,8 +235,8 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                                     JsonResult = item.Response,
                                     JsonContent = item.Request,
                                     Date = DateTime.Now,
-                                    Success = (item.Exception != null ? (item.Exception.ToString().ToUpper().Contains("OK") ? 1 : 0) : 1) == 1 ? true : false,
-                                    Exception = item.Exception != null ? (item.Exception.ToString().ToUpper().Contains("OK") ? null : item.Exception.ToString()) : null,
+                                    Success = (item.Exception != null ? (item.Exception.Message.ToUpper() == "OK" ? 1 : 0) : 1) == 1 ? true : false,
+                                    Exception = item.Exception != null ? (item.Exception.Message.ToUpper() == "OK" ? null : item.Exception.ToString()) : null,
                                     ApplicationId = data.ApplicationId
                                 };
 
@@ -308,8 +308,8 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                             MessageDirectionDescription = itemBeltaro.Item.Direction.ToString(),
                             Model = itemBeltaro.Item.Model.ToString(),
                             Date = DateTime.Now,
-                            Success = (Ex != null ? (Ex.ToString().ToUpper().Contains("OK") ? 1 : 0) : 1) == 1 ? true : false,
-                            Exception = Ex != null ? (Ex.ToString().ToUpper().Contains("OK") ? null : Ex.ToString()) : null,
+                            Success = (Ex != null ? (Ex.Message.ToUpper() == "OK" ? 1 : 0) : 1) == 1 ? true : false,
+                            Exception = Ex != null ? (Ex.Message.ToUpper() == "OK" ? null : Ex.ToString()) : null,
                             JsonContent = itemBeltaro.Item.Content,
                             JsonResult = itemBeltaro.Response
                         };
@@ -363,10 +363,10 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                         MessageDirectionDescription = data.Direction.ToString(),
                         Model = data.Model.ToString(),
                         Date = DateTime.Now,
-                        Success = (Ex != null ? (Ex.ToString().ToUpper().Contains("OK") ? 1 : 0) : 1) == 1 ? true : false,
-                        Exception = Ex != null ? (Ex.ToString().ToUpper().Contains("OK") ? null : Ex.ToString()) : null,
+                        Success = (Ex != null ? (Ex.Message.ToUpper() == "OK" ? 1 : 0) : 1) == 1 ? true : false,
+                        Exception = Ex != null ? (Ex.Message.ToUpper() == "OK" ? null : Ex.ToString()) : null,
                         JsonContent = data.Content,
-                        ApplicationId = data.Direction == MessageDirection.Outbound ? engine.Plugin.Schedulers.Where(x => x.CanonicalModel.ToString().ToLower() == data.Model.ToString().ToLower()).FirstOrDefault().ApplicationIds.FirstOrDefault().ApplicationId : ""
+                        ApplicationId = data.Direction == MessageDirection.Outbound ? engine.Plugin.Schedulers.Where(x => x.CanonicalModel.ToString().ToLower() == data.Model.ToString().ToLower()).FirstOrDefault()?.ApplicationIds.FirstOrDefault()?.ApplicationId ?? "" : ""
                     };
 
                     if (engine.ActiveBeltaroIntegrationLogErro != null && engine.ActiveBeltaroIntegrationLogErro == true && !log.Success)
@@ -716,7 +716,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                             List<BeltaroIntegration> duplicates = new List<BeltaroIntegration>();
 
                             if (beltaroIntegrationValidate.Count > 0)
-                                duplicates = this.FindDuplicates(beltaroIntegrationValidate, guid, engine);
+                                duplicates = this.FindDuplicates(beltaroIntegrationValidate, guid, _engineLocal);
 
                             if (duplicates.Count > 0)
                             {
@@ -749,14 +749,14 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                                 if (beltaroIntegrationValidate.Count() > 0)
                                 {
                                     repoBeltaro.AddMany(beltaroIntegrationValidate, _engineLocal);
-                                    context.SaveChanges(engine).Wait();
+                                    context.SaveChanges(_engineLocal).Wait();
                                 }
                             }
                             //Realiza a inserção
                             else if (beltaroIntegrationValidate.Count() > 0)
                             {
                                 repoBeltaro.AddMany(beltaroIntegrationValidate, _engineLocal);
-                                context.SaveChanges(engine).Wait();
+                                context.SaveChanges(_engineLocal).Wait();
                             }
                         }
                         catch (AggregateException ex)
@@ -764,7 +764,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain
                             using (this.IntegrationLog)
                             {
                                 this.IntegrationLog.CreateIntegrationLogItem(beltaroIntegrationValidate[0].Direction, beltaroIntegrationValidate[0].Model, "",
-                                        (MessageType)beltaroIntegrationValidate[0].Type, ex, engine);
+                                        (MessageType)beltaroIntegrationValidate[0].Type, ex, _engineLocal);
                             }
                         }
                     }
