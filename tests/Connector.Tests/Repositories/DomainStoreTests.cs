@@ -7,11 +7,13 @@ using MelbeVio.ServiceBus.Data.Model.Enumerator;
 using MelbeVio.ServiceBus.SDK.Engine.Http;
 using MelbeVio.ServiceBus.SQLLite.Domain;
 using MelbeVio.ServiceBus.SQLLite.Domain.Domain;
+using MelbeVio.ServiceBus.SQLLite.Domain.Helpers.Json;
 using MelbeVio.ServiceBus.SQLLite.Domain.UoW;
 using MelbeVio.ServiceBus.SQLLite.Repository.Context;
 using MelbeVio.ServiceBus.SQLLite.Repository.Entities;
 using MongoDB.Driver;
 using MongoDB.GenericRepository.Context;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Connector.Tests.Repositories
@@ -84,36 +86,54 @@ namespace Connector.Tests.Repositories
         public void ChangeStatusStoresTheItemAndLogsOnlyFailuresWhenAskedTo()
         {
             engine.ActiveBeltaroIntegrationLogErro = true;
+            engine.Plugin = new Plugin { Schedulers = new Schedulers[0] };
             var integration = new BusIntegration(new List<Engine> { engine }, log);
             BeltaroIntegration sent = RepoBeltaroIntegrationTests.Item(1, direction: MessageDirection.Inbound), failed = RepoBeltaroIntegrationTests.Item(2, direction: MessageDirection.Inbound);
+            BeltaroIntegration unscheduled = RepoBeltaroIntegrationTests.Item(3);
+            unscheduled.Content = "{\"updatedAt\":\"2026-01-01T10:30:00\"}";
             integration.InsertIntegrationItens(new List<BeltaroIntegration> { sent, failed }, null, engine);
-            sent.Status = MessageStatus.Delivered;
+            integration.InsertIntegrationItens(new List<BeltaroIntegration> { unscheduled }, null, engine);
+            sent.Status = unscheduled.Status = MessageStatus.Delivered;
             failed.Status = MessageStatus.Error;
 
             integration.ChangeStatus(sent, engine);
-            integration.ChangeStatus(failed, engine, new ApplicationException("timeout"));
+            integration.ChangeStatus(failed, engine, new ApplicationException("token expirado"));
+            integration.ChangeStatus(unscheduled, engine);
 
-            Assert.Equal(new[] { "c1 Delivered", "c2 Error" }, All<BeltaroIntegration>().Select(i => i.CorrelationId + " " + i.Status).OrderBy(s => s));
+            Assert.Equal(new[] { "c1 Delivered", "c2 Error", "c3 Delivered" }, All<BeltaroIntegration>().Select(i => i.CorrelationId + " " + i.Status).OrderBy(s => s));
             Assert.Equal(failed.Id, All<BeltaroIntegrationLog>().Single().IntegrationId);
         }
 
         [Fact]
         public void InsertSkipsAnOutboundRecordAlreadyStoredWithTheSameContent()
         {
-            var integration = new BusIntegration(new List<Engine> { engine }, log);
-            Func<int, List<BeltaroIntegration>> record = qty =>
+            var integration = new BusIntegration(new List<Engine> { engine, neighbour }, log);
+            Func<int, int, List<BeltaroIntegration>> record = (qty, revenda) =>
             {
-                var item = RepoBeltaroIntegrationTests.Item(qty);
+                var item = RepoBeltaroIntegrationTests.Item(qty, revenda: revenda);
                 item.CorrelationId = "sku-1";
                 item.Content = "{\"updatedAt\":\"2026-01-01T10:30:00\",\"qty\":" + qty + "}";
                 return new List<BeltaroIntegration> { item };
             };
 
-            integration.InsertIntegrationItens(record(1), null, engine);
-            integration.InsertIntegrationItens(record(1), null, engine);
-            integration.InsertIntegrationItens(record(2), null, engine);
+            integration.InsertIntegrationItens(record(1, 6), null, engine);
+            integration.InsertIntegrationItens(record(1, 6), null, engine);
+            integration.InsertIntegrationItens(record(2, 6), null, engine);
+            // Another store's record is checked against that store's records.
+            integration.InsertIntegrationItens(record(1, 7), null, engine);
+            integration.InsertIntegrationItens(record(1, 7), null, engine);
 
-            Assert.Equal(new[] { 1, 2 }, All<BeltaroIntegration>().Select(i => i.DateUtc.Minute).OrderBy(m => m));
+            Assert.Equal(new[] { "6:1", "6:2", "7:1" }, All<BeltaroIntegration>().Select(i => i.Revenda + ":" + i.DateUtc.Minute).OrderBy(m => m));
+        }
+
+        [Fact]
+        public void JsonLookupsFindNestedValuesAndRemovalsKeepTheObject()
+        {
+            string sku = "{\"sku\":{\"id\":\"A1\",\"size\":{\"unit\":\"cm\"}}}";
+            Assert.Equal("A1", JsonUtil.GetPropertyJsonValue(sku, "id"));
+            Assert.True(JsonUtil.GetPropertyJson(sku, "id"));
+            Assert.Equal(1, (int)JObject.Parse(JsonUtil.RemovePropertyJson("{\"a\":1,\"b\":2}", new[] { "b", "c" }))["a"]);
+            Assert.Equal("{\"a\":1}", JsonUtil.RemovePropertyJson("{\"a\":1}", new string[0]));
         }
     }
 }

@@ -76,11 +76,11 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Helpers.Json
                     JObject child = JObject.Parse(item.Value.ToString());
                     //verifica se existe a propriedade informada no Json
                     if (child.Properties().Where(x => x.Name.ToUpper() == propertyName.ToUpper()).Any())
-                        propertyValue = child.Properties().Where(x => x.Name.ToUpper() == propertyName.ToUpper()).First().ToString();
+                        propertyValue = child.Properties().Where(x => x.Name.ToUpper() == propertyName.ToUpper()).First().Value.ToString();
 
-                    // Only the first object-typed grandchild is searched further, and its result
-                    // replaces any match found just above, even when it is empty.
-                    if (child.Properties().Where(x => x.Value.Type == JTokenType.Object).Any())
+                    // Only the first object-typed grandchild is searched further, and only when
+                    // no match was found just above.
+                    if (String.IsNullOrEmpty(propertyValue) && child.Properties().Where(x => x.Value.Type == JTokenType.Object).Any())
                     {
                         string nameproperty = child.Properties().Where(x => x.Value.Type == JTokenType.Object).Select(x => x.Name).FirstOrDefault();
                         JProperty prop = child.Properties().Where(x => x.Value.Type == JTokenType.Object && x.Name == nameproperty).FirstOrDefault();
@@ -118,14 +118,13 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Helpers.Json
                     //verifica se existe a propriedade informada no Json
                     if (child.Properties().Where(x => x.Name.ToUpper() == propertyName.ToUpper()).Any()) isPropertyIsChildren = true;
 
-                    if (child.Properties().Where(x => x.Value.Type == JTokenType.Object).Any())
+                    if (!isPropertyIsChildren && child.Properties().Where(x => x.Value.Type == JTokenType.Object).Any())
                     {
                         string nameproperty = child.Properties().Where(x => x.Value.Type == JTokenType.Object).Select(x => x.Name).FirstOrDefault();
                         JProperty prop = child.Properties().Where(x => x.Value.Type == JTokenType.Object && x.Name == nameproperty).FirstOrDefault();
                         JObject prop2 = JObject.Parse(prop.Value.ToString());
 
-                        // The recursive result overwrites a match found at this level, so a hit
-                        // can be lost when a later nested object has no match.
+                        // Searched only when this level has no match, so a hit here is kept.
                         isPropertyIsChildren = GetPropertyChildren(prop2, propertyName);
 
                     }
@@ -148,10 +147,9 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Helpers.Json
         /// <returns></returns>
         public static string RemovePropertyJson(string json, string propertyName)
         {
-            // Only top-level properties are removed; a missing name makes Property return null, so
-            // Remove throws.
+            // Only top-level properties are removed; a missing name leaves the object as it is.
             JObject obj = JObject.Parse(json);
-            obj.Property(propertyName).Remove();
+            obj.Property(propertyName)?.Remove();
             return obj.ToString();
         }
 
@@ -163,15 +161,12 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Helpers.Json
         /// <returns></returns>
         public static string RemovePropertyJson(string json, string[] propertiesName)
         {
-            // Each pass takes the previous result as input; an empty array serializes the empty
-            // object as "{}".
-            object json2 = new { };
+            // Each pass takes the previous result as input; an empty array returns the input.
+            string json2 = json;
             foreach (string prop in propertiesName)
                 json2 = json = RemovePropertyJson(json, prop);
 
-            // The result is a string, so serializing it yields a quoted JSON string literal and
-            // not the object itself.
-            return JsonConvert.SerializeObject(json2);
+            return json2;
         }
     }
 }
