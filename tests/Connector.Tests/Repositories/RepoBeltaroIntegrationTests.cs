@@ -77,13 +77,28 @@ namespace Connector.Tests.Repositories
         }
 
         [Fact]
-        public async Task CountsForAllSchedulersSpanTenantsAndLeaveTheFirstTenOut()
+        public async Task CountsForAllSchedulersSpanTenants()
         {
             Store(Enumerable.Range(1, 12).Select(i => Item(i, empresa: i % 3 == 0 ? 9 : 5)).Concat(new[] { Item(13, model: CanonicalModel.price),
                 Item(20, MessageStatus.Delivered), Item(21, direction: MessageDirection.Inbound), Item(22, attempt: 3) }).ToArray());
 
-            Assert.Equal(3, await repo.GetFullSchedulersOnlyDataPendingToProcessCount(MessageStatus.Created, MessageType.message, (int)MessageDirection.Outbound, 3, engine));
-            Assert.Equal(2, await repo.GetDataTypePendingToProcessCount(MessageStatus.Created, CanonicalModel.stock, MessageType.message, (int)MessageDirection.Outbound, 3, engine));
+            Assert.Equal(13, await repo.GetFullSchedulersOnlyDataPendingToProcessCount(MessageStatus.Created, MessageType.message, (int)MessageDirection.Outbound, 3, engine));
+            Assert.Equal(12, await repo.GetDataTypePendingToProcessCount(MessageStatus.Created, CanonicalModel.stock, MessageType.message, (int)MessageDirection.Outbound, 3, engine));
+        }
+
+        [Fact]
+        public async Task AStoredDuplicateTakesTheNewReceiptIdAndIsSentAgain()
+        {
+            var stored = Item(1, MessageStatus.Delivered, attempt: 2);
+            stored.ReceiptId = "r1";
+            Store(stored);
+            var again = Item(1);
+            again.ReceiptId = "r2";
+
+            await repo.AtualizaRegistrosReceiptId(new List<BeltaroIntegration> { stored }, new List<BeltaroIntegration> { again }, engine);
+
+            var item = (await repo.GetAll(engine)).Single();
+            Assert.Equal(("r2", MessageStatus.DeliveryRetry, 0), (item.ReceiptId, item.Status, item.Attempt));
         }
 
         [Fact]

@@ -162,7 +162,6 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
                 var data = _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine)
                     .Find(x => listStatus.Contains(x.Status) && listType.Contains(x.Type) && (int)x.Direction == direction && x.Attempt < attemps)
                                                         .SortBy(x => x.DateUtc)
-                                                        .Skip(10)
                                                         .CountDocumentsAsync();
                 return data.Result;
             }
@@ -208,7 +207,6 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
                 var data = _contextMongo.GetCollection<BeltaroIntegration>(typeof(BeltaroIntegration).Name, engine)
                     .Find(x => listStatus.Contains(x.Status) && listType.Contains(x.Type) && (int)x.Direction == direction && x.Attempt < attemps && (int)x.Model == (int)typeModel)
                                                         .SortBy(x => x.DateUtc)
-                                                        .Skip(10)
                                                         .CountDocumentsAsync();
                 return data.Result;
             }
@@ -289,7 +287,7 @@ namespace MelbeVio.ServiceBus.SQLLite.Repository.Context
                 throw new Exception("MongoDB - AtualizaRegistrosReceiptId", ex);
             }
 
-            return null;
+            return Task.CompletedTask;
         }
         /// <summary>
         /// Moves every Delivering document in the collection back to Retry, with no tenant or id
