@@ -177,7 +177,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service
                         foreach (var item in resultAccessQueue)
                         {
                             string Error = resultAccessQueue[item.Key];
-                            check.Tasks.AcessQueuesIo.Add(new AcessQueuesIO() { Name = item.Key, Error = (!(string.IsNullOrEmpty(Error) && !Error.Contains("ERROR")) ? Error : ""), IsOk = (string.IsNullOrEmpty(Error) || !Error.Contains("ERROR")) });
+                            check.Tasks.AcessQueuesIo.Add(new AcessQueuesIO() { Name = item.Key, Error = (!(string.IsNullOrEmpty(Error) && Error?.Contains("ERROR") != true) ? Error : ""), IsOk = (string.IsNullOrEmpty(Error) || !Error.Contains("ERROR")) });
                         }
                     }
                     else

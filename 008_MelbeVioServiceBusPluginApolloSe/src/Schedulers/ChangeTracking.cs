@@ -95,7 +95,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 Program.LoadingSettings();
 
                  engine = Program.AppSettings
-                   .Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault();
+                   .Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault() ?? engine;
 
                 // Full-loading path. It applies only when the engine enables full loading and an
                 // active full-loading scheduler exists for this model; otherwise the incremental
@@ -104,7 +104,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 {
 
                     // At most one pending task per model/company/branch is kept. It is created
-                    // unstarted (new Task), so it only runs once all siblings are queued.
+                    // unstarted (new Task), so it only runs once all siblings are queued. Every
+                    // use of the shared list holds lockObject, as models run on their own threads.
+                    lock (lockObject)
                     if (lstTasks != null &&  lstTasks.Where(x => x.Name.Equals(Scheduler.CanonicalModel.ToString()) && x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).Count() == 0)
                     {
                         lstTasks.Add(new taskSequence
@@ -133,6 +135,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                                 {
                                     // The task removes its own entry when it ends, failed or not, which
                                     // lets a later tick queue a fresh task for the same model.
+                                    lock (lockObject)
                                     if (lstTasks.Count() > 0)
                                     {
                                         taskSequence taskRemove = lstTasks.Where(x => x.Name.Equals(Scheduler.CanonicalModel.ToString()) && x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault();
@@ -158,6 +161,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                         // Starts nothing until the number of queued tasks for this company/branch
                         // equals the number of active full-loading schedulers. The count spans all
                         // models, so the last model to arrive triggers the start.
+                        lock (lockObject)
                         if (lstTasks.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).Count() == (engine.Plugin.Schedulers.Where(x => x.Active == true && x.FullLoading == true)).Count())
                         {
                             // Id is never assigned here, so every entry has 0. The sort is stable

@@ -91,12 +91,12 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 // outbound job is seen here.
                 Program.LoadingSettings();
 
-                // The engine is replaced by the reloaded entry; if that entry is missing, engine
-                // becomes null and the finally block fails while building the key.
+                // The engine is replaced by the reloaded entry; if that entry is missing, the
+                // engine already held is kept.
                 engine = Program.AppSettings.Where(x =>
                     x.Empresa == engine.Empresa &&
                     x.Revenda == engine.Revenda)
-                    .FirstOrDefault();
+                    .FirstOrDefault() ?? engine;
 
                 var po = new ParallelOptions();
                 po.MaxDegreeOfParallelism = Environment.ProcessorCount;

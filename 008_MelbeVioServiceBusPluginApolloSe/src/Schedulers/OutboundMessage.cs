@@ -105,7 +105,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 engine = Program.AppSettings.Where(x =>
                     x.Empresa == engine.Empresa &&
                     x.Revenda == engine.Revenda)
-                    .FirstOrDefault();
+                    .FirstOrDefault() ?? engine;
 
                 // The full-load path needs full loading enabled for the engine and no active
                 // scheduler with its own full-load flag.

@@ -122,7 +122,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                 // made since startup take effect.
                 Program.LoadingSettings();
                 
-                engine = ( Program.AppSettings.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault());
+                engine = ( Program.AppSettings.Where(x => x.Empresa == engine.Empresa && x.Revenda == engine.Revenda).FirstOrDefault()) ?? engine;
 
                 var comFor = new ParallelOptions() { MaxDegreeOfParallelism = Environment.ProcessorCount };
                 // Nothing is started while any active schedule or the engine itself has full
@@ -142,6 +142,9 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
                             exceptions.Enqueue(inEx);
                         }
                     });
+
+                // The workers' errors are rethrown together and sorted by the catch below.
+                if (exceptions.Count > 0) throw new AggregateException(exceptions);
             }
             catch (AggregateException aggEx)
             {
@@ -164,8 +167,7 @@ namespace MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers
             }
             finally
             {
-                // The key is rebuilt from the reloaded engine; it matches the one taken only while
-                // company and branch are unchanged.
+                // The key is rebuilt from the reloaded engine, which has the same company and branch.
                 LockProvider.Release(MessageOperation.MessageDown.ToString()+"_Entity_"+this.Scheduler.CanonicalModel.ToString().ToLower()+"_Empresa_"+engine.Empresa.ToString()+"_Revenda_"+engine.Revenda.ToString());
             }            
         }

@@ -268,6 +268,29 @@ namespace Connector.Tests.ProgramJobs
                 Assert.True(run.Wait(5000));
             }
         }
+
+        [Fact]
+        public void ARequestRunRethrowsItsWorkersErrorsAndKeepsRunningWhenSettingsLoseItsCompany()
+        {
+            var order = new Schedulers { CanonicalModel = CanonicalModel.order, Active = true, Threads = 1, Services = new Services(), IntervalToRun = new IntervalToRun() };
+            Engine Store(int empresa) => new Engine { Empresa = empresa, Revenda = 1, IntegrationType = "linxecommerce", Plugin = new Plugin { Schedulers = new[] { order } } };
+            var engine = Store(86);
+            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json");
+            File.WriteAllText(settings, Newtonsoft.Json.JsonConvert.SerializeObject(new { Engines = new[] { engine } }));
+            Exception failure = new ApplicationException("bus down");
+            var business = Fake<IBusinessService>.Create();
+            business.Fake.On("BeginProcess", args => failure == null ? System.Threading.Tasks.Task.CompletedTask : System.Threading.Tasks.Task.FromException(failure));
+            var job = new MelbeVio.ServiceBus.Plugin.Apollo.Service.Schedulers.RequestMessage(new List<MelbeVio.ServiceBus.SDK.Engine.Http.MelbeVioHelper> {
+                new MelbeVio.ServiceBus.SDK.Engine.Http.MelbeVioHelper(engine) }, Fake<ISDKLogger>.Create().Object, null, business.Object) { engine = engine, Scheduler = order };
+
+            Assert.Same(failure, Assert.Throws<AggregateException>(job.Execute).InnerExceptions.Single());
+
+            failure = null;
+            File.WriteAllText(settings, Newtonsoft.Json.JsonConvert.SerializeObject(new { Engines = new[] { Store(87) } }));
+            job.Execute();
+            job.Execute();
+            Assert.Equal(3, business.Fake.CallsTo("BeginProcess").Count());
+        }
     }
 }
 
