@@ -246,7 +246,8 @@ namespace WebApi.Tests
             string release = Path.Combine(api.Folder, "release.zip");
             ZipFile.CreateFromDirectory(api.Conector, release);
             Directory.CreateDirectory(Path.Combine(api.Conector, "Updates", "Download"));
-            File.Move(release, Path.Combine(api.Conector, "Updates", "Download", "ConectorApolloIxvaZa.zip"));
+            string download = Path.Combine(api.Conector, "Updates", "Download", "ConectorApolloIxvaZa.zip");
+            File.Copy(release, download);
             api.Post("SetInstallService", new { ConectorApolloName = "ConectorApollo", FolderService = api.Conector });
             File.WriteAllText(Path.Combine(api.Conector, "old.txt"), "old");
 
@@ -261,6 +262,12 @@ namespace WebApi.Tests
                 Assert.Equal(new[] { "old.txt" }, zip.Entries.Select(e => e.FullName).Where(n => n == "old.txt" || n.StartsWith("Updates")));
             Assert.Single(Directory.GetFiles(Path.Combine(api.Conector, "Updates", "Realeses", "Realese_1_1")));
             Assert.True(WebApiHost.Until(() => api.State("ConectorApollo") == "Running"));
+
+            // A download that is not a zip fails the update, and it is not kept as a release.
+            File.WriteAllText(download, "not a zip");
+            Assert.Equal(500, api.Post("SystemUpdate", Conector).Item1);
+            Assert.Single(Directory.GetFiles(Path.Combine(api.Conector, "Updates", "Realeses", "Realese_1_1")));
+            ZipFile.ExtractToDirectory(release, api.Conector, true);
         }
     }
 }

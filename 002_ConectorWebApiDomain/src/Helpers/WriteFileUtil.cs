@@ -122,7 +122,7 @@ namespace ConectorWebApi.Domain.Helpers
             }
             catch (Exception e)
             {
-                return false;
+                throw;
             }
         }
 
