@@ -927,22 +927,22 @@ namespace ConfigConectorWebApi
 
         private void dgvSchedules_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            // The grid reuses one editing control across cells, so removing the handler before
-            // adding it keeps a single subscription per edit. Columns are matched by Name, which
-            // equals HeaderText for generated columns.
+            // The grid reuses one editing control across cells, so every handler is removed before
+            // the column's own is added, which keeps one subscription per edit. Columns are matched
+            // by Name, which equals HeaderText for generated columns.
+            e.Control.KeyPress -= new KeyPressEventHandler(Class.Validation.Control_KeyPressString);
+            e.Control.KeyPress -= new KeyPressEventHandler(Class.Validation.Control_KeyPressInt);
+            e.Control.KeyPress -= new KeyPressEventHandler(Class.Validation.Control_KeyPressDouble);
             if (lstControlString.Contains(dgvSchedules.Columns[dgvSchedules.CurrentCell.ColumnIndex].Name))
             {
-                e.Control.KeyPress -= new KeyPressEventHandler(Class.Validation.Control_KeyPressString);
                 e.Control.KeyPress += new KeyPressEventHandler(Class.Validation.Control_KeyPressString);
             }
             if (lstControlInt.Contains(dgvSchedules.Columns[dgvSchedules.CurrentCell.ColumnIndex].Name))
             {
-                e.Control.KeyPress -= new KeyPressEventHandler(Class.Validation.Control_KeyPressInt);
                 e.Control.KeyPress += new KeyPressEventHandler(Class.Validation.Control_KeyPressInt);
             }
             if (lstControlDouble.Contains(dgvSchedules.Columns[dgvSchedules.CurrentCell.ColumnIndex].Name))
             {
-                e.Control.KeyPress -= new KeyPressEventHandler(Class.Validation.Control_KeyPressDouble);
                 e.Control.KeyPress += new KeyPressEventHandler(Class.Validation.Control_KeyPressDouble);
             }
         }
@@ -1315,21 +1315,21 @@ namespace ConfigConectorWebApi
             // ExecutionSequence rows of the same model stay inactive. LimitRegisterSend becomes
             // 300 for ALEPH and -1 for any other partner.
             foreach (var canonical in canonicalList)
-                if (lstScheduleLocal.Any(s => s.CanonicalModel.ToLower() == canonical.ToLower()))
+                if (lstScheduleLocal.Any(s => s.CanonicalModel?.ToLower() == canonical.ToLower()))
                 {
-                    lstScheduleLocal.Where(s => s.CanonicalModel.ToLower() == canonical.ToLower()).FirstOrDefault().Active = true;
+                    lstScheduleLocal.Where(s => s.CanonicalModel?.ToLower() == canonical.ToLower()).FirstOrDefault().Active = true;
                     //Ajuste parâmetros conectores alterar configurações para Aleph ou E-Peças
-                    lstScheduleLocal.Where(s => s.CanonicalModel.ToLower() == canonical.ToLower()).FirstOrDefault().LimitRegisterSend = enumTypeParceiros == EnumTypeParceiros.ALEPH ? 300 : -1;
+                    lstScheduleLocal.Where(s => s.CanonicalModel?.ToLower() == canonical.ToLower()).FirstOrDefault().LimitRegisterSend = enumTypeParceiros == EnumTypeParceiros.ALEPH ? 300 : -1;
                 }
         }
 
         private void DeactivateCanonical(List<string> canonicalList, EnumTypeParceiros enumTypeParceiros)
         {
             foreach (var canonical in canonicalList)
-                if (lstScheduleLocal.Any(s => s.CanonicalModel.ToLower() == canonical.ToLower()))
+                if (lstScheduleLocal.Any(s => s.CanonicalModel?.ToLower() == canonical.ToLower()))
                 {
-                    lstScheduleLocal.Where(s => s.CanonicalModel.ToLower() == canonical.ToLower()).FirstOrDefault().Active = false;
-                    lstScheduleLocal.Where(s => s.CanonicalModel.ToLower() == canonical.ToLower()).FirstOrDefault().LimitRegisterSend = enumTypeParceiros == EnumTypeParceiros.ALEPH ? 300 : -1;
+                    lstScheduleLocal.Where(s => s.CanonicalModel?.ToLower() == canonical.ToLower()).FirstOrDefault().Active = false;
+                    lstScheduleLocal.Where(s => s.CanonicalModel?.ToLower() == canonical.ToLower()).FirstOrDefault().LimitRegisterSend = enumTypeParceiros == EnumTypeParceiros.ALEPH ? 300 : -1;
                 }
         }
 
@@ -1404,9 +1404,9 @@ namespace ConfigConectorWebApi
             if (result == DialogResult.OK)
             {
                 // The typed value is read from the dialog's control named "txtQuestion", searched
-                // through all nested controls.
+                // through all nested controls. An empty value adds nothing, as with Cancel.
                 var newControl = form.Controls.Find("txtQuestion", true).FirstOrDefault();
-                if (newControl.GetType() == typeof(TextBox))
+                if (newControl.GetType() == typeof(TextBox) && !string.IsNullOrEmpty(newControl.Text))
                 {
                     var txtbox = (TextBox)newControl;
                     switch (question.ToLower())

@@ -39,7 +39,7 @@ namespace ConfigTool.Tests
         public void AddedEngineWithAnApplicationIdIsSaved()
         {
             using (frmConfig main = Ui.Open())
-            using (Ui.Dialogs dialogs = new Ui.Dialogs { Input = "app-new" })
+            using (Ui.Dialogs dialogs = new Ui.Dialogs())
             {
                 Ui.Click(Ui.Screen<frmConfigConector>(main), "btnAdicionar");
                 frmConfigConectorSub sub = Ui.Screen<frmConfigConectorSub>(main);
@@ -47,6 +47,9 @@ namespace ConfigTool.Tests
                 Ui.Type(sub, "txtRevenda", "3");
                 TreeView tree = Ui.Get<TreeView>(sub, "treeView1");
                 Ui.Call(sub, "treeView1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes["order"], MouseButtons.Right, 1, 0, 0));
+                dialogs.Input = "";
+                Ui.Get<ToolStripMenuItem>(sub, "AdicionarApplicationId").PerformClick();
+                dialogs.Input = "app-new";
                 Ui.Get<ToolStripMenuItem>(sub, "AdicionarApplicationId").PerformClick();
                 Ui.Click(sub, "btnSave");
 
@@ -54,7 +57,7 @@ namespace ConfigTool.Tests
                 Assert.Equal(2, (int)added["Empresa"]);
                 Assert.Equal("linxecommerce", (string)added["IntegrationType"]);
                 Assert.Equal(16, added["Plugin"]["Schedulers"].Count());
-                Assert.Equal("app-new", (string)added["Plugin"]["Schedulers"].Single(s => (string)s["CanonicalModel"] == "order")["ApplicationIds"][0]["ApplicationId"]);
+                Assert.Equal(new[] { "app-new" }, added["Plugin"]["Schedulers"].Single(s => (string)s["CanonicalModel"] == "order")["ApplicationIds"].Select(a => (string)a["ApplicationId"]));
             }
         }
 

@@ -57,6 +57,27 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
+        public void AScheduleCellEditorKeepsNoKeyRuleOfAnotherColumn()
+        {
+            using (frmConfig main = Ui.Open())
+            {
+                Ui.Click(Ui.Screen<frmConfigConector>(main), "btnEditar");
+                frmConfigConectorSub sub = Ui.Screen<frmConfigConectorSub>(main);
+                DataGridView grid = Ui.Get<DataGridView>(sub, "dgvSchedules");
+                TextBox editor = new TextBox();
+                foreach (string column in new[] { "Threads", "CanonicalModelVersion" })
+                {
+                    grid.CurrentCell = grid.Rows[0].Cells[column];
+                    Ui.Call(sub, "dgvSchedules_EditingControlShowing", grid, new DataGridViewEditingControlShowingEventArgs(editor, grid.DefaultCellStyle));
+                }
+
+                KeyPressEventArgs point = new KeyPressEventArgs('.');
+                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(editor, new object[] { point });
+                Assert.False(point.Handled);
+            }
+        }
+
+        [Fact]
         public void StoredEngineOfAnotherPartnerGetsItsZeroDefaults()
         {
             using (frmConfig main = Ui.Open())
@@ -68,6 +89,11 @@ namespace ConfigTool.Tests
                 Assert.Equal(65, stock.DeliveryRepeatTime);
                 Assert.Equal(3, stock.DeliveryAttempts);
                 Assert.Equal(300, stock.LimitRegisterSend);
+
+                // A blank row added to the grid has no model yet; a partner change leaves it as it is.
+                Ui.Get<ToolStripMenuItem>(sub, "adicionarToolStripMenuItem").PerformClick();
+                Ui.Get<ComboBox>(sub, "comboBoxIntegrationType").SelectedIndex = 2;
+                Assert.Equal(new[] { "order", "stock" }, Rows(sub).Where(r => r.Active).Select(r => r.CanonicalModel));
             }
         }
     }
