@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
@@ -162,11 +161,10 @@ namespace MelbeVio.ServiceBus.SQLLite.Domain.Helpers.Json
         public static string RemovePropertyJson(string json, string[] propertiesName)
         {
             // Each pass takes the previous result as input; an empty array returns the input.
-            string json2 = json;
             foreach (string prop in propertiesName)
-                json2 = json = RemovePropertyJson(json, prop);
+                json = RemovePropertyJson(json, prop);
 
-            return json2;
+            return json;
         }
     }
 }
