@@ -11,12 +11,6 @@ namespace ConfigTool.Tests
     /// </summary>
     public class ConectorTests
     {
-        private static frmConfigConectorSub Edit(frmConfig main)
-        {
-            Ui.Click(Ui.Screen<frmConfigConector>(main), "btnEditar");
-            return Ui.Screen<frmConfigConectorSub>(main);
-        }
-
         private static JToken SavedEngines(frmConfig main)
         {
             Ui.Click(Ui.Screen<frmConfigConector>(main), "btnSalvar");
@@ -67,7 +61,7 @@ namespace ConfigTool.Tests
             using (frmConfig main = Ui.Open())
             using (new Ui.Dialogs())
             {
-                frmConfigConectorSub sub = Edit(main);
+                frmConfigConectorSub sub = Ui.Edit(main);
                 Ui.Type(sub, "txtNomeDoConector", "Storex");
                 Ui.Click(sub, "btnSave");
 
@@ -83,7 +77,7 @@ namespace ConfigTool.Tests
             using (frmConfig main = Ui.Open())
             using (Ui.Dialogs dialogs = new Ui.Dialogs())
             {
-                frmConfigConectorSub sub = Edit(main);
+                frmConfigConectorSub sub = Ui.Edit(main);
                 Ui.Get<ToolStripMenuItem>(sub, "ExcluirToolStripMenuItem").PerformClick();
                 Ui.Click(sub, "btnSave");
 
@@ -103,7 +97,7 @@ namespace ConfigTool.Tests
             using (frmConfig main = Ui.Open())
             using (Ui.Dialogs dialogs = new Ui.Dialogs())
             {
-                frmConfigConectorSub sub = Edit(main);
+                frmConfigConectorSub sub = Ui.Edit(main);
                 Ui.Type(sub, "txtNomeDoConector", "");
                 Ui.Click(sub, "btnSave");
                 Ui.Type(sub, "txtNomeDoConector", "Apollo");

@@ -61,8 +61,7 @@ namespace ConfigTool.Tests
         {
             using (frmConfig main = Ui.Open())
             {
-                Ui.Click(Ui.Screen<frmConfigConector>(main), "btnEditar");
-                frmConfigConectorSub sub = Ui.Screen<frmConfigConectorSub>(main);
+                frmConfigConectorSub sub = Ui.Edit(main);
                 DataGridView grid = Ui.Get<DataGridView>(sub, "dgvSchedules");
                 TextBox editor = new TextBox();
                 foreach (string column in new[] { "Threads", "CanonicalModelVersion" })
@@ -82,8 +81,7 @@ namespace ConfigTool.Tests
         {
             using (frmConfig main = Ui.Open())
             {
-                Ui.Click(Ui.Screen<frmConfigConector>(main), "btnEditar");
-                frmConfigConectorSub sub = Ui.Screen<frmConfigConectorSub>(main);
+                frmConfigConectorSub sub = Ui.Edit(main);
                 SchedulerSubGrid stock = Rows(sub).Single(r => r.CanonicalModel == "stock");
                 Assert.Equal("ALEPH", Ui.Get<ComboBox>(sub, "comboBoxIntegrationType").SelectedItem);
                 Assert.Equal(65, stock.DeliveryRepeatTime);

@@ -36,6 +36,15 @@ namespace ConfigTool.Tests
             return (T)Get<Panel>(main, "pnlConteiner").Controls[0];
         }
 
+        /// <summary>
+        /// Opens the first stored engine for editing.
+        /// </summary>
+        public static frmConfigConectorSub Edit(frmConfig main)
+        {
+            Click(Screen<frmConfigConector>(main), "btnEditar");
+            return Screen<frmConfigConectorSub>(main);
+        }
+
         public static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
