@@ -1087,7 +1087,11 @@ namespace ConfigConectorWebApi
             if (!string.IsNullOrEmpty(selectNode) && selectNode.Split('\\').Count() > 2)
             {
                 TreeNode nodeSelected = treeView1.Nodes.FindTreeNodeByFullPath(selectNode, StringComparison.InvariantCultureIgnoreCase);
-                treeView1.Nodes.Remove(nodeSelected);
+                // The selection moves to the group node, which cannot be deleted, so a second
+                // click asks for a record rather than looking up the removed one. The node leaves
+                // its own parent; the root collection holds only the roots.
+                selectNode = nodeSelected.Parent.FullPath;
+                nodeSelected.Remove();
                 MessageBoxUtil.MessageBoxCreate("Registro excluido com sucesso!!!!", EnumMessageBox.Information, null);
             }
             else
@@ -1365,7 +1369,7 @@ namespace ConfigConectorWebApi
             TreeNode nodeSelect = e.Node;
             // FullPath joins node Texts with the default "\" separator, for example
             // "order\SourceApplicationIds\abc", and the delete and add handlers split on it. It is
-            // updated only on mouse clicks, and it keeps the path after that node is removed.
+            // updated on mouse clicks, and Excluir_Click moves it to the removed node's parent.
             selectNode = nodeSelect.FullPath;
             
         }

@@ -45,6 +45,11 @@ namespace ConfigTool.Tests
                 Ui.Get<ToolStripMenuItem>(sub, "AdicionarApplicationId").PerformClick();
                 dialogs.Input = "app-new";
                 Ui.Get<ToolStripMenuItem>(sub, "AdicionarApplicationId").PerformClick();
+                dialogs.Input = "app-gone";
+                Ui.Get<ToolStripMenuItem>(sub, "AdicionarApplicationId").PerformClick();
+                Ui.Call(sub, "treeView1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes["order"].Nodes["ApplicationIds"].Nodes["app-gone"], MouseButtons.Right, 1, 0, 0));
+                Ui.Get<ToolStripMenuItem>(sub, "Excluir").PerformClick();
+                Ui.Get<ToolStripMenuItem>(sub, "Excluir").PerformClick();
                 Ui.Click(sub, "btnSave");
 
                 JToken added = SavedEngines(main)[1];
